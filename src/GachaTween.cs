@@ -1,0 +1,104 @@
+using UnityEngine;
+using System.Collections;
+
+public class GachaTween : MonoBehaviour {
+	public const int LINEAR = 0;
+    public const int EXPO = 1;
+    public const int ELASTIC = 2;
+	public float value;
+    private Hashtable tweenData;
+
+	public bool ended=true;
+	
+	// Update is called once per frame
+	void Update () {
+        if(tweenData != null)
+        {
+            // Runs on the frame after the last value is shown, so ended turns true only once value
+            // has reached the end point.
+            if((int)(tweenData["valueIndex"]) == ((float[])(tweenData["values"])).Length)
+            {
+                tweenData = null;
+				ended=true;
+            }else{
+				if(tweenData != null)
+				{
+					float[] arr = (float[])(tweenData["values"]);
+	            	value = arr[(int)(tweenData["valueIndex"])];
+	            	tweenData["valueIndex"] = (int)(tweenData["valueIndex"]) + 1;
+            	}
+            }
+        }
+	}
+    /// <summary>
+    /// Replaces any running tween and yields steps+1 values, one per frame: steps=3 from 0 to 6,
+    /// linear, gives 0, 2, 4, 6.
+    /// </summary>
+    public void tween(int steps, float start, float end, int type = 0)
+    {
+		tweenData = null;
+        tweenData = new Hashtable();
+        tweenData["start"] = (float)start;
+        tweenData["end"] = (float)end;
+        tweenData["steps"] = (float)steps;
+        tweenData["valueIndex"] = (int)0;
+        tweenData["isItDone"] = (bool)false;
+        tweenData["values"] = calculateValues(start, end, steps, type);
+		ended = false;
+    }
+    private float[] calculateValues(float b, float c, int d, int tweenType)
+    {
+        float[] values = new float[d + 1];
+
+        // A type other than 0, 1 or 2 leaves every value at 0.
+        switch(tweenType)
+        {
+            case 0:
+                for(int i = 0; i <= d; i++)
+                    values[i] = linear(i, b, c - b, d);
+                break;
+            case 1:
+                for(int i = 0; i <= d; i++)
+                    values[i] = outExpo(i, b, c - b, d);
+                break;
+            case 2:
+                for(int i = 0; i <= d; i++)
+                    values[i] = outElastic(i, b, c - b, d, 0f, 0f);
+                break;
+            default:
+                break;
+        }
+
+        return values;
+    }
+    private float outExpo(float t, float b, float c, float d){
+		// Returns the end value exactly at the last step, because the exponential curve alone only
+		// approaches it.
+		return (t==d) ? b+c : c * (-Mathf.Pow(2, -10 * t/d) + 1) + b;
+	}
+
+	public float outElastic (float t, float b, float c, float d, float a, float p) {
+		if (t==0) {
+			return b;
+		}
+
+		if ((t/=d)==1) {
+			return b+c;
+		}
+
+		// The period is always 30% of the step count, whatever p was passed.
+		p=d*.3f;
+		float s;
+		if (a < Mathf.Abs(c)) {
+			a=c;
+			s=p/4;
+		}
+		else {
+			s = p/(2*Mathf.PI) * Mathf.Asin (c/a);
+		}
+		return (a*Mathf.Pow(2,-10*t) * Mathf.Sin( (t*d-s)*(2*Mathf.PI)/p ) + c + b);
+	}	
+	public float linear (float t, float b, float c, float d) {
+		return c*t/d + b;
+	}
+}
