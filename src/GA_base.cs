@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// The analytics tracker the scenes log to: the start object's GoogleAnalyticsV4, kept once
+/// found, since the start object goes when the first scene is up.
+/// </summary>
+public static class GA_base
+{
+	private static GoogleAnalyticsV4 _googleAnalytics;
+
+	public static GoogleAnalyticsV4 googleAnalytics
+	{
+		get
+		{
+			if ((object)_googleAnalytics == null)
+			{
+				_googleAnalytics = (GoogleAnalyticsV4)Object.FindObjectOfType(typeof(GoogleAnalyticsV4));
+			}
+			return _googleAnalytics;
+		}
+	}
+}

@@ -1,0 +1,564 @@
+// Stand-in for the Unity 4 engine's assets and scene components: Resources, textures, clips,
+// animation, materials and renderers, cameras, audio, colliders and lightmaps. No pixels are drawn
+// and no sound is played: each is a plain data holder, as the game's scripts read it.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Resources
+	{
+		public static Object Load(string path)
+		{
+			return Player.loadResource(path, typeof(Object));
+		}
+
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			return Player.loadResource(path, systemTypeInstance);
+		}
+
+		public static T Load<T>(string path) where T : Object
+		{
+			return (T)Player.loadResource(path, typeof(T));
+		}
+
+		public static AsyncOperation UnloadUnusedAssets()
+		{
+			return new AsyncOperation();
+		}
+	}
+
+	public class TextAsset : Object
+	{
+		internal string _text = string.Empty;
+
+		public string text { get { return _text; } }
+		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(_text); } }
+		public override string ToString() { return _text; }
+	}
+
+	public class Texture : Object
+	{
+		public int width = 2;
+		public int height = 2;
+		public WrapMode wrapMode;
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D()
+		{
+		}
+
+		public Texture2D(int width, int height)
+		{
+			this.width = width;
+			this.height = height;
+		}
+	}
+
+	public class Shader : Object
+	{
+		public static Shader Find(string name)
+		{
+			Shader s = new Shader();
+			s.name = name;
+			return s;
+		}
+	}
+
+	public class AudioClip : Object
+	{
+		public float length = 1f;
+	}
+
+	public class AnimationClip : Object
+	{
+		public float length = 1f;
+		public WrapMode wrapMode;
+		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+
+		public void AddEvent(AnimationEvent evt)
+		{
+			events.Add(evt);
+		}
+	}
+
+	public class AnimationEvent
+	{
+		public string functionName;
+		public float time;
+		public SendMessageOptions messageOptions = SendMessageOptions.RequireReceiver;
+		public float floatParameter;
+		public int intParameter;
+		public string stringParameter;
+		public Object objectReferenceParameter;
+	}
+
+	public class AnimationState
+	{
+		internal AnimationClip _clip;
+		internal string _name;
+		internal bool playing;
+
+		public float speed = 1f;
+		public float time;
+		public float weight = 1f;
+		public WrapMode wrapMode;
+		public bool enabled { get { return playing; } set { playing = value; } }
+
+		public AnimationClip clip { get { return _clip; } }
+		public string name { get { return _name; } }
+		public float length { get { return _clip.length; } }
+
+		public float normalizedTime
+		{
+			get { return length > 0f ? time / length : 0f; }
+			set { time = value * length; }
+		}
+	}
+
+	public class Animation : Behaviour, IEnumerable
+	{
+		private readonly List<AnimationState> states = new List<AnimationState>();
+
+		public AnimationClip clip;
+		public bool playAutomatically = true;
+		public WrapMode wrapMode;
+		public bool animatePhysics;
+
+		public AnimationState this[string name]
+		{
+			get { return states.Find(s => s._name == name); }
+		}
+
+		public bool isPlaying
+		{
+			get { return states.Exists(s => s.playing); }
+		}
+
+		public int GetClipCount()
+		{
+			return states.Count;
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return new List<AnimationState>(states).GetEnumerator();
+		}
+
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			if (dead(clip)) throw new NullReferenceException("Animation.AddClip: the clip " + newName + " is null");
+			RemoveClip(newName);
+			AnimationState s = new AnimationState();
+			s._clip = clip;
+			s._name = newName;
+			s.wrapMode = wrapMode;
+			states.Add(s);
+		}
+
+		public void RemoveClip(string clipName)
+		{
+			states.RemoveAll(s => s._name == clipName);
+		}
+
+		public bool Play()
+		{
+			return states.Count > 0 && Play(clip != null && this[clip.name] != null ? clip.name : states[0]._name);
+		}
+
+		public bool Play(string animation)
+		{
+			AnimationState state = this[animation];
+			if (state == null) {
+				Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!");
+				return false;
+			}
+			foreach (AnimationState s in states) s.playing = false;
+			state.playing = true;
+			state.time = 0f;
+			return true;
+		}
+
+		public void CrossFade(string animation)
+		{
+			CrossFade(animation, 0.3f);
+		}
+
+		public void CrossFade(string animation, float fadeLength)
+		{
+			AnimationState state = this[animation];
+			if (state == null) {
+				Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!");
+				return;
+			}
+			bool was = state.playing;
+			foreach (AnimationState s in states) s.playing = false;
+			state.playing = true;
+			if (!was) state.time = 0f;
+		}
+
+		public void Stop()
+		{
+			foreach (AnimationState s in states) {
+				s.playing = false;
+				s.time = 0f;
+			}
+		}
+
+		public void Stop(string name)
+		{
+			AnimationState s = this[name];
+			if (s != null) {
+				s.playing = false;
+				s.time = 0f;
+			}
+		}
+
+		public bool IsPlaying(string name)
+		{
+			AnimationState s = this[name];
+			return s != null && s.playing;
+		}
+
+		// Advances the playing states one frame and sends the clip events they pass.
+		internal void tick(float dt)
+		{
+			foreach (AnimationState s in states.ToArray()) {
+				if (!s.playing) continue;
+				float before = s.time;
+				float after = before + dt * s.speed;
+				float len = s.length;
+				fire(s, before, Math.Min(after, len));
+				if (after < len) {
+					s.time = after;
+				} else if (s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong) {
+					s.time = len > 0f ? after % len : 0f;
+					fire(s, -1f, s.time);
+				} else if (s.wrapMode == WrapMode.ClampForever) {
+					s.time = len;
+				} else {
+					s.playing = false;
+					s.time = 0f;
+				}
+			}
+		}
+
+		private void fire(AnimationState s, float from, float to)
+		{
+			foreach (AnimationEvent e in s._clip.events.ToArray()) {
+				if (e.time > from && e.time <= to && gameObject != null && !gameObject.destroyed) {
+					Player.sendMessage(gameObject, e.functionName, null, false, e.messageOptions);
+				}
+			}
+		}
+	}
+
+	public class Material : Object
+	{
+		private readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+		private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		public Shader shader;
+
+		public Material()
+		{
+		}
+
+		public Material(Material source)
+		{
+			name = source.name;
+			shader = source.shader;
+			foreach (KeyValuePair<string, Texture> p in source.textures) textures[p.Key] = p.Value;
+			foreach (KeyValuePair<string, Color> p in source.colors) colors[p.Key] = p.Value;
+		}
+
+		public Color color
+		{
+			get { return GetColor("_Color"); }
+			set { SetColor("_Color", value); }
+		}
+
+		public Texture mainTexture
+		{
+			get { return GetTexture("_MainTex"); }
+			set { SetTexture("_MainTex", value); }
+		}
+
+		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
+		public Texture GetTexture(string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
+		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
+		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
+		public bool HasProperty(string propertyName) { return true; }
+	}
+
+	public class MaterialPropertyBlock
+	{
+		internal readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+
+		public void AddColor(string name, Color value) { colors[name] = value; }
+		public void Clear() { colors.Clear(); }
+	}
+
+	public class Renderer : Component
+	{
+		public Material[] materials;
+		public bool enabled = true;
+		public bool castShadows;
+		public bool receiveShadows;
+		internal MaterialPropertyBlock propertyBlock;
+
+		public Material material
+		{
+			get {
+				if (materials == null || materials.Length == 0) {
+					Material m = new Material();
+					m.name = name;
+					materials = new Material[] { m };
+				}
+				return materials[0];
+			}
+			set {
+				if (materials == null || materials.Length == 0) materials = new Material[] { value };
+				else materials[0] = value;
+			}
+		}
+
+		public Material sharedMaterial
+		{
+			get { return material; }
+			set { material = value; }
+		}
+
+		public Material[] sharedMaterials
+		{
+			get { return materials; }
+			set { materials = value; }
+		}
+
+		public void SetPropertyBlock(MaterialPropertyBlock properties)
+		{
+			propertyBlock = properties;
+		}
+	}
+
+	public class MeshRenderer : Renderer
+	{
+	}
+
+	public class SkinnedMeshRenderer : Renderer
+	{
+	}
+
+	public class ParticleSystemRenderer : Renderer
+	{
+	}
+
+	public class ParticleSystem : Component
+	{
+		public Color startColor = Color.white;
+		public float emissionRate = 10f;
+		public bool loop = true;
+		public bool playOnAwake = true;
+		private bool playing = true;
+
+		public bool isPlaying { get { return playing; } }
+		public void Play() { playing = true; }
+		public void Stop() { playing = false; }
+		public void Clear() { }
+	}
+
+	public class Light : Behaviour
+	{
+		public Color color = Color.white;
+		public float intensity = 1f;
+	}
+
+	public class Camera : Behaviour
+	{
+		public float fieldOfView = 60f;
+		public float nearClipPlane = 0.3f;
+		public float farClipPlane = 1000f;
+		public bool orthographic;
+		public float orthographicSize = 1f;
+		public float depth;
+		public int cullingMask = -1;
+		public Color backgroundColor = Color.black;
+
+		public static Camera main
+		{
+			get { return (Camera)FindObjectOfType(typeof(Camera)); }
+		}
+
+		public float aspect
+		{
+			get { return (float)Screen.width / Screen.height; }
+		}
+
+		public Ray ScreenPointToRay(Vector3 position)
+		{
+			float nx = position.x / Screen.width * 2f - 1f;
+			float ny = position.y / Screen.height * 2f - 1f;
+			Transform t = transform;
+			if (orthographic) {
+				Vector3 o = t.position + t.right * (nx * orthographicSize * aspect) + t.up * (ny * orthographicSize);
+				return new Ray(o, t.forward);
+			}
+			float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+			Vector3 d = t.forward + t.right * (nx * tan * aspect) + t.up * (ny * tan);
+			return new Ray(t.position, d);
+		}
+
+		public Vector3 WorldToScreenPoint(Vector3 position)
+		{
+			Transform t = transform;
+			Vector3 local = t.InverseTransformPoint(position);
+			if (orthographic) {
+				return new Vector3((local.x / (orthographicSize * aspect) + 1f) * 0.5f * Screen.width, (local.y / orthographicSize + 1f) * 0.5f * Screen.height, local.z);
+			}
+			float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+			float z = local.z == 0f ? 1e-5f : local.z;
+			return new Vector3((local.x / (z * tan * aspect) + 1f) * 0.5f * Screen.width, (local.y / (z * tan) + 1f) * 0.5f * Screen.height, local.z);
+		}
+	}
+
+	public class AudioListener : Behaviour
+	{
+		public static float volume = 1f;
+	}
+
+	// Plays for the clip's length; nothing is heard.
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public float pitch = 1f;
+		public bool loop;
+		public bool mute;
+		public bool playOnAwake = true;
+		private bool playing;
+		private float startTime;
+
+		public bool isPlaying
+		{
+			get {
+				if (!playing) return false;
+				if (loop) return true;
+				float len = clip == null ? 0f : clip.length / Math.Max(Math.Abs(pitch), 0.01f);
+				return Time.time - startTime < len;
+			}
+		}
+
+		public float time
+		{
+			get { return playing ? Time.time - startTime : 0f; }
+		}
+
+		public void Play()
+		{
+			playing = true;
+			startTime = Time.time;
+		}
+
+		public void Stop()
+		{
+			playing = false;
+		}
+
+		public void PlayOneShot(AudioClip clip)
+		{
+			PlayOneShot(clip, 1f);
+		}
+
+		public void PlayOneShot(AudioClip clip, float volumeScale)
+		{
+		}
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public Vector3 size = Vector3.one;
+	}
+
+	public static class Physics
+	{
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
+		{
+			return Raycast(ray, out hitInfo, float.PositiveInfinity);
+		}
+
+		// Hits the nearest enabled BoxCollider of an active object, in the box's own space.
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
+		{
+			hitInfo = new RaycastHit();
+			float best = distance;
+			bool hit = false;
+			foreach (GameObject go in Player.allObjects()) {
+				if (!go.activeInHierarchy) continue;
+				foreach (BoxCollider box in go.GetComponents<BoxCollider>()) {
+					if (!box.enabled) continue;
+					Transform t = box.transform;
+					Vector3 o = t.InverseTransformPoint(ray.origin);
+					Vector3 d = t.InverseTransformPoint(ray.origin + ray.direction) - o;
+					Vector3 min = box.center - box.size * 0.5f, max = box.center + box.size * 0.5f;
+					float tmin = 0f, tmax = float.PositiveInfinity;
+					bool miss = false;
+					for (int i = 0; i < 3 && !miss; i++) {
+						if (Math.Abs(d[i]) < 1e-9f) {
+							if (o[i] < min[i] || o[i] > max[i]) miss = true;
+							continue;
+						}
+						float t1 = (min[i] - o[i]) / d[i], t2 = (max[i] - o[i]) / d[i];
+						tmin = Math.Max(tmin, Math.Min(t1, t2));
+						tmax = Math.Min(tmax, Math.Max(t1, t2));
+						if (tmin > tmax) miss = true;
+					}
+					if (miss) continue;
+					Vector3 p = t.TransformPoint(o + d * tmin);
+					float dist = Vector3.Distance(ray.origin, p);
+					if (dist <= best) {
+						best = dist;
+						hit = true;
+						hitInfo._collider = box;
+						hitInfo._point = p;
+						hitInfo._distance = dist;
+					}
+				}
+			}
+			return hit;
+		}
+	}
+
+	public class LightmapData
+	{
+		public Texture2D lightmapFar;
+		public Texture2D lightmapNear;
+	}
+
+	public class LightmapSettings : Object
+	{
+		public static LightmapData[] lightmaps = new LightmapData[0];
+	}
+
+	public class TextMesh : Component
+	{
+		public string text = string.Empty;
+		public Color color = Color.white;
+	}
+
+	public class AsyncOperation : YieldInstruction
+	{
+		public bool isDone { get { return true; } }
+		public float progress { get { return 1f; } }
+	}
+}

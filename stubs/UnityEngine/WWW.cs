@@ -1,0 +1,303 @@
+// Stand-in for the Unity 4 engine's WWW, Caching and AssetBundle, and the yield instructions.
+// WWW sends real HTTP through HttpClient; when the setting GAME_SERVER_PROXY is set (for example
+// http://127.0.0.1:8080) every request, http or https, goes to it as to a proxy, so the stand-in
+// game server sees the full URL. A request completes before the constructor returns.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class YieldInstruction
+	{
+	}
+
+	public class WaitForSeconds : YieldInstruction
+	{
+		internal float seconds;
+
+		public WaitForSeconds(float seconds)
+		{
+			this.seconds = seconds;
+		}
+	}
+
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal MonoBehaviour owner;
+		internal string methodName;
+		internal IEnumerator routine;
+		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal object waitFor;
+		internal float resumeTime;
+		internal bool done;
+	}
+
+	public sealed class WWWForm
+	{
+		private readonly StringBuilder body = new StringBuilder();
+
+		public void AddField(string fieldName, string value)
+		{
+			if (body.Length > 0) body.Append('&');
+			body.Append(WWW.EscapeURL(fieldName)).Append('=').Append(WWW.EscapeURL(value));
+		}
+
+		public void AddField(string fieldName, int i)
+		{
+			AddField(fieldName, i.ToString());
+		}
+
+		public byte[] data
+		{
+			get { return Encoding.UTF8.GetBytes(body.ToString()); }
+		}
+
+		public Hashtable headers
+		{
+			get {
+				Hashtable h = new Hashtable();
+				h["Content-Type"] = "application/x-www-form-urlencoded";
+				return h;
+			}
+		}
+	}
+
+	public class WWW : IDisposable
+	{
+		internal static readonly CookieContainer cookies = new CookieContainer();
+		private static HttpClient client;
+		private static string clientProxy;
+
+		private readonly string _url;
+		private byte[] _bytes = new byte[0];
+		private string _error;
+		private AssetBundle _assetBundle;
+		private readonly Dictionary<string, string> _responseHeaders = new Dictionary<string, string>();
+
+		public WWW(string url) : this(url, null, (Hashtable)null)
+		{
+		}
+
+		public WWW(string url, WWWForm form) : this(url, form.data, form.headers)
+		{
+		}
+
+		public WWW(string url, byte[] postData) : this(url, postData, (Hashtable)null)
+		{
+		}
+
+		public WWW(string url, byte[] postData, Hashtable headers)
+		{
+			_url = url;
+			send(postData, headers);
+		}
+
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, postData, toHashtable(headers))
+		{
+		}
+
+		private static Hashtable toHashtable(Dictionary<string, string> headers)
+		{
+			Hashtable h = new Hashtable();
+			if (headers != null) foreach (KeyValuePair<string, string> p in headers) h[p.Key] = p.Value;
+			return h;
+		}
+
+		private static HttpClient http()
+		{
+			string proxy = Environment.GetEnvironmentVariable("GAME_SERVER_PROXY");
+			if (client == null || clientProxy != proxy) {
+				HttpClientHandler handler = new HttpClientHandler();
+				handler.CookieContainer = cookies;
+				handler.UseCookies = true;
+				if (!string.IsNullOrEmpty(proxy)) {
+					handler.Proxy = new WebProxy(proxy);
+					handler.UseProxy = true;
+				}
+				client = new HttpClient(handler);
+				client.Timeout = TimeSpan.FromSeconds(20);
+				clientProxy = proxy;
+			}
+			return client;
+		}
+
+		// The address a request really goes to: through the proxy setting, https is sent as http.
+		internal static string route(string url)
+		{
+			if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_PROXY")) && url.StartsWith("https://", StringComparison.OrdinalIgnoreCase)) {
+				return "http://" + url.Substring(8);
+			}
+			return url;
+		}
+
+		private void send(byte[] postData, Hashtable headers)
+		{
+			try {
+				HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, route(_url));
+				if (postData != null) {
+					request.Content = new ByteArrayContent(postData);
+					request.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
+				}
+				if (headers != null) {
+					foreach (DictionaryEntry h in headers) {
+						string key = h.Key.ToString();
+						if (request.Content != null && key.StartsWith("Content-", StringComparison.OrdinalIgnoreCase)) {
+							request.Content.Headers.Remove(key);
+							request.Content.Headers.TryAddWithoutValidation(key, h.Value.ToString());
+						} else {
+							request.Headers.TryAddWithoutValidation(key, h.Value.ToString());
+						}
+					}
+				}
+				HttpResponseMessage response = http().Send(request);
+				_bytes = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
+				foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers) _responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
+				foreach (KeyValuePair<string, IEnumerable<string>> h in response.Content.Headers) _responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
+				if (!response.IsSuccessStatusCode) _error = (int)response.StatusCode + " " + response.ReasonPhrase;
+			} catch (Exception e) {
+				_error = e is System.Threading.Tasks.TaskCanceledException ? "timeout" : e.GetBaseException().Message;
+			}
+		}
+
+		public string url { get { return _url; } }
+		public bool isDone { get { return true; } }
+		public float progress { get { return 1f; } }
+		public string error { get { return _error; } }
+		public byte[] bytes { get { return _bytes; } }
+		public string text { get { return Encoding.UTF8.GetString(_bytes); } }
+		public Dictionary<string, string> responseHeaders { get { return _responseHeaders; } }
+
+		public AssetBundle assetBundle
+		{
+			get {
+				if (_assetBundle == null && _error == null) _assetBundle = new AssetBundle(_url, _bytes);
+				return _assetBundle;
+			}
+		}
+
+		public void Dispose()
+		{
+		}
+
+		public static string EscapeURL(string s)
+		{
+			return System.Web.HttpUtility.UrlEncode(s);
+		}
+
+		public static string UnEscapeURL(string s)
+		{
+			return System.Web.HttpUtility.UrlDecode(s);
+		}
+
+		// Gives the cached copy of this url and version, else downloads and keeps it.
+		public static WWW LoadFromCacheOrDownload(string url, int version)
+		{
+			string file = Caching.fileFor(url, version);
+			if (File.Exists(file)) {
+				WWW cached = new WWW(url, File.ReadAllBytes(file), (Hashtable)null, true);
+				return cached;
+			}
+			WWW www = new WWW(url);
+			if (www._error == null) {
+				Directory.CreateDirectory(Path.GetDirectoryName(file));
+				File.WriteAllBytes(file, www._bytes);
+			}
+			return www;
+		}
+
+		private WWW(string url, byte[] cachedBytes, Hashtable unused, bool fromCache)
+		{
+			_url = url;
+			_bytes = cachedBytes;
+		}
+	}
+
+	public static class Caching
+	{
+		internal static string folder
+		{
+			get { return Path.Combine(Player.persistentDataPath, "Caching"); }
+		}
+
+		internal static string fileFor(string url, int version)
+		{
+			byte[] hash = System.Security.Cryptography.SHA1.HashData(Encoding.UTF8.GetBytes(url));
+			return Path.Combine(folder, Convert.ToHexString(hash).ToLowerInvariant() + "_" + version);
+		}
+
+		public static bool ready
+		{
+			get { return true; }
+		}
+
+		public static long maximumAvailableDiskSpace
+		{
+			get { return 4L * 1024 * 1024 * 1024; }
+		}
+
+		public static long spaceOccupied
+		{
+			get {
+				long n = 0;
+				if (Directory.Exists(folder)) foreach (string f in Directory.GetFiles(folder)) n += new FileInfo(f).Length;
+				return n;
+			}
+		}
+
+		public static long spaceFree
+		{
+			get { return maximumAvailableDiskSpace - spaceOccupied; }
+		}
+
+		public static bool IsVersionCached(string url, int version)
+		{
+			return File.Exists(fileFor(url, version));
+		}
+
+		public static bool CleanCache()
+		{
+			if (Directory.Exists(folder)) Directory.Delete(folder, true);
+			return true;
+		}
+	}
+
+	// A bundle's assets are blank ones of the asked type, named as asked.
+	public class AssetBundle : Object
+	{
+		internal readonly byte[] data;
+		private bool unloaded;
+
+		internal AssetBundle(string url, byte[] data)
+		{
+			name = Path.GetFileName(url);
+			this.data = data;
+		}
+
+		public Object Load(string name)
+		{
+			return Load(name, typeof(Object));
+		}
+
+		public Object Load(string name, Type type)
+		{
+			if (unloaded) return null;
+			Object asset = Player.blankAsset(type, name);
+			return asset;
+		}
+
+		public Object mainAsset
+		{
+			get { return Load(name, typeof(GameObject)); }
+		}
+
+		public void Unload(bool unloadAllLoadedObjects)
+		{
+			unloaded = true;
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class BootTests : GameTest
+{
+	[Fact]
+	public void startShowsTheTitleAndKeepsTheDeviceId()
+	{
+		start("SceneTitle");
+
+		Assert.NotNull(GameObject.Find("SceneTitle(Clone)/layerTitle(Clone)"));
+		Assert.Null(GameObject.Find("SceneAwake"));
+		Assert.Contains("GoogleAnalyticsV4.LogScreen: First Load", Player.log);
+		Assert.Empty(Player.errors);
+		string uiid = PreviewLabs.PlayerPrefs.GetString("UIID", "0");
+		Assert.NotEqual("0", uiid);
+		Assert.Equal(uiid, File.ReadAllLines(Path.Combine(dataPath, "Backup.txt"))[0]);
+		Assert.Equal("0", PreviewLabs.PlayerPrefs.GetString("QUALITY_LV", "-1"));
+
+		// A second start of the player on the same folder reads the same id back.
+		Player.reset();
+		Player.persistentDataPath = dataPath;
+		start("SceneTitle");
+		Assert.Equal(uiid, PluginManager.Instance.getUIID());
+	}
+
+	[Fact]
+	public void aLaunchSceneWithNoPrefabIsTriedThreeTimes()
+	{
+		start("SceneMissing");
+		Player.runFrames(5);
+
+		Assert.NotNull(GameObject.Find("SceneAwake"));
+		Assert.Equal(3, Player.log.FindAll(l => l.Contains("push no scene SceneMissing")).Count);
+	}
+}
