@@ -11,6 +11,7 @@ using System.Security.Cryptography;
 /// </summary>
 public class AssetBundleManager : MonoBehaviour
 {
+	public static class STATE { public const int LOADED = 2; }
 	const string RESOURCE_ASSETBUNDLE_VER_3_5 = "";
 	const string RESOURCE_ASSETBUNDLE_VER_4_2 = "2";
 	const string RESOURCE_ASSETBUNDLE_VER_4_6 = "3";

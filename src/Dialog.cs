@@ -11,6 +11,7 @@ public class Dialog : MonoBehaviour {
 	public enum BUTTON {
 		OK,
 		NG,
+		YES = OK,
 	}
 
 	GameObject		target;

@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public class FadeEffect : MonoBehaviour {
+	public const int FADE_DIREACTION_IN = 0;
+	public const int FADE_DIREACTION_OUT = 1;
 	private const string TEXTURE_PATH = "textures/effects/";
 	private const string TEXTURE_NAME = "WhiteOut";
 	

@@ -5,6 +5,7 @@ public class GachaTween : MonoBehaviour {
 	public const int LINEAR = 0;
     public const int EXPO = 1;
     public const int ELASTIC = 2;
+    public const int FAST_OUT_SLOW_IN = 3;
 	public float value;
     private Hashtable tweenData;
 

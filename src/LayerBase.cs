@@ -20,4 +20,20 @@ public class LayerBase : MonoBehaviour
 	{
 		getScene().popLayer();
 	}
+
+	/// <summary>
+	/// The web-view layer (SceneWebView renames it "layerWebView"); null when none is shown.
+	/// </summary>
+	public layerWebView webView
+	{
+		get
+		{
+			GameObject obj = GameObject.Find("layerWebView");
+			if (obj == null)
+			{
+				return null;
+			}
+			return obj.GetComponent<layerWebView>();
+		}
+	}
 }

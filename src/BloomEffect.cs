@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The bloom image effect on Camera(3D); nothing is drawn here.
+public class BloomEffect : MonoBehaviour
+{
+}

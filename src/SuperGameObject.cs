@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Base of SuperCamera.
+public class SuperGameObject : MonoBehaviour
+{
+}
