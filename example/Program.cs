@@ -12,15 +12,24 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		string launchScene = "SceneTitle";
+		string serverData = null;
 		Player.persistentDataPath = Path.GetFullPath("data");
 		for (int i = 0; i < args.Length; i++) {
 			if (args[i] == "--data") Player.persistentDataPath = Path.GetFullPath(args[++i]);
+			else if (args[i] == "--server-data") serverData = Path.GetFullPath(args[++i]);
 			else if (args[i] == "--android") {
 				Player.platform = RuntimePlatform.Android;
 				Player.operatingSystem = "Android OS 4.4.2 / API-19";
 			} else launchScene = args[i];
 		}
 		Directory.CreateDirectory(Player.persistentDataPath);
+
+		// The stand-in game server runs beside the game unless the setting already points at one.
+		if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_PROXY"))) {
+			GameServer server = serverData == null ? new GameServer(GameServer.defaultDataDir()) : new GameServer(serverData, GameServer.defaultDataDir());
+			server.start();
+			Environment.SetEnvironmentVariable("GAME_SERVER_PROXY", server.proxy);
+		}
 
 		MainScene.build(launchScene);
 		Player.runFrames(30);

@@ -11,6 +11,8 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
 	protected readonly string dataPath;
+	protected GameServer server;
+	private string serverData;
 
 	protected GameTest()
 	{
@@ -24,6 +26,25 @@ public abstract class GameTest : IDisposable
 		Player.persistentDataPath = dataPath;
 	}
 
+	// The stand-in game server, answering from this test's own data files before the defaults.
+	protected void startServer()
+	{
+		serverData = Path.Combine(dataPath, "server");
+		Directory.CreateDirectory(serverData);
+		server = new GameServer(serverData, GameServer.defaultDataDir());
+		server.log = s => Player.log.Add(s);
+		server.start();
+		Environment.SetEnvironmentVariable("GAME_SERVER_PROXY", server.proxy);
+		LayerConnection.connectionAllRemove();
+	}
+
+	protected void serverFile(string path, string text)
+	{
+		string file = Path.Combine(serverData, path);
+		Directory.CreateDirectory(Path.GetDirectoryName(file));
+		File.WriteAllText(file, text);
+	}
+
 	// Starts the game as the example does, and runs it until the launch scene is up.
 	protected void start(string launchScene)
 	{
@@ -33,6 +54,7 @@ public abstract class GameTest : IDisposable
 
 	public virtual void Dispose()
 	{
+		if (server != null) server.stop();
 		Player.reset();
 		try {
 			Directory.Delete(dataPath, true);
