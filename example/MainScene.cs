@@ -13,6 +13,7 @@ public static class MainScene
 
 		GameObject camera3D = new GameObject("Camera(3D)");
 		camera3D.AddComponent<Camera>();
+		camera3D.AddComponent<SuperCamera>();
 		camera3D.AddComponent<AudioListener>();
 		camera3D.AddComponent<UICamera>();
 
