@@ -1,22 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// The analytics tracker the scenes log to: the start object's GoogleAnalyticsV4, kept once
-/// found, since the start object goes when the first scene is up.
+/// The analytics tracker the scenes log to: the start object's GoogleAnalyticsV4, kept by the
+/// plugin from its Awake, since the start object goes when the first scene is up.
 /// </summary>
 public static class GA_base
 {
-	private static GoogleAnalyticsV4 _googleAnalytics;
-
 	public static GoogleAnalyticsV4 googleAnalytics
 	{
 		get
 		{
-			if ((object)_googleAnalytics == null)
-			{
-				_googleAnalytics = (GoogleAnalyticsV4)Object.FindObjectOfType(typeof(GoogleAnalyticsV4));
-			}
-			return _googleAnalytics;
+			return GoogleAnalyticsV4.instance;
 		}
 	}
 }

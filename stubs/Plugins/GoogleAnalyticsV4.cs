@@ -3,6 +3,13 @@ using UnityEngine;
 
 public class GoogleAnalyticsV4 : MonoBehaviour
 {
+	public static GoogleAnalyticsV4 instance;
+
+	void Awake()
+	{
+		instance = this;
+	}
+
 	public void StartSession()
 	{
 		Debug.Log("GoogleAnalyticsV4.StartSession");
