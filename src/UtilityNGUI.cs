@@ -33,7 +33,7 @@ public class UtilityNGUI
 		if(kBackgroundObject)
 		{
 			UISlicedSprite kBackground = kBackgroundObject.GetComponent<UISlicedSprite>();
-			if(kBackground)
+			if(kBackground && !bEnable)
 			{
 				kBackground.color = Color.gray;
 			}
