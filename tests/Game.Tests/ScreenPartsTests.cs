@@ -1,0 +1,158 @@
+using UnityEngine;
+using Xunit;
+
+public class ScreenPartsTests : GameTest
+{
+	private GameObject scene;
+	private Receiver receiver;
+
+	private void startRace()
+	{
+		start("SceneRaceStart");
+		scene = GameObject.Find("SceneRaceStart(Clone)");
+		receiver = scene.AddComponent<Receiver>();
+	}
+
+	[Fact]
+	public void aScrollListBuildsItsItemsOnTheGridAndReportsTheOneTapped()
+	{
+		startRace();
+		GameObject panel = new GameObject("ScrollPanel");
+		panel.transform.parent = scene.transform;
+		UIDraggablePanel dragPanel = panel.AddComponent<UIDraggablePanel>();
+		GameObject grid = new GameObject("ScrollGrid");
+		grid.transform.parent = panel.transform;
+		grid.AddComponent<UIGrid>().cellHeight = 100f;
+		ScrollView list = panel.AddComponent<ScrollView>();
+		list.initScrollView(scene, "onItem", ScrollView.SCROLLVIEW_DIRECTION_VERTICAL, 3, "prefabs/Common", "CommonScrollViewItem", "ScrollPanel", "ScrollGrid");
+
+		Assert.Equal(3, grid.transform.childCount);
+		Transform second = grid.transform.GetChild(1), third = grid.transform.GetChild(2);
+		Assert.Equal("1", second.FindChild(ScrollView.OBJECT_NAME_INDEX).GetComponent<UILabel>().text);
+		Assert.Equal(new Vector3(0f, -100f, -1f), second.localPosition);
+		Assert.Same(dragPanel, second.GetComponent<UIDragPanelContents>().draggablePanel);
+
+		// NGUI sends OnClick to the tapped collider: the item's button, then another item's body.
+		second.FindChild("Button").gameObject.SendMessage("OnClick");
+		third.FindChild("Body").gameObject.SendMessage("OnClick");
+		Assert.Equal(new object[] { second.gameObject, third.gameObject }, receiver.got);
+		Assert.Equal(2, list.nPushIndex_);
+		Assert.Empty(Player.errors);
+	}
+
+	[Fact]
+	public void effectsRunTheirFramesInEachModeUntilStopped()
+	{
+		startRace();
+		EffectManager effects = EffectManager.Instance;
+		EffectManager.Item wave = effects.startEffect(EffectManager.TYPE.WAVE, Vector3.zero, Vector3.one, new Vector3(3f, 3f, 1f), 1f, scene.transform);
+		EffectManager.Item pingpong = effects.startEffect(EffectManager.TYPE.WAVE, Vector3.zero, Vector3.one, new Vector3(3f, 3f, 1f), 0.5f, scene.transform, EffectManager.MODE.PINGPONG);
+		EffectManager.Item dust = effects.startEffect(EffectManager.TYPE.DUST, Vector3.zero, Vector3.zero, Vector3.one, 0.5f, scene.transform, EffectManager.MODE.LOOP);
+		Assert.Same(scene.transform, dust.obj.transform.parent);
+
+		Player.runFrames(15);
+		Assert.Equal(2f, wave.obj.transform.localScale.x, 3);
+		Assert.Equal(0.4f, wave.sprObj.GetComponent<UISprite>().color.a, 3);
+		Assert.Equal(3f, pingpong.obj.transform.localScale.x, 3);
+
+		Player.runFrames(15);
+		Assert.True(wave.obj == null);
+		Assert.Equal(1f, pingpong.obj.transform.localScale.x, 3);
+		Assert.Equal(0.1f, dust.obj.transform.localScale.y, 3);
+
+		GameObject dustObj = dust.obj;
+		effects.allStopEffect();
+		Player.runFrames(1);
+		Assert.True(dustObj == null && pingpong.obj == null);
+		Assert.Empty(Player.errors);
+	}
+
+	[Fact]
+	public void aFadeRunsItsDurationEachWayAndThenTellsItsEnd()
+	{
+		startRace();
+		FadeEffect fade = scene.AddComponent<FadeEffect>();
+		int ends = 0;
+		fade.FADE_END_EVENT += () => ends++;
+		fade.direction = FadeEffect.FADE_DIREACTION_IN;
+		fade.play();
+		Player.runFrames(15);
+		Assert.Equal(0.5f, fade.currentFade, 2);
+		Player.runFrames(17);
+		Assert.Equal(0f, fade.currentFade);
+		Assert.Equal(1, ends);
+		Assert.False(fade.isPlaying);
+
+		// Out to the limit and back in, with the one end event after the return.
+		fade.direction = FadeEffect.FADE_DIREACTION_OUT;
+		fade.maxLimit = 0.5f;
+		fade.playAndReturn();
+		Player.runFrames(17);
+		Assert.Equal(FadeEffect.FADE_DIREACTION_IN, fade.direction);
+		Assert.Equal(1, ends);
+		Player.runFrames(17);
+		Assert.Equal(2, ends);
+		Assert.Empty(Player.errors);
+	}
+
+	[Fact]
+	public void aSwipeInsideItsAreaSendsItsMessageOncePerTouch()
+	{
+		startRace();
+		Stroke stroke = scene.AddComponent<Stroke>();
+		stroke.cbTarget = scene;
+		stroke.cbFuncName = "onStroke";
+		Player.drag(new Vector3(100f, 100f, 0f), new Vector3(300f, 120f, 0f), 10);
+		Player.runFrames(13);
+		Assert.Equal(new object[] { "stroke" }, receiver.got);
+
+		Player.drag(new Vector3(700f, 100f, 0f), new Vector3(900f, 100f, 0f), 10);
+		Player.runFrames(13);
+		DataManager.Instance.touchGuardCount++;
+		Player.drag(new Vector3(100f, 100f, 0f), new Vector3(300f, 120f, 0f), 10);
+		Player.runFrames(13);
+		Assert.Single(receiver.got);
+	}
+
+	[Fact]
+	public void blinkingStatusBarSoundsAndButtons()
+	{
+		startRace();
+		GameObject blink = new GameObject("Blink");
+		new GameObject("Cursor").transform.parent = blink.transform;
+		blink.AddComponent<Blinkable>();
+		Player.runFrames(21);
+		Assert.False(blink.transform.GetChild(0).gameObject.activeSelf);
+		Player.runFrames(21);
+		Assert.True(blink.transform.GetChild(0).gameObject.activeSelf);
+
+		GameObject bar = new GameObject("StatusBar");
+		new GameObject("Anchor(Up)").transform.parent = bar.transform;
+		bar.AddComponent<StatusBarBase>();
+		Player.runFrames(1);
+		Assert.Equal(Color.black, GameObject.Find("StatusBar/Anchor(Up)/FarmDummy(Clone)/Sprite (CommonDummy)").GetComponent<UISprite>().color);
+
+		// A sound effect lives as long as its clip; the music goes from its introduction to its loop.
+		SoundManager.playSe(SoundManager.SE.CLOSE);
+		SoundManager.playBgm(SoundManager.BGM.TITLE, 0f);
+		AudioSource music = SoundManager.Instance.GetComponent<AudioSource>();
+		Assert.Equal("bgm_title_intro", music.clip.name);
+		Player.runFrames(1);
+		Assert.NotNull(GameObject.Find("SoundEffect(CLOSE)"));
+		Player.runFrames(31);
+		Assert.Null(GameObject.Find("SoundEffect(CLOSE)"));
+		Assert.Equal("bgm_title_loop", music.clip.name);
+
+		GameObject button = new GameObject("Button(Sell)");
+		button.AddComponent<BoxCollider>();
+		GameObject background = new GameObject("Background");
+		background.transform.parent = button.transform;
+		UISlicedSprite sprite = background.AddComponent<UISlicedSprite>();
+		UtilityNGUI.setEnableForButton("Button(Sell)", "Background", true);
+		Assert.Equal(Color.white, sprite.color);
+		UtilityNGUI.setEnableForButton("Button(Sell)", "Background", false);
+		Assert.Equal(Color.gray, sprite.color);
+		Assert.Contains("Button(Sell) (disabled)", Player.screen());
+		Assert.Empty(Player.errors);
+	}
+}
