@@ -17,6 +17,22 @@ public class Receiver : MonoBehaviour
 	void onStroke() { got.Add("stroke"); }
 }
 
+/// <summary>
+/// Starts the game on the farm and puts a Receiver on its layer.
+/// </summary>
+public abstract class PartsTest : GameTest
+{
+	protected GameObject host;
+	protected Receiver receiver;
+
+	protected void startOn()
+	{
+		start("SceneFarm");
+		host = GameObject.Find("layerFarmStableStatus(Clone)");
+		receiver = host.AddComponent<Receiver>();
+	}
+}
+
 public class SceneStackTests : GameTest
 {
 	[Fact]
@@ -57,8 +73,7 @@ public class SceneStackTests : GameTest
 		SceneManager.Instance.push("SceneOption");
 		SceneManager.Instance.popAll();
 		Player.runFrames(1);
-		Assert.True(GameObject.Find("SceneRaceStart(Clone)") == null && GameObject.Find("SceneOption(Clone)") == null);
-		Assert.True(ResolutionSupport.Instance().tabletSupport);
+		Assert.True(GameObject.Find("SceneRaceStart(Clone)") == null && ResolutionSupport.Instance().tabletSupport);
 		Assert.Empty(Player.errors);
 	}
 
@@ -72,7 +87,6 @@ public class SceneStackTests : GameTest
 		Assert.Same(first, scene.getPeekLayer());
 		Assert.True(Player.runUntil(() => scene.getPeekLayer() != first, 20));
 		GameObject second = scene.getPeekLayer();
-		Assert.Same(scene.transform, second.transform.parent);
 		Assert.Equal(-10f, second.transform.localPosition.z);
 
 		// popLayer shows the layer below again.

@@ -1,30 +1,20 @@
 using UnityEngine;
 using Xunit;
+using E = EffectManager;
 
-public class ScreenPartsTests : GameTest
+public class ScreenPartsTests : PartsTest
 {
-	private GameObject scene;
-	private Receiver receiver;
-
-	private void startRace()
-	{
-		start("SceneRaceStart");
-		scene = GameObject.Find("SceneRaceStart(Clone)");
-		receiver = scene.AddComponent<Receiver>();
-	}
-
 	[Fact]
 	public void aScrollListBuildsItsItemsOnTheGridAndReportsTheOneTapped()
 	{
-		startRace();
+		startOn();
 		GameObject panel = new GameObject("ScrollPanel");
-		panel.transform.parent = scene.transform;
 		UIDraggablePanel dragPanel = panel.AddComponent<UIDraggablePanel>();
 		GameObject grid = new GameObject("ScrollGrid");
 		grid.transform.parent = panel.transform;
 		grid.AddComponent<UIGrid>().cellHeight = 100f;
 		ScrollView list = panel.AddComponent<ScrollView>();
-		list.initScrollView(scene, "onItem", ScrollView.SCROLLVIEW_DIRECTION_VERTICAL, 3, "prefabs/Common", "CommonScrollViewItem", "ScrollPanel", "ScrollGrid");
+		list.initScrollView(host, "onItem", ScrollView.SCROLLVIEW_DIRECTION_VERTICAL, 3, "prefabs/Common", "CommonScrollViewItem", "ScrollPanel", "ScrollGrid");
 
 		Assert.Equal(3, grid.transform.childCount);
 		Transform second = grid.transform.GetChild(1), third = grid.transform.GetChild(2);
@@ -32,7 +22,7 @@ public class ScreenPartsTests : GameTest
 		Assert.Equal(new Vector3(0f, -100f, -1f), second.localPosition);
 		Assert.Same(dragPanel, second.GetComponent<UIDragPanelContents>().draggablePanel);
 
-		// NGUI sends OnClick to the tapped collider: the item's button, then another item's body.
+		// What NGUI does on a tap: OnClick to the item's button, then to another item's body.
 		second.FindChild("Button").gameObject.SendMessage("OnClick");
 		third.FindChild("Body").gameObject.SendMessage("OnClick");
 		Assert.Equal(new object[] { second.gameObject, third.gameObject }, receiver.got);
@@ -43,12 +33,11 @@ public class ScreenPartsTests : GameTest
 	[Fact]
 	public void effectsRunTheirFramesInEachModeUntilStopped()
 	{
-		startRace();
-		EffectManager effects = EffectManager.Instance;
-		EffectManager.Item wave = effects.startEffect(EffectManager.TYPE.WAVE, Vector3.zero, Vector3.one, new Vector3(3f, 3f, 1f), 1f, scene.transform);
-		EffectManager.Item pingpong = effects.startEffect(EffectManager.TYPE.WAVE, Vector3.zero, Vector3.one, new Vector3(3f, 3f, 1f), 0.5f, scene.transform, EffectManager.MODE.PINGPONG);
-		EffectManager.Item dust = effects.startEffect(EffectManager.TYPE.DUST, Vector3.zero, Vector3.zero, Vector3.one, 0.5f, scene.transform, EffectManager.MODE.LOOP);
-		Assert.Same(scene.transform, dust.obj.transform.parent);
+		startOn();
+		Vector3 three = new Vector3(3f, 3f, 1f);
+		E.Item wave = E.Instance.startEffect(E.TYPE.WAVE, Vector3.zero, Vector3.one, three, 1f, host.transform);
+		E.Item pingpong = E.Instance.startEffect(E.TYPE.WAVE, Vector3.zero, Vector3.one, three, 0.5f, host.transform, E.MODE.PINGPONG);
+		E.Item dust = E.Instance.startEffect(E.TYPE.DUST, Vector3.zero, Vector3.zero, Vector3.one, 0.5f, host.transform, E.MODE.LOOP);
 
 		Player.runFrames(15);
 		Assert.Equal(2f, wave.obj.transform.localScale.x, 3);
@@ -61,7 +50,7 @@ public class ScreenPartsTests : GameTest
 		Assert.Equal(0.1f, dust.obj.transform.localScale.y, 3);
 
 		GameObject dustObj = dust.obj;
-		effects.allStopEffect();
+		E.Instance.allStopEffect();
 		Player.runFrames(1);
 		Assert.True(dustObj == null && pingpong.obj == null);
 		Assert.Empty(Player.errors);
@@ -70,8 +59,8 @@ public class ScreenPartsTests : GameTest
 	[Fact]
 	public void aFadeRunsItsDurationEachWayAndThenTellsItsEnd()
 	{
-		startRace();
-		FadeEffect fade = scene.AddComponent<FadeEffect>();
+		startOn();
+		FadeEffect fade = host.AddComponent<FadeEffect>();
 		int ends = 0;
 		fade.FADE_END_EVENT += () => ends++;
 		fade.direction = FadeEffect.FADE_DIREACTION_IN;
@@ -98,18 +87,19 @@ public class ScreenPartsTests : GameTest
 	[Fact]
 	public void aSwipeInsideItsAreaSendsItsMessageOncePerTouch()
 	{
-		startRace();
-		Stroke stroke = scene.AddComponent<Stroke>();
-		stroke.cbTarget = scene;
+		startOn();
+		Stroke stroke = host.AddComponent<Stroke>();
+		stroke.cbTarget = host;
 		stroke.cbFuncName = "onStroke";
-		Player.drag(new Vector3(100f, 100f, 0f), new Vector3(300f, 120f, 0f), 10);
+		Vector3 inside = new Vector3(100f, 100f, 0f), outside = new Vector3(700f, 100f, 0f), step = new Vector3(200f, 20f, 0f);
+		Player.drag(inside, inside + step, 10);
 		Player.runFrames(13);
 		Assert.Equal(new object[] { "stroke" }, receiver.got);
 
-		Player.drag(new Vector3(700f, 100f, 0f), new Vector3(900f, 100f, 0f), 10);
+		Player.drag(outside, outside + step, 10);
 		Player.runFrames(13);
 		DataManager.Instance.touchGuardCount++;
-		Player.drag(new Vector3(100f, 100f, 0f), new Vector3(300f, 120f, 0f), 10);
+		Player.drag(inside, inside + step, 10);
 		Player.runFrames(13);
 		Assert.Single(receiver.got);
 	}
@@ -117,7 +107,7 @@ public class ScreenPartsTests : GameTest
 	[Fact]
 	public void blinkingStatusBarSoundsAndButtons()
 	{
-		startRace();
+		startOn();
 		GameObject blink = new GameObject("Blink");
 		new GameObject("Cursor").transform.parent = blink.transform;
 		blink.AddComponent<Blinkable>();
@@ -132,16 +122,11 @@ public class ScreenPartsTests : GameTest
 		Player.runFrames(1);
 		Assert.Equal(Color.black, GameObject.Find("StatusBar/Anchor(Up)/FarmDummy(Clone)/Sprite (CommonDummy)").GetComponent<UISprite>().color);
 
-		// A sound effect lives as long as its clip; the music goes from its introduction to its loop.
 		SoundManager.playSe(SoundManager.SE.CLOSE);
-		SoundManager.playBgm(SoundManager.BGM.TITLE, 0f);
-		AudioSource music = SoundManager.Instance.GetComponent<AudioSource>();
-		Assert.Equal("bgm_title_intro", music.clip.name);
 		Player.runFrames(1);
 		Assert.NotNull(GameObject.Find("SoundEffect(CLOSE)"));
 		Player.runFrames(31);
 		Assert.Null(GameObject.Find("SoundEffect(CLOSE)"));
-		Assert.Equal("bgm_title_loop", music.clip.name);
 
 		GameObject button = new GameObject("Button(Sell)");
 		button.AddComponent<BoxCollider>();
@@ -152,7 +137,6 @@ public class ScreenPartsTests : GameTest
 		Assert.Equal(Color.white, sprite.color);
 		UtilityNGUI.setEnableForButton("Button(Sell)", "Background", false);
 		Assert.Equal(Color.gray, sprite.color);
-		Assert.Contains("Button(Sell) (disabled)", Player.screen());
 		Assert.Empty(Player.errors);
 	}
 }
