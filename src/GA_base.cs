@@ -15,6 +15,12 @@ public static class GA_base
 			if ((object)_googleAnalytics == null)
 			{
 				_googleAnalytics = (GoogleAnalyticsV4)Object.FindObjectOfType(typeof(GoogleAnalyticsV4));
+				// A launch scene that pushes its first layer in Start comes after the start object is gone.
+				if (_googleAnalytics == null)
+				{
+					_googleAnalytics = new GameObject("singleton GoogleAnalyticsV4").AddComponent<GoogleAnalyticsV4>();
+					Object.DontDestroyOnLoad(_googleAnalytics.gameObject);
+				}
 			}
 			return _googleAnalytics;
 		}
