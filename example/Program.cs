@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using UnityEngine;
@@ -13,6 +14,7 @@ public static class Program
 	{
 		string launchScene = "SceneTitle";
 		string serverData = null;
+		Dictionary<string, string> values = new Dictionary<string, string>();
 		Player.persistentDataPath = Path.GetFullPath("data");
 		for (int i = 0; i < args.Length; i++) {
 			if (args[i] == "--data") Player.persistentDataPath = Path.GetFullPath(args[++i]);
@@ -20,6 +22,9 @@ public static class Program
 			else if (args[i] == "--android") {
 				Player.platform = RuntimePlatform.Android;
 				Player.operatingSystem = "Android OS 4.4.2 / API-19";
+			} else if (args[i].Contains('=')) {
+				string[] v = args[i].Split('=', 2);
+				values[v[0]] = v[1];
 			} else launchScene = args[i];
 		}
 		Directory.CreateDirectory(Player.persistentDataPath);
@@ -31,7 +36,8 @@ public static class Program
 			Environment.SetEnvironmentVariable("GAME_SERVER_PROXY", server.proxy);
 		}
 
-		MainScene.build(launchScene);
+		// A debug level is started by its own name, with its own objects instead of the main scene.
+		if (!DebugLevels.build(launchScene, values)) MainScene.build(launchScene);
 		Player.runFrames(30);
 		Console.WriteLine(Player.screen());
 

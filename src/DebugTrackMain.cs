@@ -140,12 +140,10 @@ public class DebugTrackMain : MonoBehaviour {
 				int.Parse(xsp.getNodeString(i, "badTrack"));
 			oneRaceHorseData.small_turning_circle	= 
 				int.Parse(xsp.getNodeString(i, "smallTurningCircle"));
-			// The anti_clockwise field reads the "clockwise" node and the clockwise field reads
-			// "antiClockwise".
 			oneRaceHorseData.anti_clockwise			= 
-				int.Parse(xsp.getNodeString(i, "clockwise"));
-			oneRaceHorseData.clockwise				= 
 				int.Parse(xsp.getNodeString(i, "antiClockwise"));
+			oneRaceHorseData.clockwise				= 
+				int.Parse(xsp.getNodeString(i, "clockwise"));
 			oneRaceHorseData.slope					= 
 				int.Parse(xsp.getNodeString(i, "slope"));
 			oneRaceHorseData.best_weight			= 

@@ -35,7 +35,7 @@ public class test : MonoBehaviour
 
 	void OnGUI ()
 	{
-		// "next" removes the shown track, advances the id (past 25 it wraps to 0) and schedules a
+		// "next" removes the shown track, advances the id (past 29 it wraps to 0) and schedules a
 		// load.
 		if (GUI.Button (new Rect (100, 100, 200, 60), "next")) {
 			if (this.trackObj != null) {
@@ -43,7 +43,7 @@ public class test : MonoBehaviour
 				this.trackObj = null;
 			}
 			++this.trackId;
-			if (this.trackId > 25) {
+			if (this.trackId > 29) {
 				this.trackId = 0;
 			}
 			this.loadWait = 5;
@@ -59,7 +59,7 @@ public class test : MonoBehaviour
 		// "skip" changes the id without loading, so the following "next" loads the id after it.
 		if (GUI.Button (new Rect (100, 300, 200, 60), "skip")) {
 			++this.trackId;
-			if (this.trackId > 25) {
+			if (this.trackId > 29) {
 				this.trackId = 0;
 			}
 		}

@@ -5,5 +5,7 @@ public class RaceGate : MonoBehaviour
 {
 	public void destroyGate()
 	{
+		Debug.Log("RaceGate: gate removed");
+		Destroy(gameObject);
 	}
 }

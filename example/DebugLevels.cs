@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// The debug levels, each started by its level name instead of the main scene: only that level's
+/// objects, with the Inspector's values (name=value arguments set the level script's int fields;
+/// course=NAME names DebugTrackMain's course object).
+/// </summary>
+public static class DebugLevels
+{
+	public static bool build(string level, Dictionary<string, string> values)
+	{
+		switch (level) {
+		case "DebugTrackMain":
+			string course;
+			new GameObject(values.TryGetValue("course", out course) ? course : "courseTokyo");
+			GameObject main = new GameObject("DebugTrackMain");
+			main.AddComponent<RaceAllManager>();
+			DebugTrackMain script = main.AddComponent<DebugTrackMain>();
+			foreach (KeyValuePair<string, string> v in values) {
+				FieldInfo f = typeof(DebugTrackMain).GetField(v.Key);
+				if (f != null) f.SetValue(script, int.Parse(v.Value));
+			}
+			break;
+		case "DebugCourseLength":
+			GameObject camera = new GameObject("Camera(3D)");
+			camera.AddComponent<Camera>();
+			camera.AddComponent<SuperCamera>();
+			// Happy Valley: the main loop, and the 2400 chute that joins it at its waypoint 1
+			path("happyvalleyGrassMain", 0, 0, 400, 0, 500, 100, 400, 200, 0, 200, -100, 100);
+			path("happyvalleyGrass2400", -200, -40, 300, -10);
+			GameObject horse = new GameObject("raceHorse");
+			GameObject model = new GameObject("model");
+			model.transform.parent = horse.transform;
+			horse.AddComponent<RaceHorse>().modelHorse = model;
+			new GameObject("DebugCourseLength").AddComponent<DebugCourseLength>();
+			break;
+		case "test":
+			// the scene's lightmap array, whose far maps the viewer replaces
+			LightmapSettings.lightmaps = new LightmapData[] { new LightmapData(), new LightmapData(), new LightmapData(), new LightmapData() };
+			new GameObject("pivot").AddComponent<test>();
+			break;
+		default:
+			return false;
+		}
+		Player.loadedLevelName = level;
+		return true;
+	}
+
+	// A VectorCourse whose children are the waypoints (x, z pairs).
+	private static void path(string name, params float[] xz)
+	{
+		GameObject go = new GameObject(name);
+		go.AddComponent<VectorCourse>();
+		for (int i = 0; i < xz.Length; i += 2) {
+			GameObject point = new GameObject("point" + i / 2);
+			point.transform.parent = go.transform;
+			point.transform.position = new Vector3(xz[i], 0f, xz[i + 1]);
+		}
+	}
+}
