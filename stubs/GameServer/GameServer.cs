@@ -6,8 +6,13 @@
 // Every other API page needs an authenticated session (else error_code "1") and is answered
 // from its data file <data>/<...path>.json: the file whose path is the longest tail of the URL's
 // path. A file holds the reply's fields, or a list of replies given in turn (the last one
-// repeats); <page>@<field>=<value>.json is chosen first when the request has that field.
-// Other files (web pages, asset bundles) are served as they are.
+// repeats); <page>@<field>=<value>.json (or .html) is chosen first when the request has that field. A reply
+// with "error_code" is given as it is: "2" maintenance, "3" an error showing "error_message",
+// "4" back to the title, "5" another user (HttpConnection's header); a page with no file gets 404,
+// which the game takes as a failed connection.
+// Other files are served as they are: asset bundles, and web pages <page>.html (any session).
+// A web page answers the game by Unity.call('message') in its body (see WebViewObject); a message
+// {"scene":"SceneX","arg":...} opens SceneX over the web view with arg as its argument.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -205,10 +210,13 @@ public class GameServer
 			foreach (string dir in dataDirs) {
 				foreach (string key in form.AllKeys) {
 					if (key == null) continue;
-					string variant = Path.Combine(dir, tail + "@" + key + "=" + form[key] + ".json");
-					if (File.Exists(variant)) return variant;
+					string variant = Path.Combine(dir, tail + "@" + key + "=" + form[key]);
+					if (File.Exists(variant + ".json")) return variant + ".json";
+					if (File.Exists(variant + ".html")) return variant + ".html";
 				}
 				string file = Path.Combine(dir, tail + ".json");
+				if (File.Exists(file)) return file;
+				file = Path.Combine(dir, tail + ".html");
 				if (File.Exists(file)) return file;
 				file = Path.Combine(dir, tail);
 				if (File.Exists(file)) return file;
