@@ -27,6 +27,7 @@ public class AnimationBase : MonoBehaviour
 	{
 		get {return Speed;}
 		set {
+			Speed = value;
 			if(nowPlayAnimation != null)
 				animation[nowPlayAnimation].speed = value;
 		}
