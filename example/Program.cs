@@ -38,6 +38,9 @@ public static class Program
 
 		// A debug level is started by its own name, with its own objects instead of the main scene.
 		if (!DebugLevels.build(launchScene, values)) MainScene.build(launchScene);
+		// arg=JSON: the argument a web page would give the launch scene (webView.sceneChangeArg).
+		string arg;
+		if (values.TryGetValue("arg", out arg)) DataManager.Instance.webView.sceneChangeArg = arg;
 		Player.runFrames(30);
 		Console.WriteLine(Player.screen());
 

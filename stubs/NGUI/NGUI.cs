@@ -16,6 +16,12 @@ public class UIWidget : MonoBehaviour
 	public void MakePixelPerfect()
 	{
 	}
+
+	// Size in units of the widget's scale.
+	public virtual Vector2 relativeSize
+	{
+		get { return Vector2.one; }
+	}
 }
 
 public class UILabel : UIWidget
@@ -30,7 +36,7 @@ public class UILabel : UIWidget
 	}
 
 	// Size in font heights; a glyph is taken as half as wide as it is high.
-	public Vector2 relativeSize
+	public override Vector2 relativeSize
 	{
 		get { return new Vector2(mText.Length * 0.5f, 1f); }
 	}
@@ -244,6 +250,22 @@ public static class NGUITools
 	{
 		BoxCollider box = go.GetComponent<BoxCollider>();
 		if (box == null) box = go.AddComponent<BoxCollider>();
+		// Sized as NGUI does: the bounds of the active widgets under go, in go's space (a widget is
+		// its relative size times its scale, centred on its position).
+		Vector3 min = Vector3.zero, max = Vector3.zero;
+		bool any = false;
+		foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>()) {
+			Vector2 s = w.relativeSize;
+			for (int i = 0; i < 4; i++) {
+				Vector3 p = go.transform.InverseTransformPoint(w.transform.TransformPoint(new Vector3(((i & 1) - 0.5f) * s.x, ((i >> 1) - 0.5f) * s.y, 0f)));
+				min = any ? Vector3.Min(min, p) : p;
+				max = any ? Vector3.Max(max, p) : p;
+				any = true;
+			}
+		}
+		box.isTrigger = true;
+		box.center = (min + max) * 0.5f;
+		box.size = new Vector3(max.x - min.x, max.y - min.y, 0f);
 		return box;
 	}
 }

@@ -5,6 +5,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -776,7 +777,8 @@ namespace UnityEngine
 			return true;
 		}
 
-		// Types text into the label of an input: the object's own text, else its first child label.
+		// Types text into the label of an input: the object's own text, else its first child label (or
+		// a number into a slider).
 		public static bool type(string path, string text)
 		{
 			GameObject go = find(path);
@@ -786,6 +788,12 @@ namespace UnityEngine
 			}
 			foreach (Transform t in preorder(go.transform)) {
 				foreach (Component c in t.gameObject.components) {
+					// A slider takes the number as its value, as a drag of its thumb would set it.
+					PropertyInfo v = c.GetType().GetProperty("sliderValue");
+					if (v != null) {
+						v.SetValue(c, float.Parse(text, CultureInfo.InvariantCulture));
+						return true;
+					}
 					PropertyInfo p = c.GetType().GetProperty("text");
 					if (p != null && p.PropertyType == typeof(string) && p.CanWrite) {
 						p.SetValue(c, text);
