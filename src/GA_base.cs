@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The analytics tracker the scenes log to: the start object's GoogleAnalyticsV4, kept once
-/// found, since the start object goes when the first scene is up.
+/// The analytics tracker the scenes log to: the start object's GoogleAnalyticsV4, which the
+/// plugin keeps from its Awake, since the start object goes when the first scene is up.
 /// </summary>
 public static class GA_base
 {
@@ -14,7 +14,7 @@ public static class GA_base
 		{
 			if ((object)_googleAnalytics == null)
 			{
-				_googleAnalytics = (GoogleAnalyticsV4)Object.FindObjectOfType(typeof(GoogleAnalyticsV4));
+				_googleAnalytics = GoogleAnalyticsV4.instance;
 			}
 			return _googleAnalytics;
 		}

@@ -94,5 +94,7 @@ public class NeighGCMManager : MonoBehaviour {
 	/// </summary>
 	public void OnRegistered(string reg) {
 		registrationId = reg;
+		// The registration id is the device token the session and the take-over send.
+		DataManager.Instance.appInfo.deviceToken = reg;
 	}	
 }

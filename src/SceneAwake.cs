@@ -33,6 +33,8 @@ public class SceneAwake : MonoBehaviour
 		int quality = 0;
 		if(Application.platform == RuntimePlatform.Android)
 		{
+			// Starts the push registration, whose id becomes the device token.
+			NeighGCMManager.Instance.enabled = true;
 			string s = SystemInfo.operatingSystem;
 			// Only the first 12 characters are compared, so "Android OS 4.4.2" matches "Android OS
 			// 4". Other versions and platforms keep 0.

@@ -3,6 +3,14 @@ using UnityEngine;
 
 public class GoogleAnalyticsV4 : MonoBehaviour
 {
+	// The plugin keeps its tracker here from Awake, as its own scenes reach it.
+	public static GoogleAnalyticsV4 instance;
+
+	void Awake()
+	{
+		instance = this;
+	}
+
 	public void StartSession()
 	{
 		Debug.Log("GoogleAnalyticsV4.StartSession");

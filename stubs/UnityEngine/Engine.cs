@@ -1,5 +1,6 @@
 // Stand-in for the Unity 4 engine's runtime services: time, application, screen, input, log,
-// GUI and the Android Java bridge (a device: calls are recorded and answered empty).
+// GUI and the Android Java bridge (a device: calls are recorded and answered empty; the push
+// bridge answers a registration with the setting GCM_REGISTRATION_ID).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -255,6 +256,7 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		internal static readonly List<string> calls = new List<string>();
+		private static string pushReceiver;
 		protected readonly string className;
 
 		public AndroidJavaObject(string className, params object[] args)
@@ -277,6 +279,10 @@ namespace UnityEngine
 		public void CallStatic(string methodName, params object[] args)
 		{
 			calls.Add(className + "." + methodName);
+			// The push bridge sends the registration id to the object it was given by name.
+			if (methodName == "setGameObject") pushReceiver = (string)args[0];
+			string id = Environment.GetEnvironmentVariable("GCM_REGISTRATION_ID");
+			if (methodName == "gcmRegistrar" && !string.IsNullOrEmpty(id)) GameObject.Find(pushReceiver).SendMessage("OnRegistered", id);
 		}
 
 		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
