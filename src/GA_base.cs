@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The analytics tracker the scenes log to: the start object's GoogleAnalyticsV4, which the
-/// plugin keeps from its Awake, since the start object goes when the first scene is up.
+/// The analytics tracker the scenes log to: the start object's GoogleAnalyticsV4, kept once
+/// found, since the start object goes when the first scene is up.
 /// </summary>
 public static class GA_base
 {
@@ -14,7 +14,13 @@ public static class GA_base
 		{
 			if ((object)_googleAnalytics == null)
 			{
-				_googleAnalytics = GoogleAnalyticsV4.instance;
+				_googleAnalytics = (GoogleAnalyticsV4)Object.FindObjectOfType(typeof(GoogleAnalyticsV4));
+				// A launch scene that pushes its first layer in Start comes after the start object is gone.
+				if (_googleAnalytics == null)
+				{
+					_googleAnalytics = new GameObject("singleton GoogleAnalyticsV4").AddComponent<GoogleAnalyticsV4>();
+					Object.DontDestroyOnLoad(_googleAnalytics.gameObject);
+				}
 			}
 			return _googleAnalytics;
 		}
