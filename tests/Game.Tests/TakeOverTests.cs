@@ -106,4 +106,42 @@ public class TakeOverTests : GameTest
 		Assert.Equal(2, Player.log.FindAll(l => l.Contains("takeoverdevicetoken ->")).Count);
 		Assert.Empty(Player.errors);
 	}
+
+	// Continue opens the restore page, which answers; its dialog shows once the web view closes.
+	private string restore(string file, string result)
+	{
+		serverFile(file, "<p>Restore</p><script>Unity.call('{\"data\":{\"connection_result\":" + result + "}}');</script>");
+		Player.tap(LAYER + "Anchor(Bottom)/Button(Continue)");
+		Player.runFrames(5);
+		Player.tap("layerWebView/Button(Close)");
+		return dialogText();
+	}
+
+	[Fact]
+	public void continuePostsTheDeviceToTheRestorePageAndGoesToTheFarm()
+	{
+		startServer();
+		start("SceneTakeOver");
+		string page = "web/jmb/restore@uiid=" + PluginManager.Instance.getUIID() + ".html";
+		Assert.Equal(Localiz.str[455], restore(page, "1"));
+		tapOK();
+		Assert.NotNull(GameObject.Find("SceneFarm(Clone)"));
+		Assert.Null(GameObject.Find("SceneTakeOver(Clone)"));
+		Assert.Empty(Player.errors);
+	}
+
+	[Fact]
+	public void anyOtherRestoreAnswerShowsItsFailure()
+	{
+		startServer();
+		start("SceneTakeOver");
+		Assert.Equal(Localiz.str[454], restore("web/jmb/restore.html", "0"));
+		tapOK();
+		Assert.Equal(Localiz.str[456], restore("web/jmb/restore.html", "\"2\""));
+		tapOK();
+		Assert.Equal(Localiz.str[453], restore("web/jmb/restore.html", "7"));
+		tapOK();
+		Assert.NotNull(GameObject.Find(LAYER + "Anchor(Bottom)/Button(Continue)"));
+		Assert.Empty(Player.errors);
+	}
 }
