@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -34,44 +35,39 @@ public class RaceResultTests : GameTest
 	}
 
 	[Fact]
-	public void theResultBoardShowsTwoWinnersInTurn()
+	public void theDebugRaceResultShowsItsFirstTwoInTheWinnersCircles()
 	{
-		start("SceneTitle");
-		RaceResultBoard.open(new ArrayList { raceWinner(), winner(50) });
-		Player.runFrames(2);
+		startServer();
+		DebugLevels.build("DebugTrackMain", new Dictionary<string, string>());
+		Assert.True(Player.runUntil(() => GameObject.Find("resultWinnersCircle") != null, 20000));
+		Assert.True(SceneManager.Instance.hasLayerNowLoading());
 
-		Assert.Equal("Autumn Cup", text("resultWinnersCircle/Anchor(Up)/raceName_l"));
-		Assert.Equal("race_name_arc", sprite("resultWinnersCircle/Anchor(Up)/raceTitle"));
-		Assert.Equal("FarmStatusClassG1", sprite("resultWinnersCircle/Anchor(Up)/raceClass"));
-		Assert.Equal("FarmStatusClassOpen", sprite("resultWinnersCircle/Anchor(Bottom)/horseClass"));
-		Assert.Equal("Blue Storm", text("resultWinnersCircle/Anchor(Bottom)/horseName"));
-		Assert.Equal("Kay", text("resultWinnersCircle/Anchor(Bottom)/jockeyName"));
-		Assert.Equal("F", text("resultWinnersCircle/Anchor(Bottom)/sex"));
-		Assert.Equal("3 Yrs", text("resultWinnersCircle/Anchor(Bottom)/age"));
-		Assert.Equal("7 Races 3 Wins", text("resultWinnersCircle/Anchor(Bottom)/winCount"));
-		Assert.Equal("1B 234M Ｇ", text("resultWinnersCircle/Anchor(Bottom)/money"));
-		RaceWinnersCircleCommon common = GameObject.Find("resultWinnersCircle").GetComponent<RaceWinnersCircleCommon>();
-		Assert.Equal("Ann", common.snsHash["ownerName"]);
-		Assert.Equal("Autumn Cup", common.snsHash["raceName"]);
+		// Blue Wind is the fastest of the debug horses, Dark Storm the next.
+		Assert.Equal("Blue Wind", text("resultWinnersCircle/Anchor(Bottom)/horseName"));
+		Assert.Equal("DEBUG RACE", text("resultWinnersCircle/Anchor(Up)/raceName"));
+		Assert.Equal("race_name_normal", sprite("resultWinnersCircle/Anchor(Up)/raceTitle"));
+		Assert.Equal("0Ｇ", text("resultWinnersCircle/Anchor(Bottom)/money"));
+		Assert.Equal("Blue Wind", GameObject.Find("resultWinnersCircle").GetComponent<RaceWinnersCircleCommon>().snsHash["horseName"]);
 
 		// The touch screen takes a tap only once its second has passed.
 		Player.tap("resultWinnersCircle/CommonTouchScreen(Clone)");
-		Assert.False(common.pushNextFlag);
+		Player.runFrames(1);
+		Assert.NotNull(GameObject.Find("resultWinnersCircle"));
 		Player.runFrames(30);
 		Player.tap("resultWinnersCircle/CommonTouchScreen(Clone)");
 		Player.runFrames(2);
 
 		Assert.Null(GameObject.Find("resultWinnersCircle"));
-		Assert.Equal("Red Sun", text("RaceWinnersCircle(Clone)/horseName"));
-		Assert.Equal("Castrate", text("RaceWinnersCircle(Clone)/sex"));
-		Assert.Equal("2 Races 1 Wins", text("RaceWinnersCircle(Clone)/winCount"));
+		Assert.Equal("Dark Storm", text("RaceWinnersCircle(Clone)/horseName"));
+		Assert.Equal("0 Races 0 Wins", text("RaceWinnersCircle(Clone)/winCount"));
 		Player.tap("RaceWinnersCircle(Clone)/Button(Next)");
 		Player.runFrames(2);
 		Assert.Null(GameObject.Find("raceResultBoard"));
+		Assert.Empty(Player.errors);
 	}
 
 	[Fact]
-	public void moneyIsShownInBillionsMillionsAndThousands()
+	public void theWinnersCircleFillsItsLabelsWithTheMoneyInBillionsMillionsAndThousands()
 	{
 		start("SceneTitle");
 		RaceWinnersCircle panel = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("prefabs/race/RaceWinnersCircle"))).GetComponent<RaceWinnersCircle>();
@@ -79,17 +75,23 @@ public class RaceResultTests : GameTest
 		string[] shown = { "0Ｇ", "500K Ｇ", "25M 450K Ｇ", "2B Ｇ", "1B 234M Ｇ", "1M Ｇ" };
 		for (int i = 0; i < money.Length; i++) {
 			panel.initialize(winner(money[i]));
-			Assert.Equal(shown[i], panel.transform.FindChild("money").GetComponent<UILabel>().text);
+			Assert.Equal(shown[i], text("RaceWinnersCircle(Clone)/money"));
 		}
+		Assert.Equal("Bo", text("RaceWinnersCircle(Clone)/ownerName"));
+		Assert.Equal("Lee", text("RaceWinnersCircle(Clone)/jockeyName"));
+		Assert.Equal("Castrate", text("RaceWinnersCircle(Clone)/sex"));
+		Assert.Equal("4 Age", text("RaceWinnersCircle(Clone)/age"));
+		Assert.Equal("2 Races 1 Wins", text("RaceWinnersCircle(Clone)/winCount"));
 	}
 
 	[Fact]
-	public void theRaceTitleAndClassSpritesFollowTheRaceIdAndRank()
+	public void theRaceWinnersCircleFillsItsLabelsAndItsSpritesByRaceIdAndRank()
 	{
 		start("SceneTitle");
 		RaceWinnersCircleCommon panel = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("prefabs/race/RaceWinnersCircleCommon"))).GetComponent<RaceWinnersCircleCommon>();
 		// raceID, raceRank -> title, race class, horse class
 		object[,] cases = {
+			{ 25004, 7, "race_name_arc", "FarmStatusClassG2", "FarmStatusClassOpen" },
 			{ 30101, 8, "race_name_dubaiwc", "FarmStatusClassG1", "FarmStatusClassOpen" },
 			{ 30103, 0, "race_name_breeders", "FarmStatusClassNew", "FarmStatusClassNew" },
 			{ 30107, 5, "race_name_hongkong", "FarmStatusClassOpen", "FarmStatusClassOpen" },
@@ -107,6 +109,15 @@ public class RaceResultTests : GameTest
 			Assert.Equal(cases[i, 3], sprite("Anchor(Up)/raceClass"));
 			Assert.Equal(cases[i, 4], sprite("Anchor(Bottom)/horseClass"));
 		}
+		Assert.Equal("Autumn Cup", text("Anchor(Up)/raceName_r"));
+		Assert.Equal("Ann", text("Anchor(Bottom)/ownerName"));
+		Assert.Equal("Kay", text("Anchor(Bottom)/jockeyName"));
+		Assert.Equal("F", text("Anchor(Bottom)/sex"));
+		Assert.Equal("3 Yrs", text("Anchor(Bottom)/age"));
+		Assert.Equal("7 Races 3 Wins", text("Anchor(Bottom)/winCount"));
+		Assert.Equal("1B 234M Ｇ", text("Anchor(Bottom)/money"));
+		Assert.Equal("Ann", panel.snsHash["ownerName"]);
+		Assert.Equal("Autumn Cup", panel.snsHash["raceName"]);
 		// The class badge sits at the left edge of the centred race name.
 		Assert.Equal(-NGUISupport.getLabelWidth(GameObject.Find("Anchor(Up)/raceName")) / 2, GameObject.Find("Anchor(Up)/raceClass").transform.localPosition.x);
 	}

@@ -63,5 +63,6 @@ public class RaceManager : MonoBehaviour
 	{
 		Debug.Log("RaceManager: result board");
 		phase = PHASE_RESULT;
+		RaceResultBoard.open(this);
 	}
 }
