@@ -109,13 +109,11 @@ public class RaceResultTests : GameTest
 			Assert.Equal(cases[i, 3], sprite("Anchor(Up)/raceClass"));
 			Assert.Equal(cases[i, 4], sprite("Anchor(Bottom)/horseClass"));
 		}
-		Assert.Equal("Autumn Cup", text("Anchor(Up)/raceName_r"));
-		Assert.Equal("Ann", text("Anchor(Bottom)/ownerName"));
-		Assert.Equal("Kay", text("Anchor(Bottom)/jockeyName"));
-		Assert.Equal("F", text("Anchor(Bottom)/sex"));
-		Assert.Equal("3 Yrs", text("Anchor(Bottom)/age"));
-		Assert.Equal("7 Races 3 Wins", text("Anchor(Bottom)/winCount"));
-		Assert.Equal("1B 234M Ｇ", text("Anchor(Bottom)/money"));
+		string[] labels = { "Up)/raceName_r", "Autumn Cup", "Bottom)/ownerName", "Ann", "Bottom)/jockeyName", "Kay", "Bottom)/sex", "F",
+			"Bottom)/age", "3 Yrs", "Bottom)/winCount", "7 Races 3 Wins", "Bottom)/money", "1B 234M Ｇ" };
+		for (int i = 0; i < labels.Length; i += 2) {
+			Assert.Equal(labels[i + 1], text("Anchor(" + labels[i]));
+		}
 		Assert.Equal("Ann", panel.snsHash["ownerName"]);
 		Assert.Equal("Autumn Cup", panel.snsHash["raceName"]);
 		// The class badge sits at the left edge of the centred race name.
