@@ -41,11 +41,42 @@ public static class DebugLevels
 			LightmapSettings.lightmaps = new LightmapData[] { new LightmapData(), new LightmapData(), new LightmapData(), new LightmapData() };
 			new GameObject("pivot").AddComponent<test>();
 			break;
+		case "AnimationHokanGuide":
+			animated(level, "walkAbareGuide", "walkGuide", "walkKaroyakaGuide", "walkKubiJougeGuide", "walkKubiSitaGuide");
+			break;
+		case "AnimationHokanHorseBaby":
+			animated(level, "hidariMukiBaby", "kubiBuruburuBaby", "kubiNobasiBaby", "kubiSukosiBaby", "kusaBaby",
+				"migiAsiAgeBaby", "sleepBaby", "standbyBaby", "tailHappyBaby", "tailWhipBaby");
+			break;
+		case "RandomTexHorse":
+			// a race horse's mesh three levels under raceHorse3, with its number, body and helmet materials
+			Transform parent = new GameObject("raceHorse3").transform;
+			foreach (string name in new string[] { "horseJockey", "HorseSkeleton", "mesh" }) {
+				GameObject child = new GameObject(name);
+				child.transform.parent = parent;
+				parent = child.transform;
+			}
+			parent.gameObject.AddComponent<SkinnedMeshRenderer>().materials = new Material[] { new Material(), new Material(), new Material() };
+			parent.gameObject.AddComponent<RandomTexHorse>();
+			break;
 		default:
 			return false;
 		}
 		Player.loadedLevelName = level;
 		return true;
+	}
+
+	// A model whose Animation holds the clips, and the level's script.
+	private static void animated(string level, params string[] clips)
+	{
+		GameObject go = new GameObject("model");
+		Animation animation = go.AddComponent<Animation>();
+		foreach (string clip in clips) {
+			AnimationClip c = new AnimationClip();
+			c.name = clip;
+			animation.AddClip(c, clip);
+		}
+		go.AddComponent(level);
 	}
 
 	// A VectorCourse whose children are the waypoints (x, z pairs).

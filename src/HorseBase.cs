@@ -78,6 +78,14 @@ public class HorseBase : MonoBehaviour
 	/// </summary>
 	public static HorseBase createHorse(Hashtable hash, Transform parent, string scriptName, string modelName)
 	{
+		return createHorse(getStatus(hash), parent, scriptName, modelName);
+	}
+
+	/// <summary>
+	/// The STATUS of a server's horse record (string values).
+	/// </summary>
+	public static STATUS getStatus(Hashtable hash)
+	{
 		STATUS s = new STATUS();
 		s.Id = getInt(hash, "horse_id");
 		s.Name = hash.ContainsKey("name") ? (string)hash["name"] : string.Empty;
@@ -100,7 +108,7 @@ public class HorseBase : MonoBehaviour
 		s.fin_peak_age = getInt(hash, "fin_peak_age");
 		s.total_max_percent = getInt(hash, "total_max_percent");
 		s.GrowthGauge = getInt(hash, "growth_gauge");
-		return createHorse(s, parent, scriptName, modelName);
+		return s;
 	}
 
 	/// <summary>

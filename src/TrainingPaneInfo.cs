@@ -535,14 +535,11 @@ public class TrainingPaneInfo : MonoBehaviour
     }
   }
 
-  /// <summary>
-  /// Writes the fatigue pane's decimal label, not the condition pane's.
-  /// </summary>
   public string conditionStateDecimal
   {
     set
     {
-      this.fatigueState.transform.FindChild("decimal").GetComponent<UILabel>().text = value;
+      this.conditionState.transform.FindChild("decimal").GetComponent<UILabel>().text = value;
     }
   }
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// The web-view layer that SceneWebView pushes (layerWebView/layerWebView): shows the page that
@@ -49,7 +50,18 @@ public class layerWebView : LayerBase
 		if (scene) {
 			JSONObject arg = json.GetField("arg");
 			setting.sceneChangeArg = !arg ? "0" : arg.type == JSONObject.Type.STRING ? arg.str : arg.print();
-			SceneManager.Instance.push(scene.str);
+			GameObject opened = SceneManager.Instance.push(scene.str);
+			// The farm's part (not in src): the training scene gets the horse whose record is the
+			// arg, and the tutorial flag.
+			SceneTraining training = opened != null ? opened.GetComponent<SceneTraining>() : null;
+			if (training != null) {
+				Hashtable horse = new Hashtable();
+				for (int i = 0; arg != null && i < arg.Count; i++) {
+					horse[arg.keys[i]] = arg[i].str;
+				}
+				training.setMyHorseId(HorseBase.getStatus(horse));
+				training.setTutorialFlag(setting.tutorialFlag);
+			}
 		} else if (setting.callBack != null) {
 			setting.callBack(message);
 		}
