@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>
 /// The debug levels, each started by its level name instead of the main scene: only that level's
 /// objects, with the Inspector's values (name=value arguments set the level script's int fields;
-/// course=NAME names DebugTrackMain's course object).
+/// course=NAME names DebugTrackMain's course object). The gacha shows' levels are named as their
+/// scenes.
 /// </summary>
 public static class DebugLevels
 {
@@ -35,6 +36,17 @@ public static class DebugLevels
 			model.transform.parent = horse.transform;
 			horse.AddComponent<RaceHorse>().modelHorse = model;
 			new GameObject("DebugCourseLength").AddComponent<DebugCourseLength>();
+			break;
+		case "SceneGachaReceipt":
+		case "SceneGachaMerge":
+			// the show's scene over the 3D camera it drives, on its default horses
+			GameObject camera3D = new GameObject("Camera(3D)");
+			camera3D.AddComponent<Camera>();
+			camera3D.AddComponent<SuperCamera>();
+			camera3D.AddComponent<AudioListener>();
+			camera3D.AddComponent<UICamera>();
+			Player.loadedLevelName = level;
+			SceneManager.Instance.push(level);
 			break;
 		case "test":
 			// the scene's lightmap array, whose far maps the viewer replaces

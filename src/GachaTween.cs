@@ -51,7 +51,7 @@ public class GachaTween : MonoBehaviour {
     {
         float[] values = new float[d + 1];
 
-        // A type other than 0, 1 or 2 leaves every value at 0.
+        // A type other than 0 to 3 leaves every value at 0.
         switch(tweenType)
         {
             case 0:
@@ -65,6 +65,10 @@ public class GachaTween : MonoBehaviour {
             case 2:
                 for(int i = 0; i <= d; i++)
                     values[i] = outElastic(i, b, c - b, d, 0f, 0f);
+                break;
+            case 3:
+                for(int i = 0; i <= d; i++)
+                    values[i] = fastOutSlowIn(i, b, c - b, d);
                 break;
             default:
                 break;
@@ -99,6 +103,28 @@ public class GachaTween : MonoBehaviour {
 		}
 		return (a*Mathf.Pow(2,-10*t) * Mathf.Sin( (t*d-s)*(2*Mathf.PI)/p ) + c + b);
 	}	
+	/// <summary>
+	/// The fast-out-slow-in curve, the cubic Bezier from (0,0) to (1,1) with control points (0.4,0)
+	/// and (0.2,1): leaves the start quickly and settles slowly into the end. The curve's parameter
+	/// for time t/d is found by halving.
+	/// </summary>
+	public float fastOutSlowIn (float t, float b, float c, float d) {
+		if (t==d) {
+			return b+c;
+		}
+		float lo = 0, hi = 1, u = 0;
+		for (int i = 0; i < 24; i++) {
+			u = (lo+hi)/2;
+			if (cubicBezier(u, 0.4f, 0.2f) < t/d) lo = u;
+			else hi = u;
+		}
+		return c*cubicBezier(u, 0, 1) + b;
+	}
+	// One axis of a cubic Bezier from 0 to 1 with control points p1 and p2.
+	private static float cubicBezier (float u, float p1, float p2) {
+		float v = 1-u;
+		return 3*v*v*u*p1 + 3*v*u*u*p2 + u*u*u;
+	}
 	public float linear (float t, float b, float c, float d) {
 		return c*t/d + b;
 	}

@@ -1,20 +1,36 @@
 using UnityEngine;
 
 /// <summary>
-/// The sky around a 3D scene: Awake makes the object "Sky" under this one, setupWeather sets its weather.
+/// The sky dome around a 3D scene: Awake makes it (prefabs/effects/sky/sky) as the object "Sky"
+/// under this one; setupWeather gives it the weather's texture and tint.
 /// </summary>
 public class Sky : MonoBehaviour
 {
+	public const int WEATHER_CLEAR = 0;
+	public const int WEATHER_CLOUDY = 1;
+	public const int WEATHER_RAIN = 2;
+
+	private static readonly string[] weatherNames = { "clear", "cloudy", "rain" };
+	private static readonly Color[] weatherTints = { Color.white, new Color(0.7f, 0.7f, 0.7f), new Color(0.45f, 0.45f, 0.5f) };
+
 	public GameObject sky;
+	public int weather;
 
 	void Awake()
 	{
-		sky = new GameObject();
+		sky = (GameObject)Instantiate(Resources.Load("prefabs/effects/sky/sky"));
 		sky.name = "Sky";
 		sky.transform.parent = transform;
 	}
 
-	public void setupWeather(int weather, bool b)
+	/// <summary>
+	/// weather: 0 clear, 1 cloudy, 2 rain (as a race's weather); night darkens the tint.
+	/// </summary>
+	public void setupWeather(int weather, bool night)
 	{
+		this.weather = weather;
+		Material material = sky.renderer.material;
+		material.mainTexture = Resources.Load("textures/sky/sky_" + weatherNames[weather]) as Texture;
+		material.color = night ? weatherTints[weather] * new Color(0.3f, 0.3f, 0.4f) : weatherTints[weather];
 	}
 }
