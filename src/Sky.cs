@@ -6,15 +6,10 @@ using UnityEngine;
 /// </summary>
 public class Sky : MonoBehaviour
 {
-	public const int WEATHER_CLEAR = 0;
-	public const int WEATHER_CLOUDY = 1;
-	public const int WEATHER_RAIN = 2;
-
 	private static readonly string[] weatherNames = { "clear", "cloudy", "rain" };
 	private static readonly Color[] weatherTints = { Color.white, new Color(0.7f, 0.7f, 0.7f), new Color(0.45f, 0.45f, 0.5f) };
 
 	public GameObject sky;
-	public int weather;
 
 	void Awake()
 	{
@@ -28,7 +23,6 @@ public class Sky : MonoBehaviour
 	/// </summary>
 	public void setupWeather(int weather, bool night)
 	{
-		this.weather = weather;
 		Material material = sky.renderer.material;
 		material.mainTexture = Resources.Load("textures/sky/sky_" + weatherNames[weather]) as Texture;
 		material.color = night ? weatherTints[weather] * new Color(0.3f, 0.3f, 0.4f) : weatherTints[weather];
