@@ -334,6 +334,7 @@ public class LayerBorn : LayerBase
 			break;
 		case 7:
 			if (!DataManager.Instance.appInfo.appleCheckFlag) {
+				this.instantiateSocialNetworkingUI();
 			}
 			break;
 		case 8:
@@ -511,7 +512,7 @@ public class LayerBorn : LayerBase
 	{
 		if (!didAddSNUI) {
 			this.socialNetworking = Instantiate(Resources.Load("prefabs/Common/socialNetworkingUI")) as GameObject;
-			this.socialNetworking.name = "socialNetworking";
+			this.socialNetworking.name = "socialNetworkingUI";
 			this.socialNetworking.transform.parent = panelAnchorBottom.transform;
 			this.socialNetworking.transform.localPosition = new Vector3(0f,  -275f, -100f);
 			this.socialNetworking.transform.localScale = Vector3.one;
