@@ -69,7 +69,7 @@ public class BornInput : MonoBehaviour {
 		string[] array = str.Split(new char[]{'\n'});
 		foreach(string text in array) {
 			string[] items = text.Split(new char[]{','});
-			if (items.Length >= 2) {
+			if (items.Length >= 3) {
 				if (items[1].CompareTo(string.Empty) != 0) {
 					// Only rows whose first column is empty are used. The second column "A" marks
 					// an adjective and "N" marks a noun, and the word itself is in the third
