@@ -139,7 +139,6 @@ public class ComplateAssetBundleDownloader : MonoBehaviour {
 			
 			UIButtonMessage messageObj = preLoadWindow.FindChild("Button").GetComponent<UIButtonMessage>();
 			messageObj.target = parentObject;
-			// Cancel is sent to the parent, not to this component.
 			messageObj.functionName = "OnPushButtonCancel";
 
 			label = preLoadWindow.FindChild("Button/Label").gameObject.GetComponent<UILabel>();
@@ -170,6 +169,12 @@ public class ComplateAssetBundleDownloader : MonoBehaviour {
 
 	private void ShowDialogCancel() {
 		Dialog.start( gameObject, -30f, Dialog.STYLE.OK, messageCanceled, string.Empty );
+	}
+
+	// The preload window's Cancel, sent to the parent this component shares: stops the preload.
+	private void OnPushButtonCancel() {
+		AssetBundleManager.Instance.StopCoroutine( "preloadExecution" );
+		SetStateFunction( StateFinished, ShowDialogCancel );
 	}
 
 	private void SetStateFunction( StateFunction i_function, CallbackFinishedStateFunction i_callback = null ) {

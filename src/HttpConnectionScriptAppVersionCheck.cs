@@ -33,7 +33,7 @@ public class HttpConnectionScriptAppVersionCheck : HttpConnectionScriptBase {
 
 		result_type		= int.Parse(((JSONObject)reciveData["result_type"]).str);
 		url				= ((JSONObject)reciveData["url"]).str;
-		resourceUrl		= ((JSONObject)reciveData["resource_url"]).str;
+		resourceUrl		= ((JSONObject)reciveData["resourceUrl"]).str;
 
 		return true;
 	}

@@ -77,6 +77,7 @@ namespace UnityEngine
 		private byte[] _bytes = new byte[0];
 		private string _error;
 		private AssetBundle _assetBundle;
+		private int doneFrame;
 		private readonly Dictionary<string, string> _responseHeaders = new Dictionary<string, string>();
 
 		public WWW(string url) : this(url, null, (Hashtable)null)
@@ -165,7 +166,7 @@ namespace UnityEngine
 		}
 
 		public string url { get { return _url; } }
-		public bool isDone { get { return true; } }
+		public bool isDone { get { return Time.frameCount >= doneFrame; } }
 		public float progress { get { return 1f; } }
 		public string error { get { return _error; } }
 		public byte[] bytes { get { return _bytes; } }
@@ -194,19 +195,22 @@ namespace UnityEngine
 			return System.Web.HttpUtility.UrlDecode(s);
 		}
 
-		// Gives the cached copy of this url and version, else downloads and keeps it.
+		// Gives the cached copy of this url and version, else downloads and keeps it; either is
+		// done from the next frame on.
 		public static WWW LoadFromCacheOrDownload(string url, int version)
 		{
 			string file = Caching.fileFor(url, version);
+			WWW www;
 			if (File.Exists(file)) {
-				WWW cached = new WWW(url, File.ReadAllBytes(file), (Hashtable)null, true);
-				return cached;
+				www = new WWW(url, File.ReadAllBytes(file), (Hashtable)null, true);
+			} else {
+				www = new WWW(url);
+				if (www._error == null) {
+					Directory.CreateDirectory(Path.GetDirectoryName(file));
+					File.WriteAllBytes(file, www._bytes);
+				}
 			}
-			WWW www = new WWW(url);
-			if (www._error == null) {
-				Directory.CreateDirectory(Path.GetDirectoryName(file));
-				File.WriteAllBytes(file, www._bytes);
-			}
+			www.doneFrame = Time.frameCount + 1;
 			return www;
 		}
 
