@@ -708,15 +708,11 @@ namespace UnityEngine
 				Input.mouseHeld = s.held;
 				Input._mousePosition = s.position;
 			}
-			// As Unity, what a Start makes starts in the same frame.
-			for (bool any = true; any;) {
-				any = false;
-				foreach (MonoBehaviour mb in behaviours()) {
-					if (mb.started || !running(mb)) continue;
-					mb.started = any = true;
-					object r = callMethod(mb, "Start");
-					if (r is IEnumerator) startCoroutine(mb, (IEnumerator)r, "Start");
-				}
+			foreach (MonoBehaviour mb in behaviours()) {
+				if (mb.started || !running(mb)) continue;
+				mb.started = true;
+				object r = callMethod(mb, "Start");
+				if (r is IEnumerator) startCoroutine(mb, (IEnumerator)r, "Start");
 			}
 			foreach (MonoBehaviour mb in behaviours()) {
 				if (mb.started && running(mb)) callMethod(mb, "Update");

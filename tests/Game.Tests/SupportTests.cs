@@ -57,6 +57,17 @@ public class SupportTests : GameTest
 		SceneManager.Instance.push("SceneSupportWidget");
 		Player.runFrames(2);
 		Assert.Equal(Localiz.str[791] + "AB12" + Localiz.str[792], label("ZaltevikID/Label(Description)"));
+
+		startServer();
+		Player.tap("ZaltevikID/Button(Check)");
+		Player.runFrames(4);
+		Assert.EndsWith("/web/help_title/contact?id=48&inviteid=AB12&platformid=2&ver=1.0.2", GameObject.Find("layerWebView/WebViewObject").GetComponent<WebViewObject>().url);
+		Assert.Equal(Localiz.str[795], label("layerWebView/Title"));
+		Assert.StartsWith("Contact us", label("layerWebView/WebViewObject"));
+		Assert.Null(GameObject.Find("ZaltevikID"));
+		Player.tap("layerWebView/Button(Close)");
+		Player.runFrames(1);
+		Assert.NotNull(GameObject.Find("ZaltevikID"));
 		Assert.Empty(Player.errors);
 	}
 
