@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>
 /// The debug levels, each started by its level name instead of the main scene: only that level's
 /// objects, with the Inspector's values (name=value arguments set the level script's int fields;
-/// course=NAME names DebugTrackMain's course object).
+/// course=NAME names DebugTrackMain's course object). The gacha shows' levels are named as their
+/// scenes.
 /// </summary>
 public static class DebugLevels
 {
@@ -36,16 +37,58 @@ public static class DebugLevels
 			horse.AddComponent<RaceHorse>().modelHorse = model;
 			new GameObject("DebugCourseLength").AddComponent<DebugCourseLength>();
 			break;
+		case "SceneGachaReceipt":
+		case "SceneGachaMerge":
+			// the show's scene over the 3D camera it drives, on its default horses
+			GameObject camera3D = new GameObject("Camera(3D)");
+			camera3D.AddComponent<Camera>();
+			camera3D.AddComponent<SuperCamera>();
+			camera3D.AddComponent<AudioListener>();
+			camera3D.AddComponent<UICamera>();
+			Player.loadedLevelName = level;
+			SceneManager.Instance.push(level);
+			break;
 		case "test":
 			// the scene's lightmap array, whose far maps the viewer replaces
 			LightmapSettings.lightmaps = new LightmapData[] { new LightmapData(), new LightmapData(), new LightmapData(), new LightmapData() };
 			new GameObject("pivot").AddComponent<test>();
+			break;
+		case "AnimationHokanGuide":
+			animated(level, "walkAbareGuide", "walkGuide", "walkKaroyakaGuide", "walkKubiJougeGuide", "walkKubiSitaGuide");
+			break;
+		case "AnimationHokanHorseBaby":
+			animated(level, "hidariMukiBaby", "kubiBuruburuBaby", "kubiNobasiBaby", "kubiSukosiBaby", "kusaBaby",
+				"migiAsiAgeBaby", "sleepBaby", "standbyBaby", "tailHappyBaby", "tailWhipBaby");
+			break;
+		case "RandomTexHorse":
+			// a race horse's mesh three levels under raceHorse3, with its number, body and helmet materials
+			Transform parent = new GameObject("raceHorse3").transform;
+			foreach (string name in new string[] { "horseJockey", "HorseSkeleton", "mesh" }) {
+				GameObject child = new GameObject(name);
+				child.transform.parent = parent;
+				parent = child.transform;
+			}
+			parent.gameObject.AddComponent<SkinnedMeshRenderer>().materials = new Material[] { new Material(), new Material(), new Material() };
+			parent.gameObject.AddComponent<RandomTexHorse>();
 			break;
 		default:
 			return false;
 		}
 		Player.loadedLevelName = level;
 		return true;
+	}
+
+	// A model whose Animation holds the clips, and the level's script.
+	private static void animated(string level, params string[] clips)
+	{
+		GameObject go = new GameObject("model");
+		Animation animation = go.AddComponent<Animation>();
+		foreach (string clip in clips) {
+			AnimationClip c = new AnimationClip();
+			c.name = clip;
+			animation.AddClip(c, clip);
+		}
+		go.AddComponent(level);
 	}
 
 	// A VectorCourse whose children are the waypoints (x, z pairs).
