@@ -54,11 +54,12 @@ public class BornTests : GameTest
 	}
 
 	// The scene has popped itself for the web page.
-	void assertLeftFor(string page)
+	void assertLeftFor(string page, string title)
 	{
-		Player.runFrames(3);
+		Player.runFrames(5);
 		Assert.Equal(page, DataManager.Instance.webView.page);
 		Assert.Null(GameObject.Find("SceneBorn(Clone)"));
+		Assert.Contains(title, text("layerWebView/WebViewObject"));
 		Assert.Empty(Player.errors);
 	}
 
@@ -124,7 +125,7 @@ public class BornTests : GameTest
 		pastTheStableDialog();
 		Assert.Equal(Localiz.str[244], text("CommonDialog(Clone)/Panel/Label"));
 		Player.tap("CommonDialog(Clone)/Panel/Button(OK)");
-		assertLeftFor("extension/farm");
+		assertLeftFor("extension/farm", Localiz.str[245]);
 	}
 
 	[Fact]
@@ -140,7 +141,7 @@ public class BornTests : GameTest
 		pastTheStableDialog();
 		Assert.Equal(Localiz.str[243], text("CommonComment(Clone)/Panel/Label"));
 		Player.tap("bgButton");
-		assertLeftFor("horse/foal");
+		assertLeftFor("horse/foal", Localiz.str[246]);
 	}
 
 	[Fact]
@@ -171,11 +172,11 @@ public class BornTests : GameTest
 		startBorn();
 		toNamePanel();
 		Player.tap("Button(Change)");
-		Player.runFrames(2);
-		Assert.Equal("status/ownernamechange", DataManager.Instance.webView.page);
-		Assert.False(GameObject.Find("/SceneBorn(Clone)") != null);
+		Player.runFrames(5);
+		Assert.Contains("Choose the crown name", text("layerWebView/WebViewObject"));
+		Assert.Null(GameObject.Find("SceneBorn(Clone)"));
 
-		SceneManager.Instance.enable();
+		Player.tap("layerWebView/Button(Close)");
 		Assert.True(Player.runUntil(() => text("Label(CrownName)") == "Hill", 300));
 		Player.tap("Button(Random)");
 		Assert.StartsWith("Hill ", text("Input/Label"));
