@@ -114,14 +114,30 @@ public class SocialTests : GameTest
 	}
 
 	[Fact]
-	public void theShareWidgetPostsToTwitterAndShowsTheReward()
+	public void theShareWidgetOnTheBornScreenPostsToTwitterAndShowsTheReward()
 	{
 		Environment.SetEnvironmentVariable("TWITTER_USER", "ann");
-		shareWidget(SNManager.SN_CAMPAIGN);
+		startServer();
+		start("SceneBorn");
+		Player.runUntil(() => GameObject.Find("CommonComment(Clone)") != null, 300);
+		Player.runFrames(10);
+		tap("bgButton");
+		Player.runFrames(10);
+		tap("bgButton");
+		Player.runUntil(() => GameObject.Find("BornInput(Clone)") != null, 30);
+		Player.runFrames(2);
+		Player.type("Input", "Comet");
+		tap("BornInput(Clone)/Button(OK)");
+		Player.runFrames(10);
+		tap("CommonDialog(Clone)/Panel/Button(OK)");
+		Assert.True(Player.runUntil(() => GameObject.Find("layerBorn(Clone)/Anchor(Bottom)/socialNetworkingUI/buttonTwitter") != null, 300));
+		Player.runUntil(() => !SceneManager.Instance.hasLayerConnection(), 300);
+		// The server's post message is empty: the default one.
+		Assert.Equal(Localiz.str[727], GameObject.Find("socialNetworkingUI").GetComponent<SNManager>().postMessage);
 
 		// Not signed in: the login signs in, then the confirmation shows the message and link.
 		tap("buttonTwitter");
-		string message = Localiz.str[727] + Localiz.str[229] + "K7Q2M9 www.horse-game.example";
+		string message = Localiz.str[226] + GameObject.Find("layerBorn(Clone)").GetComponent<LayerBorn>().ownerName + Localiz.str[227] + "Comet" + Localiz.str[228] + " www.horse-game.example";
 		Assert.Equal(message, text("confirmationPanel/Label"));
 		tap("confirmationPanel/Button(OK)");
 		Assert.Contains("TwitterAndroid.postStatusUpdate @ann: " + message, Player.log);
