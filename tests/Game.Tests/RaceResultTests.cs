@@ -7,6 +7,12 @@ using Xunit;
 
 public class RaceResultTests : GameTest
 {
+	public override void Dispose()
+	{
+		Environment.SetEnvironmentVariable("TWITTER_USER", null);
+		base.Dispose();
+	}
+
 	private static WinnersCircleDataCommon raceWinner()
 	{
 		WinnersCircleDataCommon c = new WinnersCircleDataCommon();
@@ -37,10 +43,17 @@ public class RaceResultTests : GameTest
 	[Fact]
 	public void theDebugRaceResultShowsItsFirstTwoInTheWinnersCircles()
 	{
+		Environment.SetEnvironmentVariable("TWITTER_USER", "ann");
 		startServer();
 		DebugLevels.build("DebugTrackMain", new Dictionary<string, string>());
 		Assert.True(Player.runUntil(() => GameObject.Find("resultWinnersCircle") != null, 20000));
+		// The now-loading layer stays up until the jockey's face has come from its bundle.
 		Assert.True(SceneManager.Instance.hasLayerNowLoading());
+		// The touch screen takes a tap only once its second has passed.
+		Player.tap("resultWinnersCircle/CommonTouchScreen(Clone)");
+		Assert.True(Player.runUntil(() => !SceneManager.Instance.hasLayerNowLoading(), 30));
+		Assert.NotNull(GameObject.Find("resultWinnersCircle"));
+		Assert.Equal("jockey-face-1", GameObject.Find("jockeyIconTex").GetComponent<UITexture>().mainTexture.name);
 
 		// Blue Wind is the fastest of the debug horses, Dark Storm the next.
 		Assert.Equal("Blue Wind", text("resultWinnersCircle/Anchor(Bottom)/horseName"));
@@ -49,11 +62,13 @@ public class RaceResultTests : GameTest
 		Assert.Equal("0Ｇ", text("resultWinnersCircle/Anchor(Bottom)/money"));
 		Assert.Equal("Blue Wind", GameObject.Find("resultWinnersCircle").GetComponent<RaceWinnersCircleCommon>().snsHash["horseName"]);
 
-		// The touch screen takes a tap only once its second has passed.
-		Player.tap("resultWinnersCircle/CommonTouchScreen(Clone)");
+		// The share widget posts the winner and the race.
+		Player.runUntil(() => !SceneManager.Instance.hasLayerConnection(), 300);
+		Player.tap("resultWinnersCircle/socialNetworkingUI/buttonTwitter");
 		Player.runFrames(1);
-		Assert.NotNull(GameObject.Find("resultWinnersCircle"));
-		Player.runFrames(30);
+		Player.tap("confirmationPanel/Button(OK)");
+		Assert.Contains("TwitterAndroid.postStatusUpdate @ann: " + Localiz.str[222] + Localiz.str[223] + "Blue Wind" + Localiz.str[224] + "DEBUG RACE" + Localiz.str[225] + " www.horse-game.example", Player.log);
+
 		Player.tap("resultWinnersCircle/CommonTouchScreen(Clone)");
 		Player.runFrames(2);
 

@@ -1,5 +1,6 @@
 // Stand-in for the race result flow (not in src): shows the winners circles of the race's first
-// two across the line in turn, the winner's with the race and the jockey's face, the next on pushNext.
+// two across the line in turn, the winner's with the race, the jockey's face and the share widget,
+// the next on pushNext.
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
@@ -46,6 +47,11 @@ public class RaceResultBoard : MonoBehaviour
 			if (common) {
 				panel.name = "resultWinnersCircle";
 				panel.GetComponent<RaceWinnersCircleCommon>().startReadJockeyImage();
+				// the share widget, as the born screen makes it
+				GameObject sns = (GameObject)Instantiate(Resources.Load("prefabs/Common/socialNetworkingUI"));
+				sns.name = "socialNetworkingUI";
+				sns.transform.parent = panel.transform;
+				sns.AddComponent<SNManager>().type = SNManager.SN_WINNERS_CIRCLE;
 			}
 			while (!(common ? panel.GetComponent<RaceWinnersCircleCommon>().pushNextFlag : panel.GetComponent<RaceWinnersCircle>().pushNextFlag)) {
 				yield return null;
