@@ -69,6 +69,7 @@ public class RaceResultTests : GameTest
 		Player.tap("confirmationPanel/Button(OK)");
 		Assert.Contains("TwitterAndroid.postStatusUpdate @ann: " + Localiz.str[222] + Localiz.str[223] + "Blue Wind" + Localiz.str[224] + "DEBUG RACE" + Localiz.str[225] + " www.horse-game.example", Player.log);
 
+		Player.runFrames(30);
 		Player.tap("resultWinnersCircle/CommonTouchScreen(Clone)");
 		Player.runFrames(2);
 
