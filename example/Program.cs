@@ -41,6 +41,11 @@ public static class Program
 		// arg=JSON: the argument a web page would give the launch scene (webView.sceneChangeArg).
 		string arg;
 		if (values.TryGetValue("arg", out arg)) DataManager.Instance.webView.sceneChangeArg = arg;
+		// page=APPS/PAGE: the page a screen would name before it pushes sceneWebView.
+		if (values.TryGetValue("page", out arg)) {
+			DataManager.Instance.webView.apps = arg.Split('/', 2)[0];
+			DataManager.Instance.webView.page = arg.Split('/', 2)[1];
+		}
 		Player.runFrames(30);
 		Console.WriteLine(Player.screen());
 
