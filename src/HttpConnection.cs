@@ -144,14 +144,7 @@ public class HttpConnection {
 			return E_CONNECTION_RESULT.ERROR_NORMAL;
 		}
 
-		// A reply that lacks a field its script reads is an error like any other.
-		try {
-			_script.reciveResultData(reciveData);
-		} catch (System.Exception e) {
-			Debug.LogWarning("HttpConnection " + _script.getUrl() + " : " + e.Message);
-			_message = e.Message;
-			return E_CONNECTION_RESULT.ERROR_NORMAL;
-		}
+		_script.reciveResultData(reciveData);
 		return E_CONNECTION_RESULT.SUCCESS;
 	}
 }

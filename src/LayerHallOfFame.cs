@@ -447,7 +447,7 @@ public class LayerHallOfFame : MonoBehaviour
         // The horse id comes from the argument passed when switching to this scene.
         var args = new JSONObject(DataManager.Instance.webView.sceneChangeArg);
         var json = GachaJSON.getByJsonToJSONObject(args, "horse_id");
-        script.initSendData(json.str);
+        script.initSendData(json.ToString());
 
         var callback = new HttpConnection.CallBack(recieveHorseData);
         LayerConnection.ConnectionStart(script, callback);

@@ -5,7 +5,6 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
 	[SerializeField] Color mColor = Color.white;
-	public int depth;
 
 	public Color color
 	{
@@ -118,11 +117,8 @@ public class UIButtonMessage : MonoBehaviour
 	public enum Trigger
 	{
 		OnClick,
-		OnMouseOver,
-		OnMouseOut,
 		OnPress,
 		OnRelease,
-		OnDoubleClick,
 	}
 
 	public GameObject target;
@@ -156,10 +152,6 @@ public class UIGrid : MonoBehaviour
 {
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-
-	public void Reposition()
-	{
-	}
 }
 
 public class UIDraggablePanel : MonoBehaviour

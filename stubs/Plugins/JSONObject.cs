@@ -24,10 +24,6 @@ public class JSONObject
 	public double n;
 	public bool b;
 
-	public JSONObject()
-	{
-	}
-
 	public JSONObject(Type t)
 	{
 		type = t;
@@ -98,16 +94,6 @@ public class JSONObject
 		get { return list == null ? 0 : list.Count; }
 	}
 
-	public void Add(JSONObject obj)
-	{
-		if (list == null) {
-			type = Type.ARRAY;
-			list = new ArrayList();
-			keys = new ArrayList();
-		}
-		list.Add(obj);
-	}
-
 	public void AddField(string name, JSONObject obj)
 	{
 		if (list == null || type != Type.OBJECT) {
@@ -124,19 +110,6 @@ public class JSONObject
 		JSONObject s = new JSONObject(Type.STRING);
 		s.str = val;
 		AddField(name, s);
-	}
-
-	public void AddField(string name, int val)
-	{
-		JSONObject v = new JSONObject(Type.NUMBER);
-		v.n = val;
-		v.str = val.ToString(CultureInfo.InvariantCulture);
-		AddField(name, v);
-	}
-
-	public bool HasField(string name)
-	{
-		return GetField(name) != null;
 	}
 
 	public JSONObject GetField(string name)

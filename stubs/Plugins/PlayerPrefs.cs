@@ -52,11 +52,6 @@ namespace PreviewLabs
 			return b.ToString();
 		}
 
-		public static bool HasKey(string key)
-		{
-			return store().ContainsKey(key);
-		}
-
 		public static int GetInt(string key)
 		{
 			return GetInt(key, 0);
@@ -67,11 +62,6 @@ namespace PreviewLabs
 			int v;
 			string s = store()[key] as string;
 			return s != null && int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : defaultValue;
-		}
-
-		public static string GetString(string key)
-		{
-			return GetString(key, string.Empty);
 		}
 
 		public static string GetString(string key, string defaultValue)
@@ -88,11 +78,6 @@ namespace PreviewLabs
 		public static void SetString(string key, string value)
 		{
 			store()[key] = value == null ? string.Empty : value;
-		}
-
-		public static void DeleteKey(string key)
-		{
-			store().Remove(key);
 		}
 
 		public static void DeleteAll()

@@ -20,11 +20,6 @@ namespace UnityEngine
 			return Player.loadResource(path, systemTypeInstance);
 		}
 
-		public static T Load<T>(string path) where T : Object
-		{
-			return (T)Player.loadResource(path, typeof(T));
-		}
-
 		public static AsyncOperation UnloadUnusedAssets()
 		{
 			return new AsyncOperation();
@@ -36,15 +31,11 @@ namespace UnityEngine
 		internal string _text = string.Empty;
 
 		public string text { get { return _text; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(_text); } }
 		public override string ToString() { return _text; }
 	}
 
 	public class Texture : Object
 	{
-		public int width = 2;
-		public int height = 2;
-		public WrapMode wrapMode;
 	}
 
 	public class Texture2D : Texture
@@ -52,22 +43,10 @@ namespace UnityEngine
 		public Texture2D()
 		{
 		}
-
-		public Texture2D(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
 	}
 
 	public class Shader : Object
 	{
-		public static Shader Find(string name)
-		{
-			Shader s = new Shader();
-			s.name = name;
-			return s;
-		}
 	}
 
 	public class AudioClip : Object
@@ -78,7 +57,6 @@ namespace UnityEngine
 	public class AnimationClip : Object
 	{
 		public float length = 1f;
-		public WrapMode wrapMode;
 		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
 
 		public void AddEvent(AnimationEvent evt)
@@ -92,10 +70,6 @@ namespace UnityEngine
 		public string functionName;
 		public float time;
 		public SendMessageOptions messageOptions = SendMessageOptions.RequireReceiver;
-		public float floatParameter;
-		public int intParameter;
-		public string stringParameter;
-		public Object objectReferenceParameter;
 	}
 
 	public class AnimationState
@@ -108,27 +82,18 @@ namespace UnityEngine
 		public float time;
 		public float weight = 1f;
 		public WrapMode wrapMode;
-		public bool enabled { get { return playing; } set { playing = value; } }
 
 		public AnimationClip clip { get { return _clip; } }
 		public string name { get { return _name; } }
 		public float length { get { return _clip.length; } }
-
-		public float normalizedTime
-		{
-			get { return length > 0f ? time / length : 0f; }
-			set { time = value * length; }
-		}
 	}
 
-	public class Animation : Behaviour, IEnumerable
+	public class Animation : Behaviour
 	{
 		private readonly List<AnimationState> states = new List<AnimationState>();
 
-		public AnimationClip clip;
 		public bool playAutomatically = true;
 		public WrapMode wrapMode;
-		public bool animatePhysics;
 
 		public AnimationState this[string name]
 		{
@@ -138,16 +103,6 @@ namespace UnityEngine
 		public bool isPlaying
 		{
 			get { return states.Exists(s => s.playing); }
-		}
-
-		public int GetClipCount()
-		{
-			return states.Count;
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return new List<AnimationState>(states).GetEnumerator();
 		}
 
 		public void AddClip(AnimationClip clip, string newName)
@@ -166,11 +121,6 @@ namespace UnityEngine
 			states.RemoveAll(s => s._name == clipName);
 		}
 
-		public bool Play()
-		{
-			return states.Count > 0 && Play(clip != null && this[clip.name] != null ? clip.name : states[0]._name);
-		}
-
 		public bool Play(string animation)
 		{
 			AnimationState state = this[animation];
@@ -182,11 +132,6 @@ namespace UnityEngine
 			state.playing = true;
 			state.time = 0f;
 			return true;
-		}
-
-		public void CrossFade(string animation)
-		{
-			CrossFade(animation, 0.3f);
 		}
 
 		public void CrossFade(string animation, float fadeLength)
@@ -205,15 +150,6 @@ namespace UnityEngine
 		public void Stop()
 		{
 			foreach (AnimationState s in states) {
-				s.playing = false;
-				s.time = 0f;
-			}
-		}
-
-		public void Stop(string name)
-		{
-			AnimationState s = this[name];
-			if (s != null) {
 				s.playing = false;
 				s.time = 0f;
 			}
@@ -292,7 +228,6 @@ namespace UnityEngine
 		public Texture GetTexture(string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
 		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
 		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
-		public bool HasProperty(string propertyName) { return true; }
 	}
 
 	public class MaterialPropertyBlock
@@ -307,8 +242,6 @@ namespace UnityEngine
 	{
 		public Material[] materials;
 		public bool enabled = true;
-		public bool castShadows;
-		public bool receiveShadows;
 		internal MaterialPropertyBlock propertyBlock;
 
 		public Material material
@@ -325,18 +258,6 @@ namespace UnityEngine
 				if (materials == null || materials.Length == 0) materials = new Material[] { value };
 				else materials[0] = value;
 			}
-		}
-
-		public Material sharedMaterial
-		{
-			get { return material; }
-			set { material = value; }
-		}
-
-		public Material[] sharedMaterials
-		{
-			get { return materials; }
-			set { materials = value; }
 		}
 
 		public void SetPropertyBlock(MaterialPropertyBlock properties)
@@ -359,22 +280,11 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public Color startColor = Color.white;
-		public float emissionRate = 10f;
 		public bool loop = true;
-		public bool playOnAwake = true;
-		private bool playing = true;
-
-		public bool isPlaying { get { return playing; } }
-		public void Play() { playing = true; }
-		public void Stop() { playing = false; }
-		public void Clear() { }
 	}
 
 	public class Light : Behaviour
 	{
-		public Color color = Color.white;
-		public float intensity = 1f;
 	}
 
 	public class Camera : Behaviour
@@ -384,9 +294,6 @@ namespace UnityEngine
 		public float farClipPlane = 1000f;
 		public bool orthographic;
 		public float orthographicSize = 1f;
-		public float depth;
-		public int cullingMask = -1;
-		public Color backgroundColor = Color.black;
 
 		public static Camera main
 		{
@@ -411,23 +318,10 @@ namespace UnityEngine
 			Vector3 d = t.forward + t.right * (nx * tan * aspect) + t.up * (ny * tan);
 			return new Ray(t.position, d);
 		}
-
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			Transform t = transform;
-			Vector3 local = t.InverseTransformPoint(position);
-			if (orthographic) {
-				return new Vector3((local.x / (orthographicSize * aspect) + 1f) * 0.5f * Screen.width, (local.y / orthographicSize + 1f) * 0.5f * Screen.height, local.z);
-			}
-			float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
-			float z = local.z == 0f ? 1e-5f : local.z;
-			return new Vector3((local.x / (z * tan * aspect) + 1f) * 0.5f * Screen.width, (local.y / (z * tan) + 1f) * 0.5f * Screen.height, local.z);
-		}
 	}
 
 	public class AudioListener : Behaviour
 	{
-		public static float volume = 1f;
 	}
 
 	// Plays for the clip's length; nothing is heard.
@@ -437,8 +331,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
 		private bool playing;
 		private float startTime;
 
@@ -466,15 +358,6 @@ namespace UnityEngine
 		public void Stop()
 		{
 			playing = false;
-		}
-
-		public void PlayOneShot(AudioClip clip)
-		{
-			PlayOneShot(clip, 1f);
-		}
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
 		}
 	}
 
@@ -542,7 +425,6 @@ namespace UnityEngine
 	public class LightmapData
 	{
 		public Texture2D lightmapFar;
-		public Texture2D lightmapNear;
 	}
 
 	public class LightmapSettings : Object
@@ -553,12 +435,9 @@ namespace UnityEngine
 	public class TextMesh : Component
 	{
 		public string text = string.Empty;
-		public Color color = Color.white;
 	}
 
 	public class AsyncOperation : YieldInstruction
 	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 	}
 }

@@ -9,10 +9,6 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
 		IPhonePlayer = 8,
 		Android = 11,
 		LinuxPlayer = 13,
@@ -21,17 +17,12 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None = 0,
-		Backspace = 8,
-		Return = 13,
 		Escape = 27,
 		Space = 32,
 	}
 
 	public enum WrapMode
 	{
-		Default = 0,
-		Once = 1,
-		Clamp = 1,
 		Loop = 2,
 		PingPong = 4,
 		ClampForever = 8,
@@ -55,8 +46,6 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float deltaTime { get { return Player.FRAME_TIME * timeScale; } }
 		public static float time { get { return _time; } }
-		public static float realtimeSinceStartup { get { return _time; } }
-		public static float timeSinceLevelLoad { get { return _time; } }
 		public static int frameCount { get { return _frameCount; } }
 	}
 
@@ -65,25 +54,14 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return Player.platform; } }
 		public static string loadedLevelName { get { return Player.loadedLevelName; } }
 		public static string persistentDataPath { get { return Player.persistentDataPath; } }
-		public static string temporaryCachePath { get { return Player.persistentDataPath; } }
 		public static string dataPath { get { return Player.resourcesPath; } }
 		public static string streamingAssetsPath { get { return Path.Combine(Player.resourcesPath, "StreamingAssets"); } }
 		public static bool genuine { get { return false; } }
-		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
-		public static string unityVersion { get { return "4.6.9f1"; } }
-		public static int targetFrameRate = 30;
-		public static bool runInBackground;
 
 		public static void OpenURL(string url)
 		{
 			Player.openedUrls.Add(url);
 			Debug.Log("Application.OpenURL: " + url);
-		}
-
-		public static void Quit()
-		{
-			Debug.Log("Application.Quit");
 		}
 	}
 
@@ -104,8 +82,6 @@ namespace UnityEngine
 	public static class SystemInfo
 	{
 		public static string operatingSystem { get { return Player.operatingSystem; } }
-		public static string deviceModel { get { return "stand-in"; } }
-		public static string deviceUniqueIdentifier { get { return string.Empty; } }
 	}
 
 	public class QualitySettings : Object
@@ -133,20 +109,15 @@ namespace UnityEngine
 
 		public static bool multiTouchEnabled = true;
 		public static Vector3 mousePosition { get { return _mousePosition; } }
-		public static int touchCount { get { return mouseHeld || mouseUp ? 1 : 0; } }
 
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 		public static bool GetKeyUp(KeyCode key) { return key == keyUp; }
-		public static bool GetKeyDown(KeyCode key) { return false; }
-		public static bool GetKey(KeyCode key) { return false; }
 	}
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
-
 		public static void Log(object message)
 		{
 			Player.writeLog("", message);
@@ -171,10 +142,6 @@ namespace UnityEngine
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color)
 		{
 		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color)
-		{
-		}
 	}
 
 	public class Event
@@ -193,7 +160,6 @@ namespace UnityEngine
 		}
 
 		public bool isKey { get { return _isKey; } }
-		public KeyCode keyCode { get { return _keyCode; } }
 
 		public static Event KeyboardEvent(string key)
 		{
@@ -253,7 +219,7 @@ namespace UnityEngine
 	}
 
 	// A device: the Android Java bridge records its calls and answers empty.
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		internal static readonly List<string> calls = new List<string>();
 		private static string pushReceiver;
@@ -263,11 +229,6 @@ namespace UnityEngine
 		{
 			this.className = className;
 			calls.Add("new " + className);
-		}
-
-		public void Call(string methodName, params object[] args)
-		{
-			calls.Add(className + "." + methodName);
 		}
 
 		public ReturnType Call<ReturnType>(string methodName, params object[] args)
@@ -285,12 +246,6 @@ namespace UnityEngine
 			if (methodName == "gcmRegistrar" && !string.IsNullOrEmpty(id)) GameObject.Find(pushReceiver).SendMessage("OnRegistered", id);
 		}
 
-		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
-		{
-			calls.Add(className + "." + methodName);
-			return empty<ReturnType>(methodName);
-		}
-
 		public FieldType GetStatic<FieldType>(string fieldName)
 		{
 			calls.Add(className + "." + fieldName);
@@ -302,10 +257,6 @@ namespace UnityEngine
 			if (typeof(T) == typeof(string)) return (T)(object)string.Empty;
 			if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(name);
 			return default(T);
-		}
-
-		public void Dispose()
-		{
 		}
 	}
 

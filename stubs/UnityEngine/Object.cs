@@ -55,11 +55,6 @@ namespace UnityEngine
 			return name + " (" + GetType().FullName + ")";
 		}
 
-		public int GetInstanceID()
-		{
-			return GetHashCode();
-		}
-
 		public static void Destroy(Object obj)
 		{
 			Destroy(obj, 0f);
@@ -75,11 +70,6 @@ namespace UnityEngine
 			Destroy(obj, 0f);
 		}
 
-		public static void DestroyObject(Object obj, float t)
-		{
-			Destroy(obj, t);
-		}
-
 		public static void DestroyImmediate(Object obj)
 		{
 			if (!dead(obj)) Player.destroyNow(obj);
@@ -93,22 +83,6 @@ namespace UnityEngine
 		{
 			if (dead(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			return Player.instantiate(original);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object clone = Instantiate(original);
-			Transform t = clone is GameObject ? ((GameObject)clone).transform : clone is Component ? ((Component)clone).transform : null;
-			if (t != null) {
-				t.position = position;
-				t.rotation = rotation;
-			}
-			return clone;
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
 		}
 
 		public static Object FindObjectOfType(Type type)
@@ -189,23 +163,12 @@ namespace UnityEngine
 			}
 		}
 
-		public bool active
-		{
-			get { return activeInHierarchy; }
-			set { SetActive(value); }
-		}
-
 		public void SetActive(bool value)
 		{
 			if (value == _activeSelf) return;
 			bool was = activeInHierarchy;
 			_activeSelf = value;
 			if (was != activeInHierarchy) Player.activeChanged(this, !was);
-		}
-
-		public void SetActiveRecursively(bool value)
-		{
-			foreach (Transform t in _transform.GetComponentsInChildren<Transform>(true)) t.gameObject.SetActive(value);
 		}
 
 		public T AddComponent<T>() where T : Component
@@ -241,14 +204,6 @@ namespace UnityEngine
 		{
 			foreach (Component c in components) {
 				if (!dead(c) && type.IsInstanceOfType(c)) return c;
-			}
-			return null;
-		}
-
-		public Component GetComponent(string typeName)
-		{
-			foreach (Component c in components) {
-				if (!dead(c) && c.GetType().Name == typeName) return c;
 			}
 			return null;
 		}
@@ -305,25 +260,6 @@ namespace UnityEngine
 			Player.sendMessage(this, methodName, value, true, options);
 		}
 
-		public void BroadcastMessage(string methodName)
-		{
-			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object value)
-		{
-			BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			bool any = false;
-			foreach (Transform t in _transform.GetComponentsInChildren<Transform>()) {
-				any |= Player.sendMessage(t.gameObject, methodName, value, value != null, SendMessageOptions.DontRequireReceiver);
-			}
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
 		public static GameObject Find(string name)
 		{
 			return Player.find(name);
@@ -333,9 +269,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 	}
 
 	public class Component : Object
@@ -358,35 +291,18 @@ namespace UnityEngine
 			set { if (_gameObject == null) base.name = value; else _gameObject.name = value; }
 		}
 
-		public string tag
-		{
-			get { return _gameObject.tag; }
-			set { _gameObject.tag = value; }
-		}
-
 		public T GetComponent<T>() where T : Component { return _gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-		public Component GetComponent(string typeName) { return _gameObject.GetComponent(typeName); }
 		public T GetComponentInChildren<T>() where T : Component { return _gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return _gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T[] GetComponents<T>() where T : Component { return _gameObject.GetComponents<T>(); }
 
-		public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { _gameObject.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { _gameObject.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object value) { _gameObject.BroadcastMessage(methodName, value); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { _gameObject.BroadcastMessage(methodName, value, options); }
 
 		public Animation animation { get { return _gameObject.animation; } }
 		public Renderer renderer { get { return _gameObject.renderer; } }
 		public Camera camera { get { return _gameObject.camera; } }
 		public Collider collider { get { return _gameObject.collider; } }
-		public AudioSource audio { get { return _gameObject.audio; } }
-		public Light light { get { return _gameObject.light; } }
-		public ParticleSystem particleSystem { get { return _gameObject.particleSystem; } }
 	}
 
 	public class Behaviour : Component
@@ -404,19 +320,12 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return _enabled && _gameObject != null && _gameObject.activeInHierarchy; }
-		}
 	}
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken;
 		internal bool started;
-
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -443,52 +352,6 @@ namespace UnityEngine
 		{
 			Player.stopCoroutines(this, methodName, null);
 		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Player.stopCoroutines(this, null, routine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			Player.stopCoroutines(this, null, null);
-		}
-
-		public void Invoke(string methodName, float time)
-		{
-			Player.invoke(this, methodName, time, -1f);
-		}
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			Player.invoke(this, methodName, time, repeatRate);
-		}
-
-		public void CancelInvoke()
-		{
-			Player.cancelInvoke(this, null);
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			Player.cancelInvoke(this, methodName);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Player.isInvoking(this, methodName);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
-		}
-	}
-
-	public enum Space
-	{
-		World = 0,
-		Self = 1,
 	}
 
 	public class Transform : Component, IEnumerable
@@ -537,11 +400,6 @@ namespace UnityEngine
 			return b == 0f ? a : a / b;
 		}
 
-		public Transform root
-		{
-			get { return _parent == null ? this : _parent.root; }
-		}
-
 		public int childCount
 		{
 			get { return children.Count; }
@@ -577,19 +435,6 @@ namespace UnityEngine
 		public Transform FindChild(string name)
 		{
 			return Find(name);
-		}
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t._parent) {
-				if (t == p) return true;
-			}
-			return false;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform c in new List<Transform>(children)) c.parent = null;
 		}
 
 		public Vector3 localPosition
@@ -668,16 +513,6 @@ namespace UnityEngine
 			return new Vector3(div(v.x, _localScale.x), div(v.y, _localScale.y), div(v.z, _localScale.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 d)
-		{
-			return rotation * d;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 d)
-		{
-			return Quaternion.Inverse(rotation) * d;
-		}
-
 		public void LookAt(Vector3 worldPosition)
 		{
 			LookAt(worldPosition, Vector3.up);
@@ -687,50 +522,6 @@ namespace UnityEngine
 		{
 			Vector3 d = worldPosition - position;
 			if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d, worldUp);
-		}
-
-		public void LookAt(Transform target)
-		{
-			LookAt(target.position);
-		}
-
-		public void Translate(Vector3 translation)
-		{
-			Translate(translation, Space.Self);
-		}
-
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.Self ? rotation * translation : translation;
-		}
-
-		public void Translate(float x, float y, float z)
-		{
-			Translate(new Vector3(x, y, z));
-		}
-
-		public void Rotate(Vector3 eulers)
-		{
-			Rotate(eulers, Space.Self);
-		}
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self) _localRotation = _localRotation * q;
-			else rotation = q * rotation;
-		}
-
-		public void Rotate(float x, float y, float z)
-		{
-			Rotate(new Vector3(x, y, z));
-		}
-
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
 		}
 	}
 }

@@ -35,20 +35,11 @@ namespace UnityEngine
 		private static readonly List<GameObject> roots = new List<GameObject>();
 		private static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		private static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
-		private static readonly List<Invocation> invocations = new List<Invocation>();
 		private static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 		private static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 		private static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
 		private static readonly Queue<InputStep> inputSteps = new Queue<InputStep>();
 		private static Dictionary<string, List<string>> resourceIndex;
-
-		private class Invocation
-		{
-			public MonoBehaviour target;
-			public string method;
-			public float time;
-			public float repeat;
-		}
 
 		private struct InputStep
 		{
@@ -78,7 +69,6 @@ namespace UnityEngine
 			roots.Clear();
 			coroutines.Clear();
 			pendingDestroys.Clear();
-			invocations.Clear();
 			assets.Clear();
 			inputSteps.Clear();
 			resourceIndex = null;
@@ -358,26 +348,6 @@ namespace UnityEngine
 				if (current is WaitForSeconds) co.resumeTime = Time.time + ((WaitForSeconds)current).seconds;
 				return;
 			}
-		}
-
-		internal static void invoke(MonoBehaviour target, string method, float time, float repeat)
-		{
-			Invocation i = new Invocation();
-			i.target = target;
-			i.method = method;
-			i.time = Time.time + time;
-			i.repeat = repeat;
-			invocations.Add(i);
-		}
-
-		internal static void cancelInvoke(MonoBehaviour target, string method)
-		{
-			invocations.RemoveAll(i => i.target == target && (method == null || i.method == method));
-		}
-
-		internal static bool isInvoking(MonoBehaviour target, string method)
-		{
-			return invocations.Exists(i => i.target == target && i.method == method);
 		}
 
 		//---------------------------------------------------------------- destroy and instantiate
@@ -716,13 +686,6 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour mb in behaviours()) {
 				if (mb.started && running(mb)) callMethod(mb, "Update");
-			}
-			foreach (Invocation i in invocations.ToArray()) {
-				if (i.time > Time.time || !invocations.Contains(i)) continue;
-				if (i.repeat > 0f) i.time += i.repeat;
-				else invocations.Remove(i);
-				if (i.target.destroyed) invocations.Remove(i);
-				else callMethod(i.target, i.method);
 			}
 			foreach (Coroutine co in coroutines.ToArray()) {
 				if (!co.done && ready(co)) step(co);

@@ -37,36 +37,6 @@ namespace UnityEngine
 		internal bool done;
 	}
 
-	public sealed class WWWForm
-	{
-		private readonly StringBuilder body = new StringBuilder();
-
-		public void AddField(string fieldName, string value)
-		{
-			if (body.Length > 0) body.Append('&');
-			body.Append(WWW.EscapeURL(fieldName)).Append('=').Append(WWW.EscapeURL(value));
-		}
-
-		public void AddField(string fieldName, int i)
-		{
-			AddField(fieldName, i.ToString());
-		}
-
-		public byte[] data
-		{
-			get { return Encoding.UTF8.GetBytes(body.ToString()); }
-		}
-
-		public Hashtable headers
-		{
-			get {
-				Hashtable h = new Hashtable();
-				h["Content-Type"] = "application/x-www-form-urlencoded";
-				return h;
-			}
-		}
-	}
-
 	public class WWW : IDisposable
 	{
 		internal static readonly CookieContainer cookies = new CookieContainer();
@@ -78,13 +48,8 @@ namespace UnityEngine
 		private string _error;
 		private AssetBundle _assetBundle;
 		private int doneFrame;
-		private readonly Dictionary<string, string> _responseHeaders = new Dictionary<string, string>();
 
 		public WWW(string url) : this(url, null, (Hashtable)null)
-		{
-		}
-
-		public WWW(string url, WWWForm form) : this(url, form.data, form.headers)
 		{
 		}
 
@@ -96,17 +61,6 @@ namespace UnityEngine
 		{
 			_url = url;
 			send(postData, headers);
-		}
-
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, postData, toHashtable(headers))
-		{
-		}
-
-		private static Hashtable toHashtable(Dictionary<string, string> headers)
-		{
-			Hashtable h = new Hashtable();
-			if (headers != null) foreach (KeyValuePair<string, string> p in headers) h[p.Key] = p.Value;
-			return h;
 		}
 
 		private static HttpClient http()
@@ -157,8 +111,6 @@ namespace UnityEngine
 				}
 				HttpResponseMessage response = http().Send(request);
 				_bytes = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
-				foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers) _responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-				foreach (KeyValuePair<string, IEnumerable<string>> h in response.Content.Headers) _responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
 				if (!response.IsSuccessStatusCode) _error = (int)response.StatusCode + " " + response.ReasonPhrase;
 			} catch (Exception e) {
 				_error = e is System.Threading.Tasks.TaskCanceledException ? "timeout" : e.GetBaseException().Message;
@@ -167,11 +119,8 @@ namespace UnityEngine
 
 		public string url { get { return _url; } }
 		public bool isDone { get { return Time.frameCount >= doneFrame; } }
-		public float progress { get { return 1f; } }
 		public string error { get { return _error; } }
-		public byte[] bytes { get { return _bytes; } }
 		public string text { get { return Encoding.UTF8.GetString(_bytes); } }
-		public Dictionary<string, string> responseHeaders { get { return _responseHeaders; } }
 
 		public AssetBundle assetBundle
 		{
@@ -188,11 +137,6 @@ namespace UnityEngine
 		public static string EscapeURL(string s)
 		{
 			return System.Web.HttpUtility.UrlEncode(s);
-		}
-
-		public static string UnEscapeURL(string s)
-		{
-			return System.Web.HttpUtility.UrlDecode(s);
 		}
 
 		// Gives the cached copy of this url and version, else downloads and keeps it; either is
@@ -282,21 +226,11 @@ namespace UnityEngine
 			this.data = data;
 		}
 
-		public Object Load(string name)
-		{
-			return Load(name, typeof(Object));
-		}
-
 		public Object Load(string name, Type type)
 		{
 			if (unloaded) return null;
 			Object asset = Player.blankAsset(type, name);
 			return asset;
-		}
-
-		public Object mainAsset
-		{
-			get { return Load(name, typeof(GameObject)); }
 		}
 
 		public void Unload(bool unloadAllLoadedObjects)

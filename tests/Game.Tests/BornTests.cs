@@ -1,4 +1,3 @@
-using System.Collections;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -7,11 +6,6 @@ public class BornTests : GameTest
 {
 	const string WHITE_COLT = "{\"mother_name\":\"Snow Queen\",\"father_name\":\"Frost\",\"owner_name\":\"Me\",\"eponym\":\"\",\"eponym_pos\":\"0\",\"extension_flag\":\"0\","
 		+ "\"horse\":[{\"horse_id\":\"7\",\"sex\":\"0\",\"age\":\"0\",\"rank_capacity\":\"52\",\"hair_color\":\"8\"}]}";
-
-	static string text(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
 
 	void startBorn()
 	{
@@ -70,8 +64,12 @@ public class BornTests : GameTest
 		startBorn();
 		Assert.Equal(UtilityProject.SexString[1] + Localiz.str[234] + Localiz.str[233] + Localiz.str[234] + Localiz.str[679], text("Label(Name)"));
 		Assert.StartsWith("Misty Meadow" + Localiz.str[236], text("CommonComment(Clone)/Panel/Label"));
-		Assert.NotNull(GameObject.Find("born/horseBabyHi"));
 		Player.runFrames(10);
+		// The server's foal: hair colour 3, a white head and right foreleg.
+		Material[] coat = GameObject.Find("born/horseBabyHi/Reference").renderer.materials;
+		Assert.Equal(new[] { "horsebaby_body_04", "horsebaby_hair_04", "horsebaby_head_01", "horsebaby_fr_01" },
+			new[] { coat[0].mainTexture.name, coat[1].mainTexture.name, coat[0].GetTexture("_MarkHead").name, coat[0].GetTexture("_MarkFR").name });
+		Assert.Null(coat[0].GetTexture("_MarkFL"));
 		Player.tap("bgButton");
 		Player.runFrames(10);
 		string rankMessage;
@@ -202,35 +200,5 @@ public class BornTests : GameTest
 		Assert.Contains(stars.colour, new[] { 21, 31, 42, 51 });
 		stars.colour = 53;
 		Assert.False(effect.activeSelf);
-	}
-
-	[Fact]
-	public void createHorseFillsTheStatusFromTheServerRecordAndDressesTheFoal()
-	{
-		Hashtable record = new Hashtable();
-		record["horse_id"] = "42";
-		record["sex"] = "1";
-		record["hair_color"] = "3";
-		record["rank_capacity"] = "31";
-		record["head_whitespot"] = "1";
-		record["leg_whitespot_br"] = "";
-		record["total_max_percent"] = "450";
-		GameObject world = new GameObject("born");
-
-		HorseBase horse = HorseBase.createHorse(record, world.transform, "HorseBaby", "horseBabyHi");
-		Player.runFrames(2);
-
-		Assert.IsType<HorseBaby>(horse);
-		Assert.Equal(new[] { 42, 1, 3, 31, 1, 0, 0 }, new[] { horse.Status.Id, horse.Status.Sex, horse.Status.hairColor,
-			horse.Status.rankCapacity, horse.Status.headWhitespot, horse.Status.legWhitespotBR, horse.Status.Age });
-		Assert.Equal(455f, horse.Status.getTotalMaxPercent(5));
-		Assert.Same(world.transform, horse.transform.parent);
-		Assert.True(horse.Anime.isAnimation());
-		Material[] coat = horse.transform.FindChild("Reference").renderer.materials;
-		Assert.Equal("horsebaby_body_04", coat[0].mainTexture.name);
-		Assert.Equal("horsebaby_hair_04", coat[1].mainTexture.name);
-		Assert.Equal("horsebaby_head_01", coat[0].GetTexture("_MarkHead").name);
-		Assert.Null(coat[0].GetTexture("_MarkFL"));
-		Assert.Empty(Player.errors);
 	}
 }

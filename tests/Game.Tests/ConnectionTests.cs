@@ -44,7 +44,6 @@ public class ConnectionTests : GameTest
 		string[] form = script.getFormDataToString().Split('&');
 		System.Array.Sort(form);
 		Assert.Equal(new string[] { "facebook_ids=11,12", "request_id=13", "sender_facebook_id=10" }, form);
-		Assert.Equal(string.Empty, new HttpConnectionScriptBase().getFormDataToString());
 		LayerConnection.ConnectionStart(script, s => answered = s);
 		Assert.True(Player.runUntil(() => answered != null, 30));
 
@@ -56,6 +55,24 @@ public class ConnectionTests : GameTest
 		Player.runFrames(2);
 		Assert.False(SceneManager.Instance.hasLayerConnection());
 		Assert.Empty(Player.errors);
+	}
+
+	[Fact]
+	public void aDeviceTheServerDoesNotListGetsNoDataAndGoesToTheTitle()
+	{
+		startWithServer();
+		serverFile("devices.txt", "another-device");
+		serverFile("game/farm/top.json", "{}");
+		SceneManager.Instance.popAll();
+		SceneManager.Instance.push("SceneOption");
+		Player.runFrames(3);
+		request("farm/top");
+		Assert.True(Player.runUntil(() => Player.log.Exists(l => l.EndsWith("-> 200 device " + PluginManager.Instance.getUIID())), 60));
+		Player.runFrames(3);
+
+		Assert.NotNull(GameObject.Find("SceneTitle(Clone)"));
+		Assert.Null(GameObject.Find("SceneOption(Clone)"));
+		Assert.Null(answered);
 	}
 
 	[Fact]

@@ -45,6 +45,11 @@ public abstract class GameTest : IDisposable
 		File.WriteAllText(file, text);
 	}
 
+	protected static string text(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text;
+	}
+
 	// Starts the game as the example does, and runs it until the launch scene is up.
 	protected void start(string launchScene)
 	{

@@ -3,11 +3,6 @@ using Xunit;
 
 public class HallOfFameTests : GameTest
 {
-	private static string text(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
 	private static string sprite(string name)
 	{
 		return GameObject.Find(name).GetComponent<UISprite>().spriteName;
@@ -30,7 +25,7 @@ public class HallOfFameTests : GameTest
 	{
 		start("SceneTitle");
 		startServer();
-		serverFile("web/hof.html", "<script>Unity.call('{\"scene\":\"SceneHallOfFame\",\"arg\":{\"horse_id\":\"1\"}}')</script>");
+		serverFile("web/hof.html", "<script>Unity.call('{\"scene\":\"SceneHallOfFame\",\"arg\":{\"horse_id\":1}}')</script>");
 		DataManager.Instance.webView.apps = "web";
 		DataManager.Instance.webView.page = "hof";
 		SceneManager.Instance.disable();
@@ -104,7 +99,7 @@ public class HallOfFameTests : GameTest
 	{
 		startServer();
 		MainScene.build("SceneHallOfFame");
-		DataManager.Instance.webView.sceneChangeArg = "{\"horse_id\":\"2\"}";
+		DataManager.Instance.webView.sceneChangeArg = "{\"horse_id\":2}";
 		Assert.True(Player.runUntil(() => GameObject.Find("Label (horse_name)") != null && text("Label (horse_name)") == "Swift Arrow", 300));
 		Player.runFrames(1);
 

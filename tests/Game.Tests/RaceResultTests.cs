@@ -30,11 +30,6 @@ public class RaceResultTests : GameTest
 		return d;
 	}
 
-	private static string text(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
 	private static string sprite(string path)
 	{
 		return GameObject.Find(path).GetComponent<UISprite>().spriteName;

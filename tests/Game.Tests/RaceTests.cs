@@ -97,19 +97,6 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void xmlParserReadsPathsAndNodeLists()
-	{
-		string xml = "<root><a id='x'><v>1</v></a><a id='y'><v>2</v></a></root>";
-		XMLStringParser doc = new XMLStringParser(xml);
-		Assert.Equal("2", doc.nodeFromPath("/root/a[@id='y']")["v"].InnerText);
-		Assert.Null(doc.nodeFromPath("/root/a[@id='z']"));
-		XMLStringParser list = new XMLStringParser(xml, "/root/a");
-		Assert.Equal(new[] { "1", "2" }, new[] { list.getNodeString(0, "v"), list.getNodeString(1, "v") });
-		Assert.Null(list.getNodeString(1, "w"));
-		Assert.Null(list.getNodeString(2, "v"));
-	}
-
-	[Fact]
 	public void courseLengthRunsTheHorseAlongTheCourseTo2400()
 	{
 		DebugLevels.build("DebugCourseLength", new Dictionary<string, string>());

@@ -13,11 +13,6 @@ public class SettingTrainingTests : GameTest
 		Assert.True(Player.runUntil(() => GameObject.Find(scene + "(Clone)") != null, 30));
 	}
 
-	private static string text(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
 	private static string sprite(string path)
 	{
 		return GameObject.Find(path).GetComponent<UISprite>().spriteName;

@@ -26,11 +26,6 @@ public class SocialTests : GameTest
 		Player.runFrames(1);
 	}
 
-	private static string text(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
 	private static bool countIs(string label, string n)
 	{
 		return text("Facebook/" + label) == "Today " + n + " Person";

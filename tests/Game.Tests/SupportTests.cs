@@ -29,11 +29,6 @@ public class SupportTests : GameTest
 		return Player.log.FindAll(l => l.Contains("GET ") && l.Contains(file)).Count;
 	}
 
-	private string label(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
 	// Confirms the repair and runs until the preload window is up.
 	private void startRepair()
 	{
@@ -47,7 +42,7 @@ public class SupportTests : GameTest
 	public void supportScreenShowsTheInviteIdAndCloses()
 	{
 		start("SceneSupportWidget");
-		Assert.Equal(Localiz.str[793], label("ZaltevikID/Label(Description)"));
+		Assert.Equal(Localiz.str[793], text("ZaltevikID/Label(Description)"));
 		Assert.False(Player.tap("ZaltevikID/Button(Check)"));
 		Player.tap("Button(Close)");
 		Player.runFrames(2);
@@ -56,14 +51,14 @@ public class SupportTests : GameTest
 		PreviewLabs.PlayerPrefs.SetString("INVITE_ID", "AB12");
 		SceneManager.Instance.push("SceneSupportWidget");
 		Player.runFrames(2);
-		Assert.Equal(Localiz.str[791] + "AB12" + Localiz.str[792], label("ZaltevikID/Label(Description)"));
+		Assert.Equal(Localiz.str[791] + "AB12" + Localiz.str[792], text("ZaltevikID/Label(Description)"));
 
 		startServer();
 		Player.tap("ZaltevikID/Button(Check)");
 		Player.runFrames(4);
 		Assert.EndsWith("/web/help_title/contact?id=48&inviteid=AB12&platformid=2&ver=1.0.2", GameObject.Find("layerWebView/WebViewObject").GetComponent<WebViewObject>().url);
-		Assert.Equal(Localiz.str[795], label("layerWebView/Title"));
-		Assert.StartsWith("Contact us", label("layerWebView/WebViewObject"));
+		Assert.Equal(Localiz.str[795], text("layerWebView/Title"));
+		Assert.StartsWith("Contact us", text("layerWebView/WebViewObject"));
 		Assert.Null(GameObject.Find("ZaltevikID"));
 		Player.tap("layerWebView/Button(Close)");
 		Player.runFrames(1);
@@ -85,9 +80,9 @@ public class SupportTests : GameTest
 		HashSet<string> counts = new HashSet<string>();
 		Assert.True(Player.runUntil(() => {
 			if (GameObject.Find("layerTitlePreLoadWindow(Clone)") != null) {
-				counts.Add(label("Label(Count)") + " " + label("Label(CountPer)") + " " + GameObject.Find("Progress Bar").GetComponent<UISlider>().sliderValue.ToString("0.00"));
+				counts.Add(text("Label(Count)") + " " + text("Label(CountPer)") + " " + GameObject.Find("Progress Bar").GetComponent<UISlider>().sliderValue.ToString("0.00"));
 			}
-			return GameObject.Find("CommonDialog(Clone)/Panel/Label") != null && label("CommonDialog(Clone)/Panel/Label") == Localiz.str[797];
+			return GameObject.Find("CommonDialog(Clone)/Panel/Label") != null && text("CommonDialog(Clone)/Panel/Label") == Localiz.str[797];
 		}, 400));
 		Player.runFrames(2);
 
@@ -113,7 +108,7 @@ public class SupportTests : GameTest
 		Player.tap("layerTitlePreLoadWindow(Clone)/Button");
 		Player.runFrames(10);
 
-		Assert.Equal(Localiz.str[798], label("CommonDialog(Clone)/Panel/Label"));
+		Assert.Equal(Localiz.str[798], text("CommonDialog(Clone)/Panel/Label"));
 		Assert.Null(GameObject.Find("layerTitlePreLoadWindow(Clone)"));
 		Assert.False(SceneManager.Instance.hasLayerNowLoading());
 		Assert.Equal(0, gets("iosjockeyface002"));
@@ -126,7 +121,7 @@ public class SupportTests : GameTest
 		startServer();
 		serverFile("game/app/versioncheck.json", "{\"result_type\":\"2\",\"url\":\"https://store.example/app\",\"resourceUrl\":\"\"}");
 		startRepair();
-		Assert.True(Player.runUntil(() => GameObject.Find("CommonDialog(Clone)/Panel/Label") != null && label("CommonDialog(Clone)/Panel/Label") == Localiz.str[780], 200));
+		Assert.True(Player.runUntil(() => GameObject.Find("CommonDialog(Clone)/Panel/Label") != null && text("CommonDialog(Clone)/Panel/Label") == Localiz.str[780], 200));
 		Assert.False(SceneManager.Instance.hasLayerNowLoading());
 		Player.runFrames(10);
 		Player.tap("CommonDialog(Clone)/Panel/Button(OK)");
@@ -179,7 +174,7 @@ public class SupportTests : GameTest
 			GameObject target = new GameObject("face");
 			AssetBundleManager.Instance.loadAssetBundle(key, new ArrayList(), target, "loadTextureCallBack");
 			Player.runFrames(3);
-			Assert.Equal(Localiz.str[554], label("layerNowLoading(Clone)/CommonDialog(Clone)/Panel/Label"));
+			Assert.Equal(Localiz.str[554], text("layerNowLoading(Clone)/CommonDialog(Clone)/Panel/Label"));
 			Player.runFrames(10);
 			Player.tap("layerNowLoading(Clone)/CommonDialog(Clone)/Panel/Button(OK)");
 			Player.runFrames(2);

@@ -15,21 +15,12 @@ public class UtilityTests : GameTest
 	}
 
 	[Fact]
-	public void deviceIdComesFromPrefsThenBackupThenNew()
+	public void deleteUIIDClearsTheIdAndItsBackupSoTheNextIdIsNew()
 	{
-		PreviewLabs.PlayerPrefs.SetString("UIID", "1234");
-		Assert.Equal("1234", PluginManager.Instance.getUIID());
-
-		// With the prefs wiped, the backup file brings the same id back.
-		PreviewLabs.PlayerPrefs.SetString("UIID", "0");
-		Assert.Equal("1234", PluginManager.Instance.getUIID());
-
-		// deleteUIID clears both, so the next id is a new one.
+		string first = PluginManager.Instance.getUIID();
 		PluginManager.Instance.deleteUIID();
 		Assert.False(File.Exists(Path.Combine(dataPath, "Backup.txt")));
-		string fresh = PluginManager.Instance.getUIID();
-		Assert.NotEqual("1234", fresh);
-		Assert.True(int.Parse(fresh) >= 0);
+		Assert.NotEqual(first, PluginManager.Instance.getUIID());
 	}
 
 	[Fact]

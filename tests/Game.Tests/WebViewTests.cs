@@ -17,11 +17,6 @@ public class WebViewTests : GameTest
 		return w;
 	}
 
-	private static string text(string path)
-	{
-		return GameObject.Find(path).GetComponent<UILabel>().text;
-	}
-
 	[Fact]
 	public void thePageShowsWithItsTitleAndButtonsAnswersAndCloses()
 	{
@@ -59,11 +54,11 @@ public class WebViewTests : GameTest
 	{
 		start("SceneTitle");
 		startServer();
-		serverFile("web/shop/top.html", "<script>Unity.call('{\"scene\":\"SceneTitle\",\"arg\":{\"horse_id\":\"5\"}}')</script>");
+		serverFile("web/shop/top.html", "<script>Unity.call('{\"scene\":\"SceneTitle\",\"arg\":{\"horse_id\":5}}')</script>");
 		open("shop/top");
 		Player.runFrames(4);
 
-		Assert.Equal("{\"horse_id\":\"5\"}", DataManager.Instance.webView.sceneChangeArg);
+		Assert.Equal("{\"horse_id\":5}", DataManager.Instance.webView.sceneChangeArg);
 		Assert.NotNull(GameObject.Find("SceneTitle(Clone)/layerTitle(Clone)"));
 		Assert.Null(GameObject.Find("layerWebView/WebViewObject"));
 
