@@ -55,7 +55,7 @@ public class ConnectionData
 
 	public string getPublicKey()
 	{
-		if (PreviewLabs.PlayerPrefs.GetString("CNCT_DATA0", string.Empty) != publicKey)
+		if (publicKey == string.Empty || PreviewLabs.PlayerPrefs.GetString("CNCT_DATA0", string.Empty) != publicKey)
 		{
 			loadRsaKey();
 		}

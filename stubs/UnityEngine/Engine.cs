@@ -218,7 +218,8 @@ namespace UnityEngine
 		}
 	}
 
-	// A device: the Android Java bridge records its calls and answers empty.
+	// A device: the Android Java bridge records its calls and answers empty, but for the
+	// plugin's getUuid, which gives the device a new unique id.
 	public class AndroidJavaObject
 	{
 		internal static readonly List<string> calls = new List<string>();
@@ -234,6 +235,7 @@ namespace UnityEngine
 		public ReturnType Call<ReturnType>(string methodName, params object[] args)
 		{
 			calls.Add(className + "." + methodName);
+			if (methodName == "getUuid") return (ReturnType)(object)Guid.NewGuid().ToString();
 			return empty<ReturnType>(methodName);
 		}
 

@@ -7,6 +7,7 @@ public class BootTests : GameTest
 	[Fact]
 	public void startShowsTheTitleAndKeepsTheDeviceId()
 	{
+		Player.platform = RuntimePlatform.Android;
 		start("SceneTitle");
 
 		Assert.NotNull(GameObject.Find("SceneTitle(Clone)/layerTitle(Clone)"));
@@ -15,6 +16,7 @@ public class BootTests : GameTest
 		Assert.Empty(Player.errors);
 		string uiid = PreviewLabs.PlayerPrefs.GetString("UIID", "0");
 		Assert.NotEqual("0", uiid);
+		Assert.NotEqual(string.Empty, uiid);
 		Assert.Equal(uiid, File.ReadAllLines(Path.Combine(dataPath, "Backup.txt"))[0]);
 		Assert.Equal("0", PreviewLabs.PlayerPrefs.GetString("QUALITY_LV", "-1"));
 
@@ -23,6 +25,12 @@ public class BootTests : GameTest
 		Player.persistentDataPath = dataPath;
 		start("SceneTitle");
 		Assert.Equal(uiid, PluginManager.Instance.getUIID());
+
+		// Another fresh device gets an id of its own.
+		Player.reset();
+		Player.persistentDataPath = Directory.CreateDirectory(Path.Combine(dataPath, "other")).FullName;
+		start("SceneTitle");
+		Assert.NotEqual(uiid, PluginManager.Instance.getUIID());
 	}
 
 	[Fact]

@@ -51,6 +51,11 @@ public class HallOfFameTests : GameTest
 
 		// Idle clips, a new one every 5 seconds.
 		GameObject horse = GameObject.Find("World/horse");
+		// The coat and white marks are named after the server's colour 2 and marks.
+		Material coat = horse.transform.FindChild("HorseSkeleton2/Reference").renderer.material;
+		Assert.Equal(new[] { "horse_body_02", "horse_head_01", "horse_fr_02", "horse_br_01" },
+			new[] { coat.mainTexture.name, coat.GetTexture("_MarkHead").name, coat.GetTexture("_MarkFR").name, coat.GetTexture("_MarkBR").name });
+		Assert.Null(coat.GetTexture("_MarkFL"));
 		LayerHallOfFame layer = GameObject.Find("layerHallOfFame").GetComponent<LayerHallOfFame>();
 		string first = layer.currentAnimationName;
 		Assert.True(horse.animation.IsPlaying(first));

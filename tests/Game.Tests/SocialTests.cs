@@ -97,11 +97,11 @@ public class SocialTests : GameTest
 		Assert.Empty(Player.errors);
 	}
 
-	// The share widget as LayerBorn makes it.
-	private void shareWidget(int type)
+	// The share widget as LayerBorn makes it; a debug level has started no scene before it.
+	private void shareWidget(int type, bool fromTitle = true)
 	{
 		if (server == null) startServer();
-		start("SceneTitle");
+		if (fromTitle) start("SceneTitle");
 		GameObject ui = UnityEngine.Object.Instantiate(Resources.Load("prefabs/Common/socialNetworkingUI")) as GameObject;
 		ui.name = "socialNetworkingUI";
 		ui.AddComponent<SNManager>().type = type;
@@ -147,6 +147,19 @@ public class SocialTests : GameTest
 		Player.runFrames(5);
 		Assert.Null(GameObject.Find("socialNetworkingAfterPostMessage(Clone)"));
 		Assert.Single(Player.log.FindAll(l => l.Contains("showLoginDialog")));
+		Assert.Empty(Player.errors);
+	}
+
+	// With no SceneAwake, the session's key pair is made at the widget's first request.
+	[Fact]
+	public void theShareWidgetOnADeviceThatNeverRanSceneAwakeGetsItsCodeAndTheReward()
+	{
+		Environment.SetEnvironmentVariable("TWITTER_USER", "ann");
+		shareWidget(SNManager.SN_CAMPAIGN, false);
+		Assert.Equal("K7Q2M9", GameObject.Find("socialNetworkingUI").GetComponent<SNManager>().invitationCode);
+		tap("buttonTwitter");
+		tap("confirmationPanel/Button(OK)");
+		Assert.True(Player.runUntil(() => GameObject.Find("socialNetworkingAfterPostMessage(Clone)") != null, 300));
 		Assert.Empty(Player.errors);
 	}
 
