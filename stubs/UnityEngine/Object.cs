@@ -70,11 +70,6 @@ namespace UnityEngine
 			Destroy(obj, 0f);
 		}
 
-		public static void DestroyImmediate(Object obj)
-		{
-			if (!dead(obj)) Player.destroyNow(obj);
-		}
-
 		public static void DontDestroyOnLoad(Object obj)
 		{
 		}
@@ -295,7 +290,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : Component { return _gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return _gameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public T[] GetComponents<T>() where T : Component { return _gameObject.GetComponents<T>(); }
 
 		public void SendMessage(string methodName, SendMessageOptions options) { _gameObject.SendMessage(methodName, options); }
 

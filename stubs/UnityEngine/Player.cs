@@ -59,7 +59,8 @@ namespace UnityEngine
 			return Directory.GetCurrentDirectory();
 		}
 
-		// Forgets the whole scene and every loaded asset, as a fresh start of the player.
+		// Forgets the whole scene and every loaded asset, as a fresh start of the player; the
+		// random numbers start again from the same seed.
 		public static void reset()
 		{
 			foreach (GameObject go in allObjects(true)) {
@@ -83,6 +84,7 @@ namespace UnityEngine
 			Time._time = 0f;
 			Time._frameCount = 0;
 			Time.timeScale = 1f;
+			Random.rng = new System.Random(7);
 			AndroidJavaObject.calls.Clear();
 		}
 

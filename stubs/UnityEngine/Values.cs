@@ -16,7 +16,6 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 		public static Vector2 one { get { return new Vector2(1f, 1f); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 
@@ -360,11 +359,6 @@ namespace UnityEngine
 		public static int Range(int min, int max)
 		{
 			return max <= min ? min : rng.Next(min, max);
-		}
-
-		public static int seed
-		{
-			set { rng = new System.Random(value); }
 		}
 	}
 }

@@ -73,7 +73,7 @@ public class GachaTests : GameTest
 		Assert.NotNull(GameObject.Find("gachaParticleEffect"));
 		Assert.Equal(new Color(0.45f, 0.45f, 0.5f), GameObject.Find("Sky").renderer.material.color);
 		Assert.Equal(SoundManager.BGM.NONE, SoundManager.getNowBgm());
-		Assert.True(SoundManager.Instance.GetComponents<AudioSource>()[1].isPlaying);
+		Assert.True(SoundManager.Instance.gameObject.GetComponents<AudioSource>()[1].isPlaying);
 
 		// zoom 31 frames, sweep 81, reveal 81, then the white fade
 		GachaCamera camera = gachaCamera();
@@ -88,7 +88,7 @@ public class GachaTests : GameTest
 		Assert.True(Player.runUntil(() => camera.phase == 3, 85));
 		assertBackOnThePage("SceneGachaReceipt");
 		Assert.Null(GameObject.Find("rain"));
-		Assert.False(SoundManager.Instance.GetComponents<AudioSource>()[1].isPlaying);
+		Assert.False(SoundManager.Instance.gameObject.GetComponents<AudioSource>()[1].isPlaying);
 	}
 
 	[Fact]

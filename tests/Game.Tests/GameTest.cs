@@ -20,7 +20,6 @@ public abstract class GameTest : IDisposable
 		Player.echo = false;
 		Player.platform = RuntimePlatform.LinuxPlayer;
 		Player.operatingSystem = "Linux stand-in";
-		UnityEngine.Random.seed = 7;
 		dataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dataPath);
 		Player.persistentDataPath = dataPath;

@@ -70,7 +70,7 @@ public class HallOfFameTests : GameTest
 		float atPress = cam.stickyOrbit;
 		Player.runFrames(10);
 		Assert.Equal(atPress + 100f, cam.stickyOrbit, 2);
-		Assert.Equal(20f, Vector2.Distance(new Vector2(cam.transform.position.x, cam.transform.position.z), Vector2.zero), 2);
+		Assert.Equal(20f, Vector2.Distance(new Vector2(cam.transform.position.x, cam.transform.position.z), new Vector2(0f, 0f)), 2);
 		Player.runFrames(2);
 		Assert.Equal(atPress + 101f, cam.stickyOrbit, 2);
 

@@ -90,8 +90,8 @@ public class RaceTests : GameTest
 		Assert.Equal(7, main.dynamicRetrieval());
 		GameObject chukyo = new GameObject("courseChukyo");
 		Assert.Equal(6, main.dynamicRetrieval());
-		Object.DestroyImmediate(kyoto);
-		Object.DestroyImmediate(chukyo);
+		kyoto.SetActive(false);
+		chukyo.SetActive(false);
 		Assert.Equal(-1, main.dynamicRetrieval());
 		Assert.Single(Player.errors);
 	}
