@@ -80,11 +80,9 @@ namespace UnityEngine
 
 		public float speed = 1f;
 		public float time;
-		public float weight = 1f;
 		public WrapMode wrapMode;
 
 		public AnimationClip clip { get { return _clip; } }
-		public string name { get { return _name; } }
 		public float length { get { return _clip.length; } }
 	}
 
@@ -280,7 +278,6 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool loop = true;
 	}
 
 	public class Light : Behaviour
@@ -294,11 +291,6 @@ namespace UnityEngine
 		public float farClipPlane = 1000f;
 		public bool orthographic;
 		public float orthographicSize = 1f;
-
-		public static Camera main
-		{
-			get { return (Camera)FindObjectOfType(typeof(Camera)); }
-		}
 
 		public float aspect
 		{
@@ -342,11 +334,6 @@ namespace UnityEngine
 				float len = clip == null ? 0f : clip.length / Math.Max(Math.Abs(pitch), 0.01f);
 				return Time.time - startTime < len;
 			}
-		}
-
-		public float time
-		{
-			get { return playing ? Time.time - startTime : 0f; }
 		}
 
 		public void Play()
@@ -413,8 +400,6 @@ namespace UnityEngine
 						best = dist;
 						hit = true;
 						hitInfo._collider = box;
-						hitInfo._point = p;
-						hitInfo._distance = dist;
 					}
 				}
 			}

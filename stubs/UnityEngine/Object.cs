@@ -262,7 +262,6 @@ namespace UnityEngine
 
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 	}
 
@@ -295,7 +294,6 @@ namespace UnityEngine
 
 		public Animation animation { get { return _gameObject.animation; } }
 		public Renderer renderer { get { return _gameObject.renderer; } }
-		public Camera camera { get { return _gameObject.camera; } }
 		public Collider collider { get { return _gameObject.collider; } }
 	}
 

@@ -117,7 +117,6 @@ namespace UnityEngine
 			}
 		}
 
-		public string url { get { return _url; } }
 		public bool isDone { get { return Time.frameCount >= doneFrame; } }
 		public string error { get { return _error; } }
 		public string text { get { return Encoding.UTF8.GetString(_bytes); } }

@@ -70,7 +70,7 @@ public class HallOfFameTests : GameTest
 		float atPress = cam.stickyOrbit;
 		Player.runFrames(10);
 		Assert.Equal(atPress + 100f, cam.stickyOrbit, 2);
-		Assert.Equal(20f, Vector2.Distance(new Vector2(cam.transform.position.x, cam.transform.position.z), new Vector2(0f, 0f)), 2);
+		Assert.Equal(20f, new Vector3(cam.transform.position.x, 0f, cam.transform.position.z).magnitude, 2);
 		Player.runFrames(2);
 		Assert.Equal(atPress + 101f, cam.stickyOrbit, 2);
 
@@ -84,10 +84,10 @@ public class HallOfFameTests : GameTest
 		Assert.Equal(314f, sheetY());
 
 		// The slider zooms: 1 is closest, 0 farthest.
-		Assert.Equal(16f, cam.camera.fieldOfView);
+		Assert.Equal(16f, cam.GetComponent<Camera>().fieldOfView);
 		Player.type("zoomSlider/Slider", "0");
 		Player.runFrames(1);
-		Assert.Equal(28f, cam.camera.fieldOfView);
+		Assert.Equal(28f, cam.GetComponent<Camera>().fieldOfView);
 
 		Player.tap("Button (back)");
 		Player.runFrames(2);
