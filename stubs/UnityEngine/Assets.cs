@@ -2,7 +2,6 @@
 // animation, materials and renderers, cameras, audio, colliders and lightmaps. No pixels are drawn
 // and no sound is played: each is a plain data holder, as the game's scripts read it.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 

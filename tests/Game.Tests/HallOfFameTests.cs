@@ -49,13 +49,14 @@ public class HallOfFameTests : GameTest
 		Assert.Equal("R. Arrow", rows[2].FindChild("Label (jockey)").GetComponent<UILabel>().text);
 		Assert.Equal(-630f, rows[2].localPosition.y, 2);
 
-		// Idle clips, a new one every 5 seconds.
-		GameObject horse = GameObject.Find("World/horse");
 		// The coat and white marks are named after the server's colour 2 and marks.
+		GameObject horse = GameObject.Find("World/horse");
 		Material coat = horse.transform.FindChild("HorseSkeleton2/Reference").renderer.material;
 		Assert.Equal(new[] { "horse_body_02", "horse_head_01", "horse_fr_02", "horse_br_01" },
 			new[] { coat.mainTexture.name, coat.GetTexture("_MarkHead").name, coat.GetTexture("_MarkFR").name, coat.GetTexture("_MarkBR").name });
 		Assert.Null(coat.GetTexture("_MarkFL"));
+
+		// Idle clips, a new one every 5 seconds.
 		LayerHallOfFame layer = GameObject.Find("layerHallOfFame").GetComponent<LayerHallOfFame>();
 		string first = layer.currentAnimationName;
 		Assert.True(horse.animation.IsPlaying(first));
