@@ -167,6 +167,8 @@ public class AssetBundleManager : MonoBehaviour
 			asset = www.assetBundle;
 		}
 
+		www.Dispose();
+
 		// Drivers step this iterator until loadFlag is false, so it has to be cleared on both the
 		// error and success paths.
 		loadFlag = false;
@@ -238,6 +240,8 @@ public class AssetBundleManager : MonoBehaviour
 				{
 					www.assetBundle.Unload(false);
 				}
+
+				www.Dispose();
 			}
 
 			preLoadCount--;

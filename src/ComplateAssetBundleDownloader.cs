@@ -36,8 +36,8 @@ public class ComplateAssetBundleDownloader : MonoBehaviour {
 		
 		parentObject = i_parent;
 		
-		// Cleared only in StateFinished, so it stays true if the version check or the list yields
-		// nothing to load.
+		// Cleared in StateFinished, or as soon as the version check or the list yields nothing to
+		// load.
 		isDownloadingProcess = true;
 		
 		HttpConnectionScriptAppVersionCheck script = new HttpConnectionScriptAppVersionCheck();
@@ -71,11 +71,15 @@ public class ComplateAssetBundleDownloader : MonoBehaviour {
 			break;
 
 		// Result 2 keeps the URL, which makes HasNewAppVersion true; the dialog's OK then opens
-		// it. Any other result does nothing.
+		// it. Any other result ends the download with nothing loaded.
 		case 2:
 			appVersionUpdateUrl = appVersionUpdateBaseDomain;
 
 			Dialog.start( gameObject, -30f, Dialog.STYLE.OK, Localiz.str[780], "OnCallbackDialogAppVersionCheckError" );
+			break;
+
+		default:
+			isDownloadingProcess = false;
 			break;
 		}
 	}
@@ -108,7 +112,8 @@ public class ComplateAssetBundleDownloader : MonoBehaviour {
 			}
 		}
 		
-		// With an empty list, no window is opened and the state stays idle.
+		// With an empty list, no window is opened, the state stays idle and the download ends.
+		isDownloadingProcess = ( 0 < preLoadList.Count );
 		if ( 0 < preLoadList.Count )
 		{
 			AssetBundleManager.Instance.preLoad( preLoadList );

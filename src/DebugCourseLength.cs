@@ -108,7 +108,7 @@ public class DebugCourseLength : MonoBehaviour {
 
     void OnGUI()
     {
-        if (GUI.Button(new Rect(10, 10, 65, 50), "reset"))
+        if (GUI.Button(new Rect(10, 10, 65, 50), "reset") && horse != null)
         {
             resetPosition();
         }
@@ -164,9 +164,11 @@ public class DebugCourseLength : MonoBehaviour {
             // Set goalNotSet = false and goal to horse transform position,
             // then set gizmos color to red and draw a sphere with radius of 0.2f
 			if (horse.distanceTravelled >= LENGTH && goalNotSet){
-				// The goal is taken only once; later resets do not move the sphere.
+				// The goal is taken only once; later resets do not move the sphere. The horse then
+				// goes back to the start for the race.
 				goalNotSet = false;
                 goal = horse.transform.position;
+                resetPosition();
             }
             
             if (!goalNotSet) {

@@ -43,10 +43,10 @@ public class FadeEffect : MonoBehaviour {
 		if (baseColour>1) baseColour=1;
 		if (baseColour<0) baseColour=0;
 		
-		if (isPlaying){
+		// OnGUI runs for several events a frame; only the repaint, once a frame, steps the fade.
+		if (isPlaying && Event.current.type == EventType.Repaint){
 			// Direction 0 fades to transparent and 1 fades up to maxLimit. Any other value holds
-			// still. Each OnGUI call steps the fade, for example duration 1 with deltaTime 0.02
-			// adds 0.02.
+			// still. Each step, for example duration 1 with deltaTime 0.02, adds 0.02.
 			if (direction == 0) {
 				if(currentFade>0){
 					currentFade-=Mathf.Clamp01(Time.deltaTime/duration);

@@ -41,7 +41,7 @@ public class FlashingHorse : MonoBehaviour
 		if ((double)this.time > 0.1)
 		{
 			this.time = 0f;
-			int num = (int)Mathf.Floor(UnityEngine.Random.value * (float)this.colorArr.Length);
+			int num = UnityEngine.Random.Range(0, this.colorArr.Length);
 			this.glowChildColour = this.colorArr[num];
 		}
 	}

@@ -59,8 +59,9 @@ public class GachaHorseSound : MonoBehaviour
 		{
 			audioSource.Play();
 		}
-		// Each beat makes a temporary object that destroys itself after the clip length.
-		UnityEngine.Object.Destroy(gameObject, clip.length);
+		// Each beat makes a temporary object that destroys itself once the clip has played at the
+		// pitch of 0.5 that Update sets, which takes twice the clip length.
+		UnityEngine.Object.Destroy(gameObject, clip.length * 2f);
 		return audioSource;
 	}
 }

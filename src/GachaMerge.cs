@@ -375,8 +375,7 @@ public class GachaMerge : LayerBase
 									 Color.magenta
 									};
 
-			// Random.value may return 1, which would index past the array end.
-			int index = (int)Mathf.Floor(Random.value * pickerRGBCols.Length);
+			int index = Random.Range(0, pickerRGBCols.Length);
 			Color pickerRGBCol = pickerRGBCols[index];
 			
 			horses.glowChildColour = pickerRGBCol;

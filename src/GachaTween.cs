@@ -94,7 +94,7 @@ public class GachaTween : MonoBehaviour {
 		// The period is always 30% of the step count, whatever p was passed.
 		p=d*.3f;
 		float s;
-		if (a < Mathf.Abs(c)) {
+		if (a <= Mathf.Abs(c)) {
 			a=c;
 			s=p/4;
 		}
@@ -126,6 +126,7 @@ public class GachaTween : MonoBehaviour {
 		return 3*v*v*u*p1 + 3*v*u*u*p2 + u*u*u;
 	}
 	public float linear (float t, float b, float c, float d) {
-		return c*t/d + b;
+		// The first value is the start, also for a tween of zero steps.
+		return (t==0) ? b : c*t/d + b;
 	}
 }

@@ -541,6 +541,9 @@ public class LayerConnection : LayerBase {
 		//認証失敗ならばタイトルへ遷移
 		if( resultString.CompareTo( "no_data" ) == 0 ){
 
+			// Drops the requests behind this one (still at the head, removed after this callback),
+			// so the emptied queue closes the connection layer instead of resending them.
+			_connectionArray.RemoveRange( 1, connectionGetCount() - 1 );
 			SceneManager.Instance.popAll();
 			SceneManager.Instance.push( "SceneTitle" );
 		}

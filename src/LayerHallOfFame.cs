@@ -183,6 +183,7 @@ public class LayerHallOfFame : MonoBehaviour
                     inertia = 0f;
                     difference = 0f;
                     downY = Input.mousePosition.y;
+                    lastPoint = Input.mousePosition.y;
                 }
             }
 
@@ -245,7 +246,7 @@ public class LayerHallOfFame : MonoBehaviour
         {
             scrollable.transform.localPosition = new Vector3(horse.transform.position.x, sclStartPoint, horse.transform.position.z);
             diffY = 0f;
-            lastY = 0f;
+            lastY = sclStartPoint;
         }
         // Clamp to the bottom: the highest y allowed is the clip collider height minus
         // scrollLimit.
@@ -282,11 +283,11 @@ public class LayerHallOfFame : MonoBehaviour
     /// </summary>
     void playNext()
     {
-        var rand = (int)Mathf.Floor(Random.value * animationFileNames.Length);
+        var rand = Random.Range(0, animationFileNames.Length);
 
         while(rand == lastAnimationIndex)
         {
-            rand = (int)Mathf.Floor(Random.value * animationFileNames.Length);
+            rand = Random.Range(0, animationFileNames.Length);
         }
 
         currentAnimationName = animationFileNames[(int)Mathf.Floor(rand)];

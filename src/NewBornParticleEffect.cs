@@ -22,11 +22,12 @@ public class NewBornParticleEffect : MonoBehaviour {
 			time += Time.deltaTime;
 			if(time >= 0.1f) {
 				time = 0;
-				// Setting one of the single-colour values through the property leaves allowRandom
-				// unchanged, so the cycling carries on every 0.1 seconds.
+				// A single colour set through the property stops the cycling, so it is turned back
+				// on here and carries on every 0.1 seconds.
 				int[] arr = { COLOUR_BLUE,COLOUR_GREEN,COLOUR_RED,COLOUR_YELLOW };
-				int i = (int)Mathf.Floor(Random.value * arr.Length);
+				int i = Random.Range(0, arr.Length);
 				this.colour = arr[i];
+				this.allowRandom = true;
 			}
 		}
 	}
@@ -35,6 +36,7 @@ public class NewBornParticleEffect : MonoBehaviour {
 		get{ return this._colour; }
 		set{ 
 			_colour = value;
+			this.allowRandom = false;
 			for(int i = 0; i < particles.Length; i++) {
 				ParticleSystem particle = particles[i].GetComponent<ParticleSystem>();
 				if(particle != null) {

@@ -113,7 +113,8 @@ public class PluginManager : MonoBehaviour
 			if(File.Exists(backupFileName)){
 				StreamReader sr = new StreamReader(backupFileName);
 			
-				uiid = sr.ReadLine();
+				// An empty backup reads as no id.
+				uiid = sr.ReadLine() ?? "0";
 				sr.Close();
 				
 				PlayerPrefs.SetString("UIID", uiid);
@@ -125,12 +126,12 @@ public class PluginManager : MonoBehaviour
 			switch( Application.platform )
 			{
 				case RuntimePlatform.Android:
-	                // Android asks the plugin. Other platforms use a random number from
-	                // nextSecureInt.
+	                // Android asks the plugin. Other platforms make a random UUID, as the plugin
+	                // does.
 	                uiid =  androidObject.Call<string>("getUuid");
 	                break;
 				default:
-					uiid = string.Empty + nextSecureInt();
+					uiid = Guid.NewGuid().ToString();
 					break;
 			}
 		
@@ -139,7 +140,7 @@ public class PluginManager : MonoBehaviour
 		}
 		
 		//バックアップ生成
-		if(!File.Exists(backupFileName)){
+		if(!File.Exists(backupFileName) || new FileInfo(backupFileName).Length == 0){
 			StreamWriter sw = File.CreateText(backupFileName);
 			sw.WriteLine(uiid);
 			sw.Close();

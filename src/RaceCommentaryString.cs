@@ -53,16 +53,18 @@ public class RaceCommentaryString	: object
 									randArray.Add( column[3] );
 									
 									//次の行をチェック
-									column	= lines[ lineCounter + 1 ].Split( new char[] {','} );
+									// Past the last line, as after a last row with no newline, the
+									// row reads as empty and ends the parse.
+									column	= ( lineCounter + 1 < lines.Length ? lines[ lineCounter + 1 ] : string.Empty ).Split( new char[] {','} );
 									// A row with a random-variant column starts a new variant;
 									// text rows keep columns 0-2 empty and only column 3 set.
 									if( 3 < column.Length && column[2].CompareTo(string.Empty) != 0 ){
 										//次の行がランダムブロックなのでbreak
 										break;
 									}
-									// Too few columns: every counter jumps to 9999 so all loops
-									// end at once.
-									if( column.Length < 3 ){
+									// Too few columns (no text in column 3): every counter jumps
+									// to 9999 so all loops end at once.
+									if( column.Length < 4 ){
 										//列数不足エラーの為強制break
 										textBlock	= 9999;
 										randBlock	= 9999;

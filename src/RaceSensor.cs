@@ -3,6 +3,7 @@ using System.Text;
 using System.Xml;
 using System.Text.RegularExpressions;
 using System.Collections;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -398,22 +399,22 @@ public class RaceSensor : MonoBehaviour
 
 			// get info for CAMERA
 			settings["position"] = new Vector3( 
-				float.Parse(camera["position"]["x"].InnerText), 
-				float.Parse(camera["position"]["y"].InnerText), 
-				float.Parse(camera["position"]["z"].InnerText)
+				float.Parse(camera["position"]["x"].InnerText, CultureInfo.InvariantCulture), 
+				float.Parse(camera["position"]["y"].InnerText, CultureInfo.InvariantCulture), 
+				float.Parse(camera["position"]["z"].InnerText, CultureInfo.InvariantCulture)
 				);
 			settings["rotation"] = new Vector3(
-				float.Parse(camera["rotation"]["x"].InnerText), 
-				float.Parse(camera["rotation"]["y"].InnerText), 
-				float.Parse(camera["rotation"]["z"].InnerText)
+				float.Parse(camera["rotation"]["x"].InnerText, CultureInfo.InvariantCulture), 
+				float.Parse(camera["rotation"]["y"].InnerText, CultureInfo.InvariantCulture), 
+				float.Parse(camera["rotation"]["z"].InnerText, CultureInfo.InvariantCulture)
 				);
 
 			// get info for ZOOM 
 			settings["autoZoom"] = bool.Parse(camera["zoom"]["auto"].InnerText);
-			settings["start"] = float.Parse(camera["zoom"]["start"].InnerText);
-			settings["end"] = float.Parse(camera["zoom"]["end"].InnerText);
-			settings["time"] = float.Parse(camera["zoom"]["time"].InnerText);
-			settings["delay"] = float.Parse(camera["zoom"]["delay"].InnerText);
+			settings["start"] = float.Parse(camera["zoom"]["start"].InnerText, CultureInfo.InvariantCulture);
+			settings["end"] = float.Parse(camera["zoom"]["end"].InnerText, CultureInfo.InvariantCulture);
+			settings["time"] = float.Parse(camera["zoom"]["time"].InnerText, CultureInfo.InvariantCulture);
+			settings["delay"] = float.Parse(camera["zoom"]["delay"].InnerText, CultureInfo.InvariantCulture);
 			
 			// get info for ZOOM - manual zoom settings
 			if(!(bool)settings["autoZoom"])
@@ -423,36 +424,36 @@ public class RaceSensor : MonoBehaviour
 				for(int i = 0; camera["zoom"]["set" + i] != null; i++)
 				{
 					settings["set"+i] = new Hashtable();
-					((Hashtable)settings["set"+i])["end"] = float.Parse(camera["zoom"]["set" + i].Attributes["end"].Value);
-					((Hashtable)settings["set"+i])["time"] = float.Parse(camera["zoom"]["set" + i].Attributes["time"].Value);
-					((Hashtable)settings["set"+i])["delay"] = float.Parse(camera["zoom"]["set" + i].Attributes["delay"].Value);
+					((Hashtable)settings["set"+i])["end"] = float.Parse(camera["zoom"]["set" + i].Attributes["end"].Value, CultureInfo.InvariantCulture);
+					((Hashtable)settings["set"+i])["time"] = float.Parse(camera["zoom"]["set" + i].Attributes["time"].Value, CultureInfo.InvariantCulture);
+					((Hashtable)settings["set"+i])["delay"] = float.Parse(camera["zoom"]["set" + i].Attributes["delay"].Value, CultureInfo.InvariantCulture);
 				}
 			}
 
 			// get info for MOVE options
 			settings["move"] = bool.Parse(camera["move"]["sticky"].InnerText);
-			settings["stickyDistance"] = float.Parse(camera["move"]["stickyDistance"].InnerText);
-			settings["stickyHeight"] = float.Parse(camera["move"]["stickyHeight"].InnerText);
-			settings["stickyOrbit"] = float.Parse(camera["move"]["stickyOrbit"].InnerText);
+			settings["stickyDistance"] = float.Parse(camera["move"]["stickyDistance"].InnerText, CultureInfo.InvariantCulture);
+			settings["stickyHeight"] = float.Parse(camera["move"]["stickyHeight"].InnerText, CultureInfo.InvariantCulture);
+			settings["stickyOrbit"] = float.Parse(camera["move"]["stickyOrbit"].InnerText, CultureInfo.InvariantCulture);
 
 			// get info for LOOK
 			settings["look"] = bool.Parse(camera["look"]["auto"].InnerText);
-			settings["target"] = float.Parse(camera["look"]["target"].InnerText);
-			settings["endY"] = float.Parse(camera["look"]["endY"].InnerText);
+			settings["target"] = float.Parse(camera["look"]["target"].InnerText, CultureInfo.InvariantCulture);
+			settings["endY"] = float.Parse(camera["look"]["endY"].InnerText, CultureInfo.InvariantCulture);
 
 			// get info for camera offset when watching target
-			settings["offsetX"] = float.Parse(camera["look"]["offset"]["x"].InnerText);
-			settings["offsetY"] = float.Parse(camera["look"]["offset"]["y"].InnerText);
-			settings["offsetZ"] = float.Parse(camera["look"]["offset"]["z"].InnerText);
+			settings["offsetX"] = float.Parse(camera["look"]["offset"]["x"].InnerText, CultureInfo.InvariantCulture);
+			settings["offsetY"] = float.Parse(camera["look"]["offset"]["y"].InnerText, CultureInfo.InvariantCulture);
+			settings["offsetZ"] = float.Parse(camera["look"]["offset"]["z"].InnerText, CultureInfo.InvariantCulture);
 
 
 			// Alter where the sensor exists
 			XmlElement sensor = node["sensor"];
 
 			this.gameObject.transform.localPosition = new Vector3(
-					float.Parse(sensor["x"].InnerText),
-					float.Parse(sensor["y"].InnerText),
-					float.Parse(sensor["z"].InnerText)
+					float.Parse(sensor["x"].InnerText, CultureInfo.InvariantCulture),
+					float.Parse(sensor["y"].InnerText, CultureInfo.InvariantCulture),
+					float.Parse(sensor["z"].InnerText, CultureInfo.InvariantCulture)
 				);
 			
 
@@ -506,44 +507,44 @@ public class RaceSensor : MonoBehaviour
 
 			// get info for CAMERA
 			settings["position"] = new Vector3( 
-				float.Parse(camera["position"]["x"].InnerText), 
-				float.Parse(camera["position"]["y"].InnerText), 
-				float.Parse(camera["position"]["z"].InnerText)
+				float.Parse(camera["position"]["x"].InnerText, CultureInfo.InvariantCulture), 
+				float.Parse(camera["position"]["y"].InnerText, CultureInfo.InvariantCulture), 
+				float.Parse(camera["position"]["z"].InnerText, CultureInfo.InvariantCulture)
 				);
 			settings["rotation"] = new Vector3(
-				float.Parse(camera["rotation"]["x"].InnerText), 
-				float.Parse(camera["rotation"]["y"].InnerText), 
-				float.Parse(camera["rotation"]["z"].InnerText)
+				float.Parse(camera["rotation"]["x"].InnerText, CultureInfo.InvariantCulture), 
+				float.Parse(camera["rotation"]["y"].InnerText, CultureInfo.InvariantCulture), 
+				float.Parse(camera["rotation"]["z"].InnerText, CultureInfo.InvariantCulture)
 				);
 
 			// get info for ZOOM 
 			settings["autoZoom"] = bool.Parse(camera["zoom"]["auto"].InnerText);
-			settings["start"] = float.Parse(camera["zoom"]["start"].InnerText);
-			settings["end"] = float.Parse(camera["zoom"]["end"].InnerText);
-			settings["time"] = float.Parse(camera["zoom"]["time"].InnerText);
-			settings["delay"] = float.Parse(camera["zoom"]["delay"].InnerText);
+			settings["start"] = float.Parse(camera["zoom"]["start"].InnerText, CultureInfo.InvariantCulture);
+			settings["end"] = float.Parse(camera["zoom"]["end"].InnerText, CultureInfo.InvariantCulture);
+			settings["time"] = float.Parse(camera["zoom"]["time"].InnerText, CultureInfo.InvariantCulture);
+			settings["delay"] = float.Parse(camera["zoom"]["delay"].InnerText, CultureInfo.InvariantCulture);
 
 			// get info for MOVE options
 			settings["move"] = bool.Parse(camera["move"]["sticky"].InnerText);
-			settings["stickyDistance"] = float.Parse(camera["move"]["stickyDistance"].InnerText);
-			settings["stickyHeight"] = float.Parse(camera["move"]["stickyHeight"].InnerText);
-			settings["stickyOrbit"] = float.Parse(camera["move"]["stickyOrbit"].InnerText);
+			settings["stickyDistance"] = float.Parse(camera["move"]["stickyDistance"].InnerText, CultureInfo.InvariantCulture);
+			settings["stickyHeight"] = float.Parse(camera["move"]["stickyHeight"].InnerText, CultureInfo.InvariantCulture);
+			settings["stickyOrbit"] = float.Parse(camera["move"]["stickyOrbit"].InnerText, CultureInfo.InvariantCulture);
 
 			// get info for LOOK
 			settings["look"] = bool.Parse(camera["look"]["auto"].InnerText);
-			settings["target"] = float.Parse(camera["look"]["target"].InnerText);
-			settings["endY"] = float.Parse(camera["look"]["endY"].InnerText);
+			settings["target"] = float.Parse(camera["look"]["target"].InnerText, CultureInfo.InvariantCulture);
+			settings["endY"] = float.Parse(camera["look"]["endY"].InnerText, CultureInfo.InvariantCulture);
 
 			// get info for camera offset when watching target
-			settings["offsetX"] = float.Parse(camera["look"]["offset"]["x"].InnerText);
-			settings["offsetY"] = float.Parse(camera["look"]["offset"]["y"].InnerText);
-			settings["offsetZ"] = float.Parse(camera["look"]["offset"]["z"].InnerText);
+			settings["offsetX"] = float.Parse(camera["look"]["offset"]["x"].InnerText, CultureInfo.InvariantCulture);
+			settings["offsetY"] = float.Parse(camera["look"]["offset"]["y"].InnerText, CultureInfo.InvariantCulture);
+			settings["offsetZ"] = float.Parse(camera["look"]["offset"]["z"].InnerText, CultureInfo.InvariantCulture);
 
 			XmlElement sensor = node["sensor"];
 			settings["sensorPosition"] = new Vector3(
-					float.Parse(sensor["x"].InnerText),
-					float.Parse(sensor["y"].InnerText),
-					float.Parse(sensor["z"].InnerText)
+					float.Parse(sensor["x"].InnerText, CultureInfo.InvariantCulture),
+					float.Parse(sensor["y"].InnerText, CultureInfo.InvariantCulture),
+					float.Parse(sensor["z"].InnerText, CultureInfo.InvariantCulture)
 				);
 		}
 		else
@@ -563,38 +564,38 @@ public class RaceSensor : MonoBehaviour
 
 			// get info for CAMERA
 			settings["position"] = new Vector3( 
-				float.Parse(camera["position"]["x"].InnerText), 
-				float.Parse(camera["position"]["y"].InnerText), 
-				float.Parse(camera["position"]["z"].InnerText)
+				float.Parse(camera["position"]["x"].InnerText, CultureInfo.InvariantCulture), 
+				float.Parse(camera["position"]["y"].InnerText, CultureInfo.InvariantCulture), 
+				float.Parse(camera["position"]["z"].InnerText, CultureInfo.InvariantCulture)
 				);
 			settings["rotation"] = new Vector3(
-				float.Parse(camera["rotation"]["x"].InnerText), 
-				float.Parse(camera["rotation"]["y"].InnerText), 
-				float.Parse(camera["rotation"]["z"].InnerText)
+				float.Parse(camera["rotation"]["x"].InnerText, CultureInfo.InvariantCulture), 
+				float.Parse(camera["rotation"]["y"].InnerText, CultureInfo.InvariantCulture), 
+				float.Parse(camera["rotation"]["z"].InnerText, CultureInfo.InvariantCulture)
 				);
 
 			// get info for ZOOM 
 			settings["autoZoom"] = bool.Parse(camera["zoom"]["auto"].InnerText);
-			settings["start"] = float.Parse(camera["zoom"]["start"].InnerText);
-			settings["end"] = float.Parse(camera["zoom"]["end"].InnerText);
-			settings["time"] = float.Parse(camera["zoom"]["time"].InnerText);
-			settings["delay"] = float.Parse(camera["zoom"]["delay"].InnerText);
+			settings["start"] = float.Parse(camera["zoom"]["start"].InnerText, CultureInfo.InvariantCulture);
+			settings["end"] = float.Parse(camera["zoom"]["end"].InnerText, CultureInfo.InvariantCulture);
+			settings["time"] = float.Parse(camera["zoom"]["time"].InnerText, CultureInfo.InvariantCulture);
+			settings["delay"] = float.Parse(camera["zoom"]["delay"].InnerText, CultureInfo.InvariantCulture);
 
 			// get info for MOVE options
 			settings["move"] = bool.Parse(camera["move"]["sticky"].InnerText);
-			settings["stickyDistance"] = float.Parse(camera["move"]["stickyDistance"].InnerText);
-			settings["stickyHeight"] = float.Parse(camera["move"]["stickyHeight"].InnerText);
-			settings["stickyOrbit"] = float.Parse(camera["move"]["stickyOrbit"].InnerText);
+			settings["stickyDistance"] = float.Parse(camera["move"]["stickyDistance"].InnerText, CultureInfo.InvariantCulture);
+			settings["stickyHeight"] = float.Parse(camera["move"]["stickyHeight"].InnerText, CultureInfo.InvariantCulture);
+			settings["stickyOrbit"] = float.Parse(camera["move"]["stickyOrbit"].InnerText, CultureInfo.InvariantCulture);
 
 			// get info for LOOK
 			settings["look"] = bool.Parse(camera["look"]["auto"].InnerText);
-			settings["target"] = float.Parse(camera["look"]["target"].InnerText);
-			settings["endY"] = float.Parse(camera["look"]["endY"].InnerText);
+			settings["target"] = float.Parse(camera["look"]["target"].InnerText, CultureInfo.InvariantCulture);
+			settings["endY"] = float.Parse(camera["look"]["endY"].InnerText, CultureInfo.InvariantCulture);
 
 			// get info for camera offset when watching target
-			settings["offsetX"] = float.Parse(camera["look"]["offset"]["x"].InnerText);
-			settings["offsetY"] = float.Parse(camera["look"]["offset"]["y"].InnerText);
-			settings["offsetZ"] = float.Parse(camera["look"]["offset"]["z"].InnerText);
+			settings["offsetX"] = float.Parse(camera["look"]["offset"]["x"].InnerText, CultureInfo.InvariantCulture);
+			settings["offsetY"] = float.Parse(camera["look"]["offset"]["y"].InnerText, CultureInfo.InvariantCulture);
+			settings["offsetZ"] = float.Parse(camera["look"]["offset"]["z"].InnerText, CultureInfo.InvariantCulture);
 		}
 		else
 		{
@@ -627,11 +628,12 @@ public class RaceSensor : MonoBehaviour
 				// get array of string names for node to find
 				string findCameraSetString = cameraList.InnerText;
 				
-				// An empty list returns early, before findCameraSetList is assigned. It stays
-				// null, and a later updateCamera or setIndexToLast would then dereference null.
+				// An empty list turns the sensor off and returns early, before findCameraSetList is
+				// assigned. It stays null, and a later setIndexToLast would then dereference null.
 				if(findCameraSetString.Trim().Length <= 0)
 				{
 					Debug.LogWarning("(Sensor) no contents to parse for " + courseSpecifics["name"] + " : " + courseSpecifics["terrain"] + " : " + courseSpecifics["length"]);
+					isActive = false;
 					return;
 				}
 
@@ -690,9 +692,9 @@ public class RaceSensor : MonoBehaviour
 						// entry, not the skip set's own position.
 						XmlNode skipNode = cameraDataXML.nodeFromPath("/root/cameraSet[@id='"+findCameraSetList[skipIndex]+"']/sensor");
 						raceCamera.skipCamJumpPoint = new Vector3(
-							float.Parse(skipNode["x"].InnerText),
-							float.Parse(skipNode["y"].InnerText),
-							float.Parse(skipNode["z"].InnerText)
+							float.Parse(skipNode["x"].InnerText, CultureInfo.InvariantCulture),
+							float.Parse(skipNode["y"].InnerText, CultureInfo.InvariantCulture),
+							float.Parse(skipNode["z"].InnerText, CultureInfo.InvariantCulture)
                 			);
 					}
 					else

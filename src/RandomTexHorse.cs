@@ -26,6 +26,9 @@ public class RandomTexHorse : MonoBehaviour {
     public int number_color;
     public String texname_number;
 
+    // One generator for every horse: generators made in the same frame would share a time seed.
+    private static System.Random r = new System.Random();
+
     /// <summary>
     /// 開始
     /// </summary>
@@ -55,7 +58,6 @@ public class RandomTexHorse : MonoBehaviour {
 	case 12:color = 8;	break;
 	}
 
-	System.Random r = new System.Random();
 	// Next(12) returns 0-11, so after the increment each pick is 1-12.
 	int first = r.Next (12);
 	first++;

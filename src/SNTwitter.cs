@@ -111,10 +111,9 @@ public class SNTwitter : MonoBehaviour {
 		} else {
 			Debug.Log("(SNTwitter) POST:" + message + " " + link);
 			TwitterAndroid.postStatusUpdate(message + " " + link);
+			// Only a post is rewarded, not the login dialog.
+			rewardUser();	
 		}
-		// The reward request is sent even when the user was only shown the login dialog and
-		// nothing was posted.
-		rewardUser();	
 	}
 	
 	private string getMessage() 

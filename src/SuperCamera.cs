@@ -89,7 +89,7 @@ public class SuperCamera : SuperGameObject {
 	/** returns the current in-world camera to its default settings **/
 	public void restoreDefaults(){
 		_targetObject = null;
-		_stickToObject = false;
+		stickToObject = false;
 		_snapToView = true;
 		_zoomDelay = 0f;
 		persistentZoom = false;
@@ -111,8 +111,8 @@ public class SuperCamera : SuperGameObject {
 		allowLookOffsetZ = true;
 		stateReached = true;
 		staticLookSpeed = false;
-		// Writes position and then local position. The camera can still be parented at this point,
-		// because stickToObject is reset through the field without detaching.
+		// Writes position and then local position; stickToObject has detached the camera, so both
+		// put it at the world origin.
 		gameObject.transform.position = new Vector3(0,0,0);
 		gameObject.transform.localPosition = new Vector3(0,0,0);
 		gameObject.transform.eulerAngles = new Vector3(0,0,0);
@@ -216,14 +216,15 @@ public class SuperCamera : SuperGameObject {
 		if(stateReached==false){
 			Vector3 sticky = targetLocation;
 			if (stickToObject && targetObject != null) {
-				// Uses local coordinates here, but lockCameraToObject uses world coordinates.
-				float angle = (float)(Mathf.PI/180)*(-targetObject.transform.localEulerAngles.y-((270)+stickyOrbit));
-				sticky = new Vector3(targetObject.transform.localPosition.x+stickyDistance*Mathf.Cos(angle), 0 + stickyHeight, targetObject.transform.localPosition.z+stickyDistance*Mathf.Sin(angle));
+				// World coordinates, as in lockCameraToObject, since the camera is then a child of
+				// the target.
+				float angle = (float)(Mathf.PI/180)*(-targetObject.transform.eulerAngles.y-((270)+stickyOrbit));
+				sticky = new Vector3(targetObject.transform.position.x+stickyDistance*Mathf.Cos(angle), 0 + stickyHeight, targetObject.transform.position.z+stickyDistance*Mathf.Sin(angle));
 			}
 			// Covers a fixed fraction of the remaining gap each frame, so movement slows near the
 			// end. stateReached ends it once the gap is under 0.1.
-			transform.localPosition = Vector3.Lerp(transform.localPosition,sticky, moveSpeed * Time.deltaTime);
-			if(Vector3.Distance(transform.localPosition,sticky)<0.1f){
+			transform.position = Vector3.Lerp(transform.position,sticky, moveSpeed * Time.deltaTime);
+			if(Vector3.Distance(transform.position,sticky)<0.1f){
 				stateReached = true;
 			}
 		}

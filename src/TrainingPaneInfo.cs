@@ -225,8 +225,8 @@ public class TrainingPaneInfo : MonoBehaviour
   }
 
   /// <summary>
-  /// Only 0, -2, -4 and -6 are mapped; any other change leaves the previous arrow. Case 0 sets a
-  /// texture, so the arrow object is shown even though type 0 stops its animation.
+  /// Only 0, -2, -4 and -6 are mapped; any other change leaves the previous arrow. Case 0 clears
+  /// the arrow, as every other pane does.
   /// </summary>
   private void updateWeightArrow()
   {
@@ -234,7 +234,7 @@ public class TrainingPaneInfo : MonoBehaviour
     {
       case 0:
         this.weightStateArrow = TrainingArrowEffect.ARROW_TYPE_NONE;
-        this.weightStateArrowTexture = TrainingArrowEffect.ARROW_BAD_SMALL_DOWN;
+        this.weightStateArrowTexture = TrainingArrowEffect.ARROW_NONE;
         break;
       case -2:
         this.weightStateArrow = TrainingArrowEffect.ARROW_TYPE_SMALL;

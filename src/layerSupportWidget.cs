@@ -181,9 +181,12 @@ public class layerSupportWidget : LayerBase
 			break;
 		case WAIT_STEP.END:
 			// The cleaning dialog is shown one or more frames before this blocking call, so the
-			// player sees it before the game pauses.
-			Caching.CleanCache();
-	    	this.SetStateFunction( this.StateCacheClear );
+			// player sees it before the game pauses. The clean fails while cached bundles are in
+			// use, so it is tried again each frame until it succeeds.
+			if ( Caching.CleanCache() )
+			{
+		    	this.SetStateFunction( this.StateCacheClear );
+			}
 			break;
 		}
 	}

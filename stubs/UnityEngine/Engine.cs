@@ -144,22 +144,32 @@ namespace UnityEngine
 		}
 	}
 
+	public enum EventType
+	{
+		KeyUp = 5,
+		Repaint = 7,
+		Layout = 8,
+	}
+
 	public class Event
 	{
 		private bool _isKey;
 		private KeyCode _keyCode;
+		private EventType _type;
 
 		public static Event current
 		{
 			get {
 				Event e = new Event();
-				e._isKey = Input.keyUp != KeyCode.None;
+				e._type = Player.guiEvent;
+				e._isKey = e._type == EventType.KeyUp;
 				e._keyCode = Input.keyUp;
 				return e;
 			}
 		}
 
 		public bool isKey { get { return _isKey; } }
+		public EventType type { get { return _type; } }
 
 		public static Event KeyboardEvent(string key)
 		{

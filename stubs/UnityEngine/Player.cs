@@ -29,6 +29,7 @@ namespace UnityEngine
 
 		internal static bool buildingView;
 		internal static string guiPressed;
+		internal static EventType guiEvent;
 		internal static List<string> guiButtons = new List<string>();
 		internal static List<string> guiLabels = new List<string>();
 
@@ -85,6 +86,7 @@ namespace UnityEngine
 			Time._frameCount = 0;
 			Time.timeScale = 1f;
 			Random.rng = new System.Random(7);
+			AssetBundle.loaded = 0;
 			AndroidJavaObject.calls.Clear();
 		}
 
@@ -702,10 +704,17 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in behaviours()) {
 				if (mb.started && running(mb)) callMethod(mb, "LateUpdate");
 			}
-			guiButtons = new List<string>();
-			guiLabels = new List<string>();
-			foreach (MonoBehaviour mb in behaviours()) {
-				if (mb.started && running(mb)) callMethod(mb, "OnGUI");
+			// As Unity, OnGUI runs once for each event of the frame: a key let go, then the layout
+			// and the repaint.
+			List<EventType> events = new List<EventType> { EventType.Layout, EventType.Repaint };
+			if (Input.keyUp != KeyCode.None) events.Insert(0, EventType.KeyUp);
+			foreach (EventType e in events) {
+				guiEvent = e;
+				guiButtons = new List<string>();
+				guiLabels = new List<string>();
+				foreach (MonoBehaviour mb in behaviours()) {
+					if (mb.started && running(mb)) callMethod(mb, "OnGUI");
+				}
 			}
 			guiPressed = null;
 			foreach (KeyValuePair<Object, float> p in pendingDestroys.ToArray()) {

@@ -206,8 +206,10 @@ namespace UnityEngine
 			return File.Exists(fileFor(url, version));
 		}
 
+		// As Unity, it cleans nothing and fails while a bundle is still loaded.
 		public static bool CleanCache()
 		{
+			if (AssetBundle.loaded > 0) return false;
 			if (Directory.Exists(folder)) Directory.Delete(folder, true);
 			return true;
 		}
@@ -218,11 +220,14 @@ namespace UnityEngine
 	{
 		internal readonly byte[] data;
 		private bool unloaded;
+		// Bundles loaded and not yet unloaded.
+		internal static int loaded;
 
 		internal AssetBundle(string url, byte[] data)
 		{
 			name = Path.GetFileName(url);
 			this.data = data;
+			loaded++;
 		}
 
 		public Object Load(string name, Type type)
@@ -234,6 +239,7 @@ namespace UnityEngine
 
 		public void Unload(bool unloadAllLoadedObjects)
 		{
+			if (!unloaded) loaded--;
 			unloaded = true;
 		}
 	}

@@ -26,11 +26,15 @@ public class BootTests : GameTest
 		start("SceneTitle");
 		Assert.Equal(uiid, PluginManager.Instance.getUIID());
 
-		// Another fresh device gets an id of its own.
+		// Another fresh device, whose backup was left empty, gets an id of its own and backs it up.
 		Player.reset();
 		Player.persistentDataPath = Directory.CreateDirectory(Path.Combine(dataPath, "other")).FullName;
+		File.WriteAllText(Path.Combine(Player.persistentDataPath, "Backup.txt"), "");
 		start("SceneTitle");
-		Assert.NotEqual(uiid, PluginManager.Instance.getUIID());
+		string other = PluginManager.Instance.getUIID();
+		Assert.NotEqual(uiid, other);
+		Assert.Equal(other, File.ReadAllLines(Path.Combine(Player.persistentDataPath, "Backup.txt"))[0]);
+		Assert.Empty(Player.errors);
 	}
 
 	[Fact]

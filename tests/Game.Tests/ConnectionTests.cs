@@ -72,6 +72,10 @@ public class ConnectionTests : GameTest
 
 		Assert.NotNull(GameObject.Find("SceneTitle(Clone)"));
 		Assert.Null(GameObject.Find("SceneOption(Clone)"));
+		// The request is dropped with the connection layer, not sent again.
+		Player.runFrames(30);
+		Assert.False(SceneManager.Instance.hasLayerConnection());
+		Assert.Single(Player.log.FindAll(l => l.EndsWith("-> 200 session error")));
 		Assert.Null(answered);
 	}
 

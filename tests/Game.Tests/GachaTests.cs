@@ -196,6 +196,9 @@ public class GachaTests : GameTest
 		Assert.Equal(7.756f, values[5], 2);
 		Assert.Equal(10f, values[10]);
 		for (int i = 1; i < values.Count; i++) Assert.True(values[i] > values[i - 1]);
+
+		// An elastic tween from a value to itself stays on it.
+		Assert.Equal(5f, tween.outElastic(3, 5f, 0f, 10, 0f, 0f));
 	}
 
 	[Fact]

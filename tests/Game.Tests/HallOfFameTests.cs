@@ -83,6 +83,13 @@ public class HallOfFameTests : GameTest
 		Assert.Equal(531f, sheetY(), 2);
 		dragSheet(-600);
 		Assert.Equal(314f, sheetY());
+		// Past the top, the next drag moves it from the top again; a tap leaves it where it is.
+		dragSheet(100);
+		Assert.InRange(sheetY(), 500f, 515f);
+		float atTap = sheetY();
+		Player.touch(new Vector3(320, 200, 0));
+		Player.runFrames(20);
+		Assert.Equal(atTap, sheetY());
 
 		// The slider zooms: 1 is closest, 0 farthest.
 		Assert.Equal(16f, cam.GetComponent<Camera>().fieldOfView);

@@ -160,10 +160,11 @@ public class RaceResultTests : GameTest
 		Assert.Equal(new ArrayList { string.Empty }, commentary.getString(1, 0, 3));
 		Assert.Single(Player.errors);
 
-		// Windows line ends read the same; a row of three fields or a last row with no newline throws.
+		// Windows line ends read the same; a row of three fields ends the table, and a last row
+		// with no newline is read.
 		Assert.Equal(new ArrayList { "b", "c" }, table("h\r\nS,i,1,a\r\n,,2,b\r\n,,,c\r\n").getString(0, 0, 1));
-		Assert.ThrowsAny<Exception>(() => table("h\nS,i,1,a\n,,2\n"));
-		Assert.ThrowsAny<Exception>(() => table("h\nS,i,1,a"));
+		Assert.Equal(new ArrayList { "a" }, table("h\nS,i,1,a\n,,2\n,,,b\n").getString(0, 0, 0));
+		Assert.Equal(new ArrayList { "a", "b" }, table("h\nS,i,1,a\n,,,b").getString(0, 0, 0));
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -24,9 +25,20 @@ public class RaceTests : GameTest
 		return GameObject.Find("Camera(3D)").GetComponent<RaceCamera>();
 	}
 
+	public override void Dispose()
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		base.Dispose();
+	}
+
 	[Fact]
 	public void debugRaceRunsTheCameraSetsThenTheReplayAndTheResult()
 	{
+		// On a phone whose language writes 4,5 for 4.5, the camera data reads the same.
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
 		RaceManager race = debugRace();
 		Assert.Equal(4, race.raceData.raceData.racetrack_id);
 		Assert.Equal("racejockey", AssetBundleManager.Instance.getFileName("raceJockey"));
@@ -38,7 +50,7 @@ public class RaceTests : GameTest
 
 		// Set 0 is applied at once; the gate stays until the set at removeGate (2).
 		Assert.Equal(new[] { "T0" }, setsApplied());
-		Assert.Equal(new Vector3(-8, 4, -12), raceCamera().transform.position);
+		Assert.Equal(new Vector3(-8, 4.5f, -12), raceCamera().transform.position);
 		Assert.True(Player.runUntil(() => setsApplied().Count == 2));
 		Player.runFrames(1);
 		Assert.NotNull(GameObject.Find("gate"));

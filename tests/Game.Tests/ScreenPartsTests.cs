@@ -139,4 +139,33 @@ public class ScreenPartsTests : PartsTest
 		Assert.Equal(Color.gray, sprite.color);
 		Assert.Empty(Player.errors);
 	}
+
+	[Fact]
+	public void theCameraMovesToItsOrbitPointWhileItSticksAndIsLetGoByItsDefaults()
+	{
+		startOn();
+		SuperCamera cam = GameObject.Find("Camera(3D)").GetComponent<SuperCamera>();
+		GameObject world = GameObject.Find("World");
+		world.transform.position = new Vector3(0f, 0f, 100f);
+		GameObject target = new GameObject("target");
+		target.transform.parent = world.transform;
+		target.transform.localPosition = new Vector3(10f, 0f, 5f);
+		cam.stickyDistance = 4f;
+		cam.stickyHeight = 2f;
+		cam.stickyOrbit = 0f;
+		cam.targetObject = target.transform;
+		cam.stickToObject = true;
+
+		// A move while it sticks ends on the orbit point that the strict lock holds, 4 in front.
+		cam.targetLocation = Vector3.zero;
+		Assert.True(Player.runUntil(() => cam.stateReached, 400));
+		Assert.True(Vector3.Distance(new Vector3(10f, 2f, 109f), cam.transform.position) < 0.1f);
+
+		cam.restoreDefaults();
+		Assert.Null(cam.transform.parent);
+		target.transform.localPosition = new Vector3(20f, 0f, 0f);
+		Player.runFrames(1);
+		Assert.Equal(Vector3.zero, cam.transform.position);
+		Assert.Empty(Player.errors);
+	}
 }

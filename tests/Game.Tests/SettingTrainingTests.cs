@@ -73,6 +73,7 @@ public class SettingTrainingTests : GameTest
 		Assert.Equal("TrainingSelectArrow10", sprite("pane/condition/arrow"));
 		Assert.Equal("480", text("pane/weight/labelGroup/value"));
 		Assert.Equal("([FF0000]+4[FFFFFF])", text("pane/weight/labelGroup/deficit"));
+		Assert.Equal(TrainingArrowEffect.ARROW_NONE, GameObject.Find("pane/weight").transform.FindChild("arrow").GetComponent<TrainingArrowEffect>().texture);
 		Assert.Equal("23", text("pane/fatigue/percent"));
 		Assert.Equal("TrainingSelectArrow7", sprite("pane/fatigue/arrow"));
 		Assert.Equal("46", text("pane/growth/percent"));

@@ -29,10 +29,15 @@ public class SupportTests : GameTest
 		return Player.log.FindAll(l => l.Contains("GET ") && l.Contains(file)).Count;
 	}
 
-	// Confirms the repair and runs until the preload window is up.
+	// Starts the support screen and confirms the repair.
 	private void startRepair()
 	{
 		start("SceneSupportWidget");
+		confirmRepair();
+	}
+
+	private static void confirmRepair()
+	{
 		Player.tap("Button(CacheRepair)");
 		Player.runFrames(10);
 		Player.tap("CommonDialog(Clone)/Panel/Button(OK)");
@@ -128,6 +133,47 @@ public class SupportTests : GameTest
 
 		Assert.Equal(new[] { "https://store.example/app" }, Player.openedUrls.ToArray());
 		Assert.DoesNotContain(Player.log, l => l.Contains("assetbundle/list"));
+		Assert.Empty(Player.errors);
+	}
+
+	[Fact]
+	public void aVersionCheckOfAnotherResultOrAnEmptyListEndsTheRepair()
+	{
+		startServer();
+		serverFile("game/app/versioncheck.json", "[{\"result_type\":\"0\",\"url\":\"\",\"resourceUrl\":\"\"},{\"result_type\":\"1\",\"url\":\"api.game-server.example/neigh_en\",\"resourceUrl\":\"cdn.game-server.example\"}]");
+		serverFile("game/assetbundle/list.json", "{\"list\":\"\"}");
+		startRepair();
+		Player.runFrames(70);
+		Assert.True(Player.runUntil(() => !SceneManager.Instance.hasLayerNowLoading(), 200));
+		Assert.DoesNotContain(Player.log, l => l.Contains("assetbundle/list"));
+
+		confirmRepair();
+		Player.runFrames(70);
+		Assert.True(Player.runUntil(() => !SceneManager.Instance.hasLayerNowLoading(), 200));
+		Assert.Contains(Player.log, l => l.Contains("assetbundle/list"));
+		Assert.Null(GameObject.Find("layerTitlePreLoadWindow(Clone)"));
+		Assert.Empty(Player.errors);
+	}
+
+	[Fact]
+	public void aBundleStillLoadedHoldsTheCleanUntilItIsReleased()
+	{
+		startServer();
+		start("SceneSupportWidget");
+		AssetBundleManager abm = AssetBundleManager.Instance;
+		abm.setTable("jockey-face-1", "jockeyface001");
+		IEnumerator load = abm.getLoadIterator("jockey-face-1");
+		while (abm.loadFlag) {
+			load.MoveNext();
+			Player.runFrames(1);
+		}
+		confirmRepair();
+		Player.runFrames(100);
+		Assert.Equal(Localiz.str[796], text("CommonDialog(Clone)/Panel/Label"));
+		Assert.True(abm.isCached("jockey-face-1"));
+
+		abm.release(abm.getAssetBundle());
+		Assert.True(Player.runUntil(() => GameObject.Find("CommonDialog(Clone)/Panel/Label") != null && text("CommonDialog(Clone)/Panel/Label") == Localiz.str[797], 400));
 		Assert.Empty(Player.errors);
 	}
 
