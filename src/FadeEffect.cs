@@ -9,7 +9,7 @@ public class FadeEffect : MonoBehaviour {
 	public float _duration=1;
 	public int _baseColour=0;
 	public float _currentFade=1;
-	public int _direction=1;
+	public int _direction=FADE_DIREACTION_OUT;
 	public float _maxLimit=1;
 	
 	public bool _selfDestruct = false;
@@ -47,7 +47,7 @@ public class FadeEffect : MonoBehaviour {
 		if (isPlaying && Event.current.type == EventType.Repaint){
 			// Direction 0 fades to transparent and 1 fades up to maxLimit. Any other value holds
 			// still. Each step, for example duration 1 with deltaTime 0.02, adds 0.02.
-			if (direction == 0) {
+			if (direction == FADE_DIREACTION_IN) {
 				if(currentFade>0){
 					currentFade-=Mathf.Clamp01(Time.deltaTime/duration);
 				}
@@ -58,7 +58,7 @@ public class FadeEffect : MonoBehaviour {
 				}
 			}
 			
-			if (direction == 1) {
+			if (direction == FADE_DIREACTION_OUT) {
 				if(currentFade<maxLimit){
 					currentFade+=Mathf.Clamp01(Time.deltaTime/duration);
 				}
@@ -90,8 +90,8 @@ public class FadeEffect : MonoBehaviour {
 		// that second leg.
 		if (returnFade){
 			
-			if (direction==0) direction=1;
-			else direction=0;
+			if (direction==FADE_DIREACTION_IN) direction=FADE_DIREACTION_OUT;
+			else direction=FADE_DIREACTION_IN;
 			returnFade=false;
 			isPlaying=true;
 		}

@@ -23,13 +23,13 @@ public class FlashingHorse : MonoBehaviour
 	{
 		set
 		{
-			Transform transform = base.gameObject.transform.Find("HorseSkeleton2/Reference");
-			if (transform != null)
+			Transform reference = base.gameObject.transform.Find("HorseSkeleton2/Reference");
+			if (reference != null)
 			{
-				SkinnedMeshRenderer component = transform.GetComponent<SkinnedMeshRenderer>();
-				if (component != null)
+				SkinnedMeshRenderer skinnedMeshRenderer = reference.GetComponent<SkinnedMeshRenderer>();
+				if (skinnedMeshRenderer != null)
 				{
-					component.material.color = value;
+					skinnedMeshRenderer.material.color = value;
 				}
 			}
 		}
@@ -38,11 +38,10 @@ public class FlashingHorse : MonoBehaviour
 	private void Update()
 	{
 		this.time += Time.deltaTime;
-		if ((double)this.time > 0.1)
+		if (this.time > 0.1)
 		{
 			this.time = 0f;
-			int num = UnityEngine.Random.Range(0, this.colorArr.Length);
-			this.glowChildColour = this.colorArr[num];
+			this.glowChildColour = this.colorArr[UnityEngine.Random.Range(0, this.colorArr.Length)];
 		}
 	}
 }

@@ -209,27 +209,27 @@ public class GachaCamera : MonoBehaviour
 					Vector3 position = this.target.transform.position;
 					// Starts the orbit once the lead horse passes z=9, just before GachaReceipt
 					// stops advancing it at 10.
-					if ((double)position.z > 9.0)
+					if (position.z > CAMERA_MOVE_TRIGGER_LIMIT)
 					{
 						this.phase++;
 					}
 				}
-				if ((double)this.superCamera.lookOffset.z < 1.0)
+				if (this.superCamera.lookOffset.z < 1.0)
 				{
 					this.superCamera.lookOffset = new Vector3(this.superCamera.lookOffset.x, this.superCamera.lookOffset.y, this.superCamera.lookOffset.z + 0.5f);
 				}
-				if ((double)this.superCamera.stickyHeight > 2.0)
+				if (this.superCamera.stickyHeight > MIN_STICKY_HEIGHT)
 				{
-					this.superCamera.stickyHeight -= 0.05f;
+					this.superCamera.stickyHeight -= STICKY_HEIGHT_INCREMENT;
 				}
 			}
 			if (this.phase == 1)
 			{
 				// Orbits in 20-degree steps, one per frame: 0, -20, -40, -60, -80, then moves to
 				// phase 2.
-				if ((double)this.cameraViewAngle > -80.0)
+				if (this.cameraViewAngle > -MAX_CAMERA_ANGLE)
 				{
-					this.cameraViewAngle -= 20f;
+					this.cameraViewAngle -= CAMERA_ANGLE_INCREMENT;
 					this.superCamera.orbitFromDegree(this.cameraViewAngle);
 				}
 				else
@@ -243,7 +243,7 @@ public class GachaCamera : MonoBehaviour
 				Vector3 eulerAngles = this.superCamera.transform.eulerAngles;
 				// Stays in phase 2 until the camera pitch is unchanged between two frames, meaning
 				// it has settled.
-				if ((double)eulerAngles.x == (double)this.cameraViewAngle)
+				if (eulerAngles.x == this.cameraViewAngle)
 				{
 					this.phase = 3;
 				}

@@ -18,8 +18,7 @@ public class GachaHorseSound : MonoBehaviour
 
 	private void Awake()
 	{
-		int seIndex = 9;
-		this.clip = SoundManager.Instance.seList[seIndex];
+		this.clip = SoundManager.Instance.seList[(int)SoundManager.SE.HORSE_HOOF];
 		this._camera = GameObject.Find("Camera(3D)");
 		int seSetting = PreviewLabs.PlayerPrefs.GetInt("SOUND_MANAGER_FLAG_SE", 0);
 		// Any nonzero sound-effect setting mutes playback, but the one-shot objects are still
@@ -39,7 +38,7 @@ public class GachaHorseSound : MonoBehaviour
 		}
 		// After the start offset, it plays every 0.2 seconds. Resetting time to 0 means the offset
 		// wait applies again before each beat.
-		if (this.clip != null && (double)this.time > 0.2)
+		if (this.clip != null && this.time > 0.2)
 		{
 			this.time = 0f;
 			AudioSource audioSource = this.playAudioAt(this.clip, this._camera.transform.position);
@@ -50,10 +49,10 @@ public class GachaHorseSound : MonoBehaviour
 
 	private AudioSource playAudioAt(AudioClip clip, Vector3 pos)
 	{
-		GameObject gameObject = new GameObject();
-		gameObject.name = "customOneShot";
-		gameObject.transform.position = pos;
-		AudioSource audioSource = gameObject.AddComponent<AudioSource>();
+		GameObject oneShot = new GameObject();
+		oneShot.name = "customOneShot";
+		oneShot.transform.position = pos;
+		AudioSource audioSource = oneShot.AddComponent<AudioSource>();
 		audioSource.clip = clip;
 		if (this.seFlag)
 		{
@@ -61,7 +60,7 @@ public class GachaHorseSound : MonoBehaviour
 		}
 		// Each beat makes a temporary object that destroys itself once the clip has played at the
 		// pitch of 0.5 that Update sets, which takes twice the clip length.
-		UnityEngine.Object.Destroy(gameObject, clip.length * 2f);
+		UnityEngine.Object.Destroy(oneShot, clip.length * 2f);
 		return audioSource;
 	}
 }

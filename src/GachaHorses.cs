@@ -37,55 +37,54 @@ public class GachaHorses : MonoBehaviour
 	public GameObject createHorse(int index, int bodyColour, int headMark, int legFR, int legFL, int legBR, int legBL)
 	{
 		this.createHorseGlow(index);
-		GameObject gameObject = this.createHorseBody(index);
-		this.assignTextures(gameObject, bodyColour, headMark, legFR, legFL, legBR, legBL);
-		return gameObject;
+		GameObject horse = this.createHorseBody(index);
+		this.assignTextures(horse, bodyColour, headMark, legFR, legFL, legBR, legBL);
+		return horse;
 	}
 
-	public GameObject createDummyHorse(int name)
+	public GameObject createDummyHorse(int index)
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("prefabs/horses/glowHorse", typeof(GameObject)));
-		gameObject.animation.AddClip((AnimationClip)Resources.Load("animations/horse/horseBody/horseBodyRun", typeof(AnimationClip)), "run");
-		gameObject.animation["run"].speed = 1f;
-		gameObject.animation["run"].wrapMode = WrapMode.Loop;
-		gameObject.animation.Play("run");
-		gameObject.transform.localScale = new Vector3(1.06f, 1.03f, 1.06f);
-		Transform transform = gameObject.transform.Find("HorseSkeleton2/Reference");
-		if (transform != null)
+		GameObject horse = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("prefabs/horses/glowHorse", typeof(GameObject)));
+		horse.animation.AddClip((AnimationClip)Resources.Load("animations/horse/horseBody/horseBodyRun", typeof(AnimationClip)), "run");
+		horse.animation["run"].speed = 1f;
+		horse.animation["run"].wrapMode = WrapMode.Loop;
+		horse.animation.Play("run");
+		horse.transform.localScale = new Vector3(1.06f, 1.03f, 1.06f);
+		Transform reference = horse.transform.Find("HorseSkeleton2/Reference");
+		if (reference != null)
 		{
-			SkinnedMeshRenderer component = transform.GetComponent<SkinnedMeshRenderer>();
-			if (component != null)
+			SkinnedMeshRenderer skinnedMeshRenderer = reference.GetComponent<SkinnedMeshRenderer>();
+			if (skinnedMeshRenderer != null)
 			{
-				component.material.color = Color.white;
+				skinnedMeshRenderer.material.color = Color.white;
 			}
 		}
-		GachaHorseSound gachaHorseSound = gameObject.AddComponent<GachaHorseSound>();
-		gachaHorseSound.offset = (float)name * 0.1f;
-		return gameObject;
+		GachaHorseSound gachaHorseSound = horse.AddComponent<GachaHorseSound>();
+		gachaHorseSound.offset = index * 0.1f;
+		return horse;
 	}
 
-	private GameObject createHorseBody(int name)
+	private GameObject createHorseBody(int index)
 	{
-		GameObject gameObject = null;
-		gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("prefabs/horses/horseBody", typeof(GameObject)));
+		GameObject horse = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("prefabs/horses/horseBody", typeof(GameObject)));
 		// Named "horse" plus the 1-based index. activateMainHorseBody finds "horse1" by this name.
-		gameObject.name = "horse" + name;
-		if (name == 1)
+		horse.name = "horse" + index;
+		if (index == 1)
 		{
-			gameObject.animation.AddClip((AnimationClip)Resources.Load("animations/horse/horseBody/horseBodySpurt", typeof(AnimationClip)), "run");
+			horse.animation.AddClip((AnimationClip)Resources.Load("animations/horse/horseBody/horseBodySpurt", typeof(AnimationClip)), "run");
 		}
 		else
 		{
-			gameObject.animation.AddClip((AnimationClip)Resources.Load("animations/horse/horseBody/horseBodyRun", typeof(AnimationClip)), "run");
+			horse.animation.AddClip((AnimationClip)Resources.Load("animations/horse/horseBody/horseBodyRun", typeof(AnimationClip)), "run");
 		}
-		gameObject.animation["run"].speed = 1f;
-		gameObject.animation["run"].wrapMode = WrapMode.Loop;
-		gameObject.animation.Play("run");
-		GachaHorseSound gachaHorseSound = gameObject.AddComponent<GachaHorseSound>();
+		horse.animation["run"].speed = 1f;
+		horse.animation["run"].wrapMode = WrapMode.Loop;
+		horse.animation.Play("run");
+		GachaHorseSound gachaHorseSound = horse.AddComponent<GachaHorseSound>();
 		// Staggers the hoofbeat sound start by 0.1 seconds per horse, so horse 10 starts after one
 		// second.
-		gachaHorseSound.offset = (float)name * 0.1f;
-		return gameObject;
+		gachaHorseSound.offset = index * 0.1f;
+		return horse;
 	}
 
 	private void assignTextures(GameObject horse, int bodyColour, int headMark, int legFR, int legFL, int legBR, int legBL)
@@ -109,12 +108,12 @@ public class GachaHorses : MonoBehaviour
 		}
 	}
 
-	private void createHorseGlow(int name)
+	private void createHorseGlow(int index)
 	{
 		if (this.horseGlow == null)
 		{
 			this.horseGlow = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("prefabs/horses/glowHorse", typeof(GameObject)));
-			if (name == 1)
+			if (index == 1)
 			{
 				this.horseGlow.animation.AddClip((AnimationClip)Resources.Load("animations/horse/horseBody/horseBodySpurt", typeof(AnimationClip)), "run");
 			}
@@ -143,10 +142,10 @@ public class GachaHorses : MonoBehaviour
 		}
 		if (this.mainHorseRef != null)
 		{
-			SkinnedMeshRenderer component = this.mainHorseRef.GetComponent<SkinnedMeshRenderer>();
-			if (component != null)
+			SkinnedMeshRenderer skinnedMeshRenderer = this.mainHorseRef.GetComponent<SkinnedMeshRenderer>();
+			if (skinnedMeshRenderer != null)
 			{
-				component.gameObject.SetActive(activate);
+				skinnedMeshRenderer.gameObject.SetActive(activate);
 			}
 		}
 		else
@@ -157,13 +156,13 @@ public class GachaHorses : MonoBehaviour
 
 	public void activateHorseBody(GameObject horse, bool activate)
 	{
-		Transform transform = horse.transform.FindChild("HorseSkeleton2/Reference");
-		if (transform != null)
+		Transform reference = horse.transform.FindChild("HorseSkeleton2/Reference");
+		if (reference != null)
 		{
-			SkinnedMeshRenderer component = transform.GetComponent<SkinnedMeshRenderer>();
-			if (component != null)
+			SkinnedMeshRenderer skinnedMeshRenderer = reference.GetComponent<SkinnedMeshRenderer>();
+			if (skinnedMeshRenderer != null)
 			{
-				component.gameObject.SetActive(activate);
+				skinnedMeshRenderer.gameObject.SetActive(activate);
 			}
 		}
 		else
@@ -249,13 +248,13 @@ public class GachaHorses : MonoBehaviour
 			this._glowChildColour = value;
 			if (this.horseGlow != null)
 			{
-				Transform transform = this.horseGlow.transform.Find("HorseSkeleton2/Reference");
-				if (transform != null)
+				Transform reference = this.horseGlow.transform.Find("HorseSkeleton2/Reference");
+				if (reference != null)
 				{
-					SkinnedMeshRenderer component = transform.GetComponent<SkinnedMeshRenderer>();
-					if (component != null)
+					SkinnedMeshRenderer skinnedMeshRenderer = reference.GetComponent<SkinnedMeshRenderer>();
+					if (skinnedMeshRenderer != null)
 					{
-						component.material.color = value;
+						skinnedMeshRenderer.material.color = value;
 					}
 				}
 			}

@@ -61,9 +61,8 @@ public class GachaMerge : LayerBase
 			JSONObject json = new JSONObject(DataManager.Instance.webView.sceneChangeArg);
 			
 			statusJson = GachaJSON.getByJsonToJSONObject(json, "status");
-			// This local shadows the field; the field is later set from the array length in Start.
-			int horseAmount = statusJson.list.Count;
-			horses.horses = new GameObject[horseAmount];
+			int statusCount = statusJson.list.Count;
+			horses.horses = new GameObject[statusCount];
 			
 			int index = 0;
 			foreach(JSONObject myJson in statusJson.list){
@@ -212,7 +211,7 @@ public class GachaMerge : LayerBase
 	
 					// With only two horses the exceptional path uses a slow, linear approach and a
 					// slower zoom.
-					if(horseAmount > 2){
+					if(horseAmount > PLAN_B_CAMERA_LIMIT){
 						playNormal();
 					}else{
 						playExceptional();
@@ -224,7 +223,7 @@ public class GachaMerge : LayerBase
 				if(horses.horses[phase]  != null){
 					horses.horses[phase].transform.position = new Vector3(tweenX.value, horses.horses[phase].transform.position.y, tweenZ.value);
 					
-					if(horseAmount > 2){
+					if(horseAmount > PLAN_B_CAMERA_LIMIT){
 						_camera.zoom -= 0.35f;
 					}else{
 						_camera.zoom -= 0.05f;

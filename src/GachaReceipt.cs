@@ -18,7 +18,7 @@ public class GachaReceipt : LayerBase
 
 	private bool inFinalSpurt;
 
-	private int gachaType = 1;
+	private int gachaType = GachaCamera.GACHA_PAID;
 
 	private JSONObject statusJson;
 
@@ -38,7 +38,7 @@ public class GachaReceipt : LayerBase
 		this.horses = base.gameObject.AddComponent<GachaHorses>();
 		// Always ten horses. Status entries beyond the tenth are ignored, and missing ones become
 		// white dummy horses.
-		int num = 10;
+		int horseCount = 10;
 		if (Application.loadedLevelName == "SceneMain")
 		{
 			JSONObject json = new JSONObject(DataManager.Instance.webView.sceneChangeArg);
@@ -46,8 +46,8 @@ public class GachaReceipt : LayerBase
 			this.gachaType = GachaJSON.getByJsonToInteger(json, "price_type");
 			// The horses array must exist before createHorse runs, because the glow horse and the
 			// "horse1" lookup depend on creation order.
-			this.horses.horses = new GameObject[num];
-			for (int i = 0; i < num; i++)
+			this.horses.horses = new GameObject[horseCount];
+			for (int i = 0; i < horseCount; i++)
 			{
 				if (i >= this.statusJson.list.Count)
 				{
@@ -55,29 +55,28 @@ public class GachaReceipt : LayerBase
 				}
 				else
 				{
-					int byJsonToInteger = GachaJSON.getByJsonToInteger(this.statusJson[i], "hair_color");
-					int byJsonToInteger2 = GachaJSON.getByJsonToInteger(this.statusJson[i], "head_whitespot");
-					int byJsonToInteger3 = GachaJSON.getByJsonToInteger(this.statusJson[i], "leg_whitespot_fl");
-					int byJsonToInteger4 = GachaJSON.getByJsonToInteger(this.statusJson[i], "leg_whitespot_fr");
-					int byJsonToInteger5 = GachaJSON.getByJsonToInteger(this.statusJson[i], "leg_whitespot_bl");
-					int byJsonToInteger6 = GachaJSON.getByJsonToInteger(this.statusJson[i], "leg_whitespot_br");
+					int hairColor = GachaJSON.getByJsonToInteger(this.statusJson[i], "hair_color");
+					int headWhitespot = GachaJSON.getByJsonToInteger(this.statusJson[i], "head_whitespot");
+					int legFL = GachaJSON.getByJsonToInteger(this.statusJson[i], "leg_whitespot_fl");
+					int legFR = GachaJSON.getByJsonToInteger(this.statusJson[i], "leg_whitespot_fr");
+					int legBL = GachaJSON.getByJsonToInteger(this.statusJson[i], "leg_whitespot_bl");
+					int legBR = GachaJSON.getByJsonToInteger(this.statusJson[i], "leg_whitespot_br");
 					// The arguments are passed in the order front-right, front-left, back-right,
 					// back-left, so the fr and fl values are swapped relative to how they were
 					// read.
-					this.horses.horses[i] = this.horses.createHorse(i + 1, byJsonToInteger, byJsonToInteger2, byJsonToInteger4, byJsonToInteger3, byJsonToInteger6, byJsonToInteger5);
+					this.horses.horses[i] = this.horses.createHorse(i + 1, hairColor, headWhitespot, legFR, legFL, legBR, legBL);
 					// Only the first horse's rank sets the glow colour. Index 0 is the lead horse
 					// the camera follows.
 					if (i == 0)
 					{
-						int byJsonToInteger7 = GachaJSON.getByJsonToInteger(this.statusJson[i], "horse_rank");
-						this.updateGlowChild(byJsonToInteger7);
+						this.updateGlowChild(GachaJSON.getByJsonToInteger(this.statusJson[i], "horse_rank"));
 					}
 				}
 			}
 		}
 		else
 		{
-			this.horses.horses = new GameObject[num];
+			this.horses.horses = new GameObject[horseCount];
 			for (int j = 0; j < this.horses.horses.Length; j++)
 			{
 				this.horses.horses[j] = this.horses.createHorse(j + 1, 0, 0, 0, 0, 0, 0);
@@ -91,23 +90,22 @@ public class GachaReceipt : LayerBase
 		Sky sky = base.gameObject.AddComponent<Sky>();
 		sky.sky.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
 		sky.sky.transform.localPosition = new Vector3(0f, -10f, 0f);
-		if (this.gachaType == 1)
+		if (this.gachaType == GachaCamera.GACHA_PAID)
 		{
 			this.particle = base.gameObject.AddComponent<GachaParticleEffect>();
 			this.particle.type = 0;
 			this.particle.position = new Vector3(6f, 1f, 1f);
 			sky.setupWeather(2, false);
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("prefabs/effects/rain/rain", typeof(GameObject)));
-			gameObject.name = "rain";
-			gameObject.transform.localPosition = Vector3.one;
+			GameObject rain = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("prefabs/effects/rain/rain", typeof(GameObject)));
+			rain.name = "rain";
+			rain.transform.localPosition = Vector3.one;
 			SoundManager.playEnv(SoundManager.ENV.RAIN, 0f);
 		}
 		else
 		{
 			sky.setupWeather(0, false);
 		}
-		ConveyorGrass conveyorGrass = base.gameObject.AddComponent<ConveyorGrass>();
-		conveyorGrass.convey = true;
+		base.gameObject.AddComponent<ConveyorGrass>().convey = true;
 		// Saved before stopping so endScene can resume the same track.
 		this.previousBGM = SoundManager.getNowBgm();
 		SoundManager.stopBgm(0f);
@@ -164,14 +162,14 @@ public class GachaReceipt : LayerBase
 				-2f
 			}
 		};
-		GameObject gameObject = GameObject.Find("Camera(3D)");
-		if (gameObject != null)
+		GameObject cameraObj = GameObject.Find("Camera(3D)");
+		if (cameraObj != null)
 		{
-			int num = int.Parse(PreviewLabs.PlayerPrefs.GetString("QUALITY_LV", "0"));
-			this._camera = gameObject.gameObject.AddComponent<GachaCamera>();
+			int qualityLevel = int.Parse(PreviewLabs.PlayerPrefs.GetString("QUALITY_LV", "0"));
+			this._camera = cameraObj.gameObject.AddComponent<GachaCamera>();
 			// Assigning target also sets it on the SuperCamera, so gachaType below must come after
 			// the camera's Awake has found SuperCamera.
-			this._camera.target = this.horses.horses[0].transform;
+			this._camera.target = this.horses.horses[TARGET_HORSE_INDEX].transform;
 			this._camera.transform.localScale = new Vector3(1f, 1f, 1f);
 			this._camera.END_SCENE_EVENT += this.playFadeOut;
 			this._camera.SKIP_TAP_EVENT += this.endScene;
@@ -206,7 +204,7 @@ public class GachaReceipt : LayerBase
 			this.loadEnded = true;
 			this.fade.baseColour = 0;
 			this.fade.duration = 2f;
-			this.fade.direction = 0;
+			this.fade.direction = FadeEffect.FADE_DIREACTION_IN;
 			this.fade.currentFade = 1f;
 			this.fade.play();
 			Debug.LogWarning("Prefs " + PreviewLabs.PlayerPrefs.GetInt("GACHA_FLAG_DIRECT", 0));
@@ -215,16 +213,16 @@ public class GachaReceipt : LayerBase
 				this.endScene();
 			}
 		}
-		if (this.horses == null || this.horses.horses[0] == null)
+		if (this.horses == null || this.horses.horses[TARGET_HORSE_INDEX] == null)
 		{
 			return;
 		}
-		Vector3 position = this.horses.horses[0].transform.position;
+		Vector3 position = this.horses.horses[TARGET_HORSE_INDEX].transform.position;
 		// The lead horse advances 0.2 units per frame until z reaches 10, then holds until the
 		// final spurt, after which it moves without limit.
-		if ((double)position.z < 10.0 || this.inFinalSpurt)
+		if (position.z < TARGET_MOVE_LIMIT || this.inFinalSpurt)
 		{
-			this.horses.horses[0].transform.position = new Vector3(this.horses.horses[0].transform.position.x, 0f, this.horses.horses[0].transform.position.z + 0.2f);
+			this.horses.horses[TARGET_HORSE_INDEX].transform.position = new Vector3(this.horses.horses[TARGET_HORSE_INDEX].transform.position.x, 0f, this.horses.horses[TARGET_HORSE_INDEX].transform.position.z + 0.2f);
 		}
 		// Phase 2 reveals the real body once, removes the glow and flashes with a different fade
 		// colour. destroyedGlow keeps this from repeating each frame.
@@ -235,7 +233,7 @@ public class GachaReceipt : LayerBase
 			this.destroyedGlow = true;
 			this.fade.baseColour = 1;
 			this.fade.duration = 2f;
-			this.fade.direction = 0;
+			this.fade.direction = FadeEffect.FADE_DIREACTION_IN;
 			this.fade.currentFade = 1f;
 			this.fade.play();
 			if (this.gachaType == GachaCamera.GACHA_PAID)
@@ -267,7 +265,7 @@ public class GachaReceipt : LayerBase
 		this.inFinalSpurt = true;
 		this.fade.baseColour = 1;
 		this.fade.duration = 2f;
-		this.fade.direction = 1;
+		this.fade.direction = FadeEffect.FADE_DIREACTION_OUT;
 		this.fade.play();
 		// endScene runs when the fade-out completes. A tap can also call endScene through the skip
 		// event.

@@ -35,15 +35,15 @@ public class GachaTween : MonoBehaviour {
     /// Replaces any running tween and yields steps+1 values, one per frame: steps=3 from 0 to 6,
     /// linear, gives 0, 2, 4, 6.
     /// </summary>
-    public void tween(int steps, float start, float end, int type = 0)
+    public void tween(int steps, float start, float end, int type = LINEAR)
     {
 		tweenData = null;
         tweenData = new Hashtable();
-        tweenData["start"] = (float)start;
-        tweenData["end"] = (float)end;
+        tweenData["start"] = start;
+        tweenData["end"] = end;
         tweenData["steps"] = (float)steps;
-        tweenData["valueIndex"] = (int)0;
-        tweenData["isItDone"] = (bool)false;
+        tweenData["valueIndex"] = 0;
+        tweenData["isItDone"] = false;
         tweenData["values"] = calculateValues(start, end, steps, type);
 		ended = false;
     }
@@ -54,19 +54,19 @@ public class GachaTween : MonoBehaviour {
         // A type other than 0 to 3 leaves every value at 0.
         switch(tweenType)
         {
-            case 0:
+            case LINEAR:
                 for(int i = 0; i <= d; i++)
                     values[i] = linear(i, b, c - b, d);
                 break;
-            case 1:
+            case EXPO:
                 for(int i = 0; i <= d; i++)
                     values[i] = outExpo(i, b, c - b, d);
                 break;
-            case 2:
+            case ELASTIC:
                 for(int i = 0; i <= d; i++)
                     values[i] = outElastic(i, b, c - b, d, 0f, 0f);
                 break;
-            case 3:
+            case FAST_OUT_SLOW_IN:
                 for(int i = 0; i <= d; i++)
                     values[i] = fastOutSlowIn(i, b, c - b, d);
                 break;
