@@ -29,7 +29,7 @@ public class SceneSetting : SceneBase {
     public HorseBase horseScript;
 
     void Awake () {
-        DataManager.WebView dataManager = DataManager.Instance.webView;
+        DataManager.WebView webView = DataManager.Instance.webView;
 
         this.camera3D = GameObject.Find("Camera(3D)");
 
@@ -40,21 +40,21 @@ public class SceneSetting : SceneBase {
             worldObj = new GameObject();
             worldObj.name = "World";   
         }
-        Transform trans0 = worldObj.transform.FindChild("setting");
-        if (trans0 != null) {
-            this.world = trans0.gameObject;
+        Transform settingTransform = worldObj.transform.FindChild("setting");
+        if (settingTransform != null) {
+            this.world = settingTransform.gameObject;
         } else {
             this.world = new GameObject();
             this.world.name = "setting";
             this.world.transform.parent = worldObj.transform;
         }
 
-        GameObject obj0 = (GameObject)Instantiate(Resources.Load("prefabs/tracks/choukyoStraight"));
-        obj0.transform.parent = this.world.transform;
-        obj0.transform.localPosition = new Vector3(0, 0f, 0f);
-        obj0.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
-        obj0.transform.localScale = new Vector3(1f, 1f, 1f);
-        UtilityFunction.setlayer(obj0, 8);
+        GameObject track = (GameObject)Instantiate(Resources.Load("prefabs/tracks/choukyoStraight"));
+        track.transform.parent = this.world.transform;
+        track.transform.localPosition = new Vector3(0, 0f, 0f);
+        track.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
+        track.transform.localScale = new Vector3(1f, 1f, 1f);
+        UtilityFunction.setlayer(track, 8);
 
         Sky s = gameObject.AddComponent<Sky>();
         s.setupWeather(0, false);
@@ -109,7 +109,7 @@ public class SceneSetting : SceneBase {
         try {
             // int.Parse throws on null or non-numeric text. The catch only logs it, so the default
             // layer is still pushed.
-            int changeId = int.Parse(dataManager.sceneChangeArg);
+            int changeId = int.Parse(webView.sceneChangeArg);
             switch (changeId) {
                 case 1:
                     layerSetting = "layerSetting/layerSettingChangeDress";

@@ -29,7 +29,7 @@ public class TrainingArrowEffect : MonoBehaviour
   private const float INCR_LIMIT = 5f;
   public float y;
   public bool isEnabled = true;
-  public int arrowType = 1;
+  public int arrowType = ARROW_TYPE_SMALL;
   public Vector3 originalPosition = Vector3.one;
   public int _texture;
   private int phase;
@@ -43,7 +43,7 @@ public class TrainingArrowEffect : MonoBehaviour
   {
     // Arrow type 0 hides the object and stops the bobbing; setting a nonzero type does not
     // reactivate it, only the texture setter does.
-    if (this.arrowType == 0)
+    if (this.arrowType == ARROW_TYPE_NONE)
     {
       if (this.gameObject.activeSelf)
         this.gameObject.SetActive(false);
@@ -56,36 +56,36 @@ public class TrainingArrowEffect : MonoBehaviour
         // about 4 frames and a small one in about 20.
         switch (this.arrowType)
         {
-          case 1:
-            this.y -= 0.5f;
+          case ARROW_TYPE_SMALL:
+            this.y -= INCR_SPEED_ONE;
             break;
-          case 2:
-            this.y -= 2f;
+          case ARROW_TYPE_MEDIUM:
+            this.y -= INCR_SPEED_TWO;
             break;
-          case 3:
-            this.y -= 3f;
+          case ARROW_TYPE_LARGE:
+            this.y -= INCR_SPEED_THREE;
             break;
         }
         // The limit is checked after the step, so y can overshoot by up to one step, e.g. -6 with
         // step 3, before the direction flips.
-        if ((double) this.y < -5.0)
+        if (this.y < -INCR_LIMIT)
           this.phase = 1;
       }
       else if (this.phase == 1)
       {
         switch (this.arrowType)
         {
-          case 1:
-            this.y += 0.5f;
+          case ARROW_TYPE_SMALL:
+            this.y += INCR_SPEED_ONE;
             break;
-          case 2:
-            this.y += 2f;
+          case ARROW_TYPE_MEDIUM:
+            this.y += INCR_SPEED_TWO;
             break;
-          case 3:
-            this.y += 3f;
+          case ARROW_TYPE_LARGE:
+            this.y += INCR_SPEED_THREE;
             break;
         }
-        if ((double) this.y > 5.0)
+        if (this.y > INCR_LIMIT)
           this.phase = 0;
       }
       // Only y is offset; x and z always come from originalPosition, so moving the object
@@ -107,9 +107,9 @@ public class TrainingArrowEffect : MonoBehaviour
     set
     {
       this._texture = value;
-      if (value != 0)
+      if (value != ARROW_NONE)
       {
-        NGUISupport.changeSpriteImage(this.gameObject, "TrainingSelectArrow" + (object) value, (string) null);
+        NGUISupport.changeSpriteImage(this.gameObject, "TrainingSelectArrow" + value, null);
         this.gameObject.SetActive(true);
       }
       else

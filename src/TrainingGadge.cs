@@ -20,32 +20,32 @@ public class TrainingGadge : MonoBehaviour
   {
     // Children are optional; a missing one leaves its slider null, and setting now or then on a
     // gauge without it will throw.
-    Transform child1 = this.gameObject.transform.FindChild("gadgeContainer/dark");
-    if ((bool) ((UnityEngine.Object) child1))
-      this.sliderNow = child1.GetComponent<UISlider>();
-    Transform child2 = this.gameObject.transform.FindChild("gadgeContainer/light");
-    if (!(bool) ((UnityEngine.Object) child2))
+    Transform darkChild = this.gameObject.transform.FindChild("gadgeContainer/dark");
+    if (darkChild)
+      this.sliderNow = darkChild.GetComponent<UISlider>();
+    Transform lightChild = this.gameObject.transform.FindChild("gadgeContainer/light");
+    if (!lightChild)
       return;
-    this.sliderThen = child2.GetComponent<UISlider>();
+    this.sliderThen = lightChild.GetComponent<UISlider>();
   }
 
   private void Update()
   {
     // Before then is first set, tweenData is null, and the enterFrame guard keeps it from being
     // read.
-    if (!this.enterFrame || (bool) this.tweenData[(object) "done"])
+    if (!this.enterFrame || (bool) this.tweenData["done"])
       return;
     // Indices 0 to steps are written one per frame; on steps + 1 the tween ends and currentThen
     // records the reached value.
-    if ((int) this.tweenData[(object) "index"] == (int) this.tweenData[(object) "steps"] + 1)
+    if ((int) this.tweenData["index"] == (int) this.tweenData["steps"] + 1)
     {
-      this.tweenData[(object) "done"] = (object) true;
-      this.currentThen = (float) this.tweenData[(object) "end"];
+      this.tweenData["done"] = true;
+      this.currentThen = (float) this.tweenData["end"];
     }
     else
     {
-      this.sliderThen.sliderValue = (float) ((float[]) this.tweenData[(object) "values"])[(int) this.tweenData[(object) "index"]];
-      this.tweenData[(object) "index"] = (object) ((int) this.tweenData[(object) "index"] + 1);
+      this.sliderThen.sliderValue = ((float[]) this.tweenData["values"])[(int) this.tweenData["index"]];
+      this.tweenData["index"] = (int) this.tweenData["index"] + 1;
     }
   }
 
@@ -56,12 +56,12 @@ public class TrainingGadge : MonoBehaviour
   private void makeTweenData()
   {
     this.tweenData = new Hashtable();
-    this.tweenData[(object) "start"] = (object) this.currentThen;
-    this.tweenData[(object) "end"] = (object) this.then;
-    this.tweenData[(object) "steps"] = (object) 100;
-    this.tweenData[(object) "index"] = (object) 0;
-    this.tweenData[(object) "done"] = (object) false;
-    this.tweenData[(object) "values"] = (object) this.calculateValues((float) this.tweenData[(object) "start"], (float) this.tweenData[(object) "end"], (int) this.tweenData[(object) "steps"]);
+    this.tweenData["start"] = this.currentThen;
+    this.tweenData["end"] = this.then;
+    this.tweenData["steps"] = 100;
+    this.tweenData["index"] = 0;
+    this.tweenData["done"] = false;
+    this.tweenData["values"] = this.calculateValues((float) this.tweenData["start"], (float) this.tweenData["end"], (int) this.tweenData["steps"]);
     this.enterFrame = true;
   }
 
@@ -70,10 +70,10 @@ public class TrainingGadge : MonoBehaviour
   /// </summary>
   private float[] calculateValues(float b, float c, int d)
   {
-    float[] numArray = new float[d + 1];
+    float[] values = new float[d + 1];
     for (int index = 0; index <= d; ++index)
-      numArray[index] = (float) this.outExpo((float) index, b, c - b, (float) d);
-    return numArray;
+      values[index] = this.outExpo(index, b, c - b, d);
+    return values;
   }
 
   /// <summary>
@@ -82,9 +82,9 @@ public class TrainingGadge : MonoBehaviour
   /// </summary>
   private float outExpo(float t, float b, float c, float d)
   {
-    if ((double) t == (double) d)
+    if (t == d)
       return b + c;
-    return (float) ((double) c * (-(double) Mathf.Pow(2f, (float) (-10.0 * (double) t / (double) d)) + 1.0) + (double) b);
+    return (float) (c * (-Mathf.Pow(2f, (float) (-10.0 * t / d)) + 1.0) + b);
   }
 
   public float now
@@ -110,7 +110,7 @@ public class TrainingGadge : MonoBehaviour
     {
       // The old target is saved before overwrite so the new tween starts from it rather than from
       // the slider.
-      this.currentThen = (float) this.then;
+      this.currentThen = this.then;
       this._then = value;
       this.makeTweenData();
     }

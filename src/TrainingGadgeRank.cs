@@ -41,7 +41,7 @@ public class TrainingGadgeRank : MonoBehaviour
         return "FarmStatusRankSS";
       default:
         if (textureInt != 0)
-          return (string) null;
+          return null;
         return "FarmStatusRankP";
     }
   }
@@ -83,13 +83,13 @@ public class TrainingGadgeRank : MonoBehaviour
     string rankTexture = this.getRankTexture(this._rank);
     if (rankTexture == null)
       return;
-    UISprite component = this.gameObject.GetComponent<UISprite>();
+    UISprite sprite = this.gameObject.GetComponent<UISprite>();
     // Without a UISprite on the same object the rank is stored but nothing is drawn.
-    if (!(bool) ((Object) component))
+    if (!sprite)
       return;
-    component.spriteName = rankTexture;
+    sprite.spriteName = rankTexture;
     // Badges differ in size, so the sprite is resized to its native pixels after each change.
-    component.MakePixelPerfect();
+    sprite.MakePixelPerfect();
   }
 
   public int rank

@@ -36,11 +36,11 @@ public class TrainingPaneInfo : MonoBehaviour
     // Both references come from the same "trainingSelect" object; Update does nothing until both
     // are present.
     GameObject dataObject = GameObject.Find("trainingSelect");
-    GameObject gameObject = GameObject.Find("trainingSelect");
-    if (!((UnityEngine.Object) dataObject != (UnityEngine.Object) null) || !((UnityEngine.Object) gameObject != (UnityEngine.Object) null))
+    GameObject selectObject = GameObject.Find("trainingSelect");
+    if (dataObject == null || selectObject == null)
       return;
     this.data = dataObject.GetComponent<TrainingSelectData>();
-    this.select = gameObject.GetComponent<TrainingSelect>();
+    this.select = selectObject.GetComponent<TrainingSelect>();
   }
 
   private void Update()
@@ -51,7 +51,7 @@ public class TrainingPaneInfo : MonoBehaviour
     // once.
     if (this.loopCheck)
     {
-      if ((UnityEngine.Object) this.conditionState == (UnityEngine.Object) null || (UnityEngine.Object) this.fatigueState == (UnityEngine.Object) null || ((UnityEngine.Object) this.weightState == (UnityEngine.Object) null || (UnityEngine.Object) this.growthState == (UnityEngine.Object) null) || (UnityEngine.Object) this.growthGadge == (UnityEngine.Object) null)
+      if (this.conditionState == null || this.fatigueState == null || this.weightState == null || this.growthState == null || this.growthGadge == null)
         return;
       this.loopCheck = false;
       this.updateScreenObjects();
@@ -62,7 +62,7 @@ public class TrainingPaneInfo : MonoBehaviour
     }
     // The live preview needs the selection data, its status and the selector; without them only
     // the one-time values stay on screen.
-    if (!((UnityEngine.Object) this.data != (UnityEngine.Object) null) || this.data.status == null || !((UnityEngine.Object) this.select != (UnityEngine.Object) null))
+    if (this.data == null || this.data.status == null || this.select == null)
       return;
     // Runs before index is recomputed below, so mentality uses the previous frame's selection
     // index.
@@ -74,13 +74,13 @@ public class TrainingPaneInfo : MonoBehaviour
       // gives 24.
       this.growthGadgeScript.minMonth = this.data.status.min_age / 4;
       this.growthGadgeScript.maxMonth = this.data.status.fin_peak_age / 4;
-      this.gadgeStartDate = this.monthsToFormattedYearString((float) this.data.status.min_age);
-      this.gadgeEndDate = this.monthsToFormattedYearString((float) this.data.status.fin_peak_age);
+      this.gadgeStartDate = this.monthsToFormattedYearString(this.data.status.min_age);
+      this.gadgeEndDate = this.monthsToFormattedYearString(this.data.status.fin_peak_age);
       this.updatedTitle = true;
     }
     // The key joins the three slot values with underscores, e.g. "1_3_2"; a combination missing
     // from the table leaves null, and the cast throws.
-    this.index = (int) this.data.trainingDataArray[(object) (this.select.slot1.value + "_" + this.select.slot2.value + "_" + this.select.slot3.value)];
+    this.index = (int) this.data.trainingDataArray[this.select.slot1.value + "_" + this.select.slot2.value + "_" + this.select.slot3.value];
     this.updateConditionIcon();
     this.updateConditionLabel();
     this.updateConditionArrow();
@@ -103,7 +103,7 @@ public class TrainingPaneInfo : MonoBehaviour
   {
     this.oneTimeStatus = status;
     // The dark gauge is cleared only when growth is zero or negative, but the light one always is.
-    if ((double) status.total_max_percent <= 0.0)
+    if (status.total_max_percent <= 0.0)
       this.growthGadgePercent = 0.0f;
     this.growthGadgeExtratPercent = 0.0f;
     this.loopCheck = true;
@@ -121,8 +121,8 @@ public class TrainingPaneInfo : MonoBehaviour
     // Multiplying and then dividing by 10 cancels out, so this is just Tired rounded up.
     this.fatigueStatePercent = Mathf.Ceil(this.oneTimeStatus.Tired * 10f / 10f).ToString();
     this.splitPercentDecimal();
-    this.gadgeStartDate = this.monthsToFormattedYearString((float) this.oneTimeStatus.min_age);
-    this.gadgeEndDate = this.monthsToFormattedYearString((float) this.oneTimeStatus.fin_peak_age);
+    this.gadgeStartDate = this.monthsToFormattedYearString(this.oneTimeStatus.min_age);
+    this.gadgeEndDate = this.monthsToFormattedYearString(this.oneTimeStatus.fin_peak_age);
     this.growthGadgeScript.setProposedGrowth(UtilityFunction.getAgeToDate(this.oneTimeStatus.Age) / 4, this.oneTimeStatus.total_max_percent);
     // The initial view shows no change, so all four arrows are cleared.
     this.conditionStateArrow = TrainingArrowEffect.ARROW_TYPE_NONE;
@@ -218,10 +218,10 @@ public class TrainingPaneInfo : MonoBehaviour
   /// </summary>
   private void updateWeightLabel()
   {
-    int paramArray = this.data.getParamArray(this.index, 8, this.data.attenuationFlag);
+    int weightChange = this.data.getParamArray(this.index, 8, this.data.attenuationFlag);
     int weightBest = this.data.status.WeightBest;
-    this.weightStateValue = (this.data.status.Weight + paramArray).ToString();
-    this.weightStateDeficit = UtilityProject.getWeightPulsMinusString(this.data.status.Weight + paramArray, weightBest, "FFFFFF");
+    this.weightStateValue = (this.data.status.Weight + weightChange).ToString();
+    this.weightStateDeficit = UtilityProject.getWeightPulsMinusString(this.data.status.Weight + weightChange, weightBest, "FFFFFF");
   }
 
   /// <summary>
@@ -255,16 +255,16 @@ public class TrainingPaneInfo : MonoBehaviour
   {
     // The change is divided by 10 in integer arithmetic, so remainders are dropped, e.g. 57 adds
     // 5.
-    float f1 = (this.data.status.Tired + this.data.getParamArray(this.index, 9, this.data.attenuationFlag) / 10) / 100f;
+    float fatigue = (this.data.status.Tired + this.data.getParamArray(this.index, 9, this.data.attenuationFlag) / 10) / 100f;
     // Percent rounded down to one decimal; 100 or more is shown as exactly "100".
-    float f2 = Mathf.Floor(f1 * 1000f) * 0.1f;
-    if ((double) f2 >= 100.0)
+    float fatiguePercent = Mathf.Floor(fatigue * 1000f) * 0.1f;
+    if (fatiguePercent >= 100.0)
     {
       this.fatigueStatePercent = "100";
     }
     else
     {
-      string str = (f2 * 10f / 10f).ToString();
+      string str = (fatiguePercent * 10f / 10f).ToString();
       this.fatigueStatePercent = Mathf.Floor(float.Parse(str)).ToString();
     }
   }
@@ -273,25 +273,25 @@ public class TrainingPaneInfo : MonoBehaviour
   {
     // Thresholds in the same units are 120, 60 and 10 raw, e.g. 75 gives the medium arrow; values
     // from 1 to 9 or below 0 leave the previous arrow.
-    float num = (float) this.data.getParamArray(this.index, 9, this.data.attenuationFlag) / 10f / 100f;
-    if ((double) num >= 0.120000001788139)
+    float fatigueChange = this.data.getParamArray(this.index, 9, this.data.attenuationFlag) / 10f / 100f;
+    if (fatigueChange >= 0.120000001788139)
     {
       this.fatigueStateArrow = TrainingArrowEffect.ARROW_TYPE_LARGE;
       this.fatigueStateArrowTexture = TrainingArrowEffect.ARROW_BAD_LARGE_UP;
     }
-    else if ((double) num >= 0.0599999986588955)
+    else if (fatigueChange >= 0.0599999986588955)
     {
       this.fatigueStateArrow = TrainingArrowEffect.ARROW_TYPE_MEDIUM;
       this.fatigueStateArrowTexture = TrainingArrowEffect.ARROW_BAD_MEDIUM_UP;
     }
-    else if ((double) num >= 0.00999999977648258)
+    else if (fatigueChange >= 0.00999999977648258)
     {
       this.fatigueStateArrow = TrainingArrowEffect.ARROW_TYPE_SMALL;
       this.fatigueStateArrowTexture = TrainingArrowEffect.ARROW_BAD_SMALL_UP;
     }
     else
     {
-      if ((double) num != 0.0)
+      if (fatigueChange != 0.0)
         return;
       this.fatigueStateArrow = TrainingArrowEffect.ARROW_TYPE_NONE;
       this.fatigueStateArrowTexture = TrainingArrowEffect.ARROW_NONE;
@@ -301,13 +301,13 @@ public class TrainingPaneInfo : MonoBehaviour
   private void updateGrowthLabel()
   {
     // Growth preview in tenths of a percent, shown capped at GrowthGauge.
-    float num1 = this.select.calcValueToBeAddedTotal(1f);
-    int num2 = (int) Mathf.Floor(this.data.status.getTotalMaxPercent((int) Mathf.Floor(num1 * 100f)));
-    float num3 = (float) num2 * 0.1f;
-    string str = (double) num3 >= (double) this.data.status.GrowthGauge ? this.data.status.GrowthGauge.ToString() : num3.ToString();
+    float addedTotal = this.select.calcValueToBeAddedTotal(1f);
+    int totalTenths = (int) Mathf.Floor(this.data.status.getTotalMaxPercent((int) Mathf.Floor(addedTotal * 100f)));
+    float percent = totalTenths * 0.1f;
+    string percentText = percent >= (double) this.data.status.GrowthGauge ? this.data.status.GrowthGauge.ToString() : percent.ToString();
     // Keeps one decimal digit with its point, e.g. "12.34" gives ".3"; integers get ".0".
-    this.growthStateDecimal = str.IndexOf(".") == -1 ? ".0" : str.Substring(str.IndexOf("."), 2);
-    this.growthStatePercent = Mathf.Floor(float.Parse(str)).ToString();
+    this.growthStateDecimal = percentText.IndexOf(".") == -1 ? ".0" : percentText.Substring(percentText.IndexOf("."), 2);
+    this.growthStatePercent = Mathf.Floor(float.Parse(percentText)).ToString();
   }
 
   private void updateGrowthArrow()
@@ -320,7 +320,7 @@ public class TrainingPaneInfo : MonoBehaviour
   /// </summary>
   private void updateGrowthGadge()
   {
-    if ((double) this.data.status.total_max_percent / 10.0 <= (double) this.data.status.total_max_percent / 10.0)
+    if (this.data.status.total_max_percent / 10.0 <= this.data.status.total_max_percent / 10.0)
     {
       this.growthGadgePercent = this.data.status.total_max_percent / 1000f;
       this.growthGadgeExtratPercent = (float) (((double) this.data.status.total_max_percent + (double) this.select.calcValueToBeAddedPercent()) / 1000.0);
@@ -331,7 +331,7 @@ public class TrainingPaneInfo : MonoBehaviour
       this.growthGadgeExtratPercent = (float) (((double) this.data.status.total_max_percent + (double) this.select.calcValueToBeAddedPercent()) / 1000.0);
     }
     // A negative total empties both gauges.
-    if ((double) this.data.status.total_max_percent / 1000.0 >= 0.0)
+    if (this.data.status.total_max_percent / 1000.0 >= 0.0)
       return;
     this.growthGadgePercent = 0.0f;
     this.growthGadgeExtratPercent = 0.0f;
@@ -347,13 +347,13 @@ public class TrainingPaneInfo : MonoBehaviour
 
   private void splitPercentDecimal()
   {
-    float num = this.oneTimeStatus.total_max_percent / 10f;
-    this.growthStatePercent = Mathf.Floor(num).ToString();
+    float percent = this.oneTimeStatus.total_max_percent / 10f;
+    this.growthStatePercent = Mathf.Floor(percent).ToString();
     this.growthGadgePercent = this.oneTimeStatus.total_max_percent / 1000f;
-    string str = num.ToString();
+    string percentText = percent.ToString();
     // Takes the first decimal digit of the tenths value, e.g. 123 gives "12.3" and ".3".
-    this.growthStateDecimal = str.IndexOf(".") == -1 ? ".0" : str.Substring(str.IndexOf("."), 2);
-    if ((double) this.oneTimeStatus.total_max_percent / 10.0 >= 0.0)
+    this.growthStateDecimal = percentText.IndexOf(".") == -1 ? ".0" : percentText.Substring(percentText.IndexOf("."), 2);
+    if (this.oneTimeStatus.total_max_percent / 10.0 >= 0.0)
       return;
     this.growthStatePercent = "0";
     this.growthGadgePercent = 0.0f;
@@ -361,7 +361,7 @@ public class TrainingPaneInfo : MonoBehaviour
 
   public void deleteTitleItems()
   {
-    Object.Destroy((Object) this.transform.FindChild("titleinfo").gameObject);
+    Object.Destroy(this.transform.FindChild("titleinfo").gameObject);
     this.titleInfoExist = false;
   }
 
@@ -398,98 +398,98 @@ public class TrainingPaneInfo : MonoBehaviour
   /// </summary>
   private void alignTextIfHasArrow()
   {
-    string[] strArray = new string[4]
+    string[] paneNames = new string[4]
     {
       "condition",
       "fatigue",
       "weight",
       "growth"
     };
-    for (int index = 0; index < strArray.Length; ++index)
+    for (int i = 0; i < paneNames.Length; ++i)
     {
-      int num = (int) this.getArrowIntByStringName(strArray[index]);
-      Transform stringName = this.getLabelByStringName(strArray[index]);
-      if ((Object) stringName != (Object) null)
+      int arrowType = this.getArrowIntByStringName(paneNames[i]);
+      Transform label = this.getLabelByStringName(paneNames[i]);
+      if (label != null)
       {
-        if (num != 0)
-          stringName.transform.localPosition = new Vector3(60f, stringName.transform.localPosition.y, stringName.transform.localPosition.z);
+        if (arrowType != TrainingArrowEffect.ARROW_TYPE_NONE)
+          label.transform.localPosition = new Vector3(60f, label.transform.localPosition.y, label.transform.localPosition.z);
         else
-          stringName.transform.localPosition = new Vector3(40f, stringName.transform.localPosition.y, stringName.transform.localPosition.z);
+          label.transform.localPosition = new Vector3(40f, label.transform.localPosition.y, label.transform.localPosition.z);
       }
-      Transform transform1 = (Transform) null;
-      Transform transform2 = (Transform) null;
-      string str = (string) null;
+      Transform paneState = null;
+      Transform decimalLabel = null;
+      string percentText = null;
       // Weight is not listed here because it has no decimal or percent sign.
-      if (strArray[index] == "growth")
+      if (paneNames[i] == "growth")
       {
-        transform1 = this.growthState;
-        transform2 = this.growthState.transform.FindChild("decimal");
-        str = this.growthStatePercent;
+        paneState = this.growthState;
+        decimalLabel = this.growthState.transform.FindChild("decimal");
+        percentText = this.growthStatePercent;
       }
-      else if (strArray[index] == "condition")
+      else if (paneNames[i] == "condition")
       {
-        transform1 = this.conditionState;
-        transform2 = this.conditionState.transform.FindChild("decimal");
-        str = this.conditionStatePercent;
+        paneState = this.conditionState;
+        decimalLabel = this.conditionState.transform.FindChild("decimal");
+        percentText = this.conditionStatePercent;
       }
-      else if (strArray[index] == "fatigue")
+      else if (paneNames[i] == "fatigue")
       {
-        transform1 = this.fatigueState;
-        transform2 = this.fatigueState.transform.FindChild("decimal");
-        str = this.fatigueStatePercent;
+        paneState = this.fatigueState;
+        decimalLabel = this.fatigueState.transform.FindChild("decimal");
+        percentText = this.fatigueStatePercent;
       }
-      if ((Object) transform1 != (Object) null)
+      if (paneState != null)
       {
         // Each character is taken as 18 units wide, e.g. "85" puts the decimal 36 past the label.
-        transform2.localPosition = new Vector3(stringName.transform.localPosition.x + (float) (str.Length * 18), transform2.localPosition.y, 0.0f);
-        if (transform2.GetComponent<UILabel>().text.Length > 0)
-          transform1.transform.FindChild("percentsign").localPosition = new Vector3(transform2.transform.localPosition.x + 22f, transform2.localPosition.y, 0.0f);
+        decimalLabel.localPosition = new Vector3(label.transform.localPosition.x + percentText.Length * 18, decimalLabel.localPosition.y, 0.0f);
+        if (decimalLabel.GetComponent<UILabel>().text.Length > 0)
+          paneState.transform.FindChild("percentsign").localPosition = new Vector3(decimalLabel.transform.localPosition.x + 22f, decimalLabel.localPosition.y, 0.0f);
         else
-          transform1.transform.FindChild("percentsign").localPosition = new Vector3(transform2.transform.localPosition.x, transform2.localPosition.y, 0.0f);
+          paneState.transform.FindChild("percentsign").localPosition = new Vector3(decimalLabel.transform.localPosition.x, decimalLabel.localPosition.y, 0.0f);
       }
     }
   }
 
   private Transform getLabelByStringName(string name)
   {
-    Transform transform = (Transform) null;
+    Transform label = null;
     switch (name)
     {
       case "condition":
-        transform = this.conditionState.transform.FindChild("percent");
+        label = this.conditionState.transform.FindChild("percent");
         break;
       case "fatigue":
-        transform = this.fatigueState.transform.FindChild("percent");
+        label = this.fatigueState.transform.FindChild("percent");
         break;
       case "growth":
-        transform = this.growthState.transform.FindChild("percent");
+        label = this.growthState.transform.FindChild("percent");
         break;
       case "weight":
-        transform = this.weightState.transform.FindChild("labelGroup");
+        label = this.weightState.transform.FindChild("labelGroup");
         break;
     }
-    return transform;
+    return label;
   }
 
   private int getArrowIntByStringName(string name)
   {
-    int num = 0;
+    int arrowType = 0;
     switch (name)
     {
       case "condition":
-        num = (int) this.conditionState.transform.FindChild("arrow").GetComponent<TrainingArrowEffect>().arrowType;
+        arrowType = this.conditionState.transform.FindChild("arrow").GetComponent<TrainingArrowEffect>().arrowType;
         break;
       case "fatigue":
-        num = (int) this.fatigueState.transform.FindChild("arrow").GetComponent<TrainingArrowEffect>().arrowType;
+        arrowType = this.fatigueState.transform.FindChild("arrow").GetComponent<TrainingArrowEffect>().arrowType;
         break;
       case "growth":
-        num = (int) this.growthState.transform.FindChild("arrow").GetComponent<TrainingArrowEffect>().arrowType;
+        arrowType = this.growthState.transform.FindChild("arrow").GetComponent<TrainingArrowEffect>().arrowType;
         break;
       case "weight":
-        num = (int) this.weightState.transform.FindChild("arrow").GetComponent<TrainingArrowEffect>().arrowType;
+        arrowType = this.weightState.transform.FindChild("arrow").GetComponent<TrainingArrowEffect>().arrowType;
         break;
     }
-    return num;
+    return arrowType;
   }
 
   private string monthsToFormattedYearString(float monthAmount)
