@@ -356,7 +356,7 @@ public class AssetBundleManager : MonoBehaviour
 
 		Debug.Log(" residentExecution end");
 
-		residentState = 2;
+		residentState = STATE.LOADED;
 	}
 
 

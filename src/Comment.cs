@@ -54,15 +54,15 @@ public class Comment : MonoBehaviour {
 		// The opening effect grows the panel from 0.5 by 0.1 a frame, reaching 1.0 after five
 		// frames; push is ignored until then.
 		if ( scaleFlag ) {
-			Vector3	pos = panel.localScale;
-			pos.x += 0.1f;
-			pos.y += 0.1f;
-			if ( 1.0f <= pos.x ) {
-				pos.x		= 1.0f;
-				pos.y		= 1.0f;
+			Vector3	scale = panel.localScale;
+			scale.x += 0.1f;
+			scale.y += 0.1f;
+			if ( 1.0f <= scale.x ) {
+				scale.x		= 1.0f;
+				scale.y		= 1.0f;
 				scaleFlag	= false;
 			}
-			panel.localScale	= new Vector3( pos.x, pos.y, 1 );
+			panel.localScale	= new Vector3( scale.x, scale.y, 1 );
 		}
 
 		// Runs once after the opening effect ends. In WINDOW mode, when the text is already on its
@@ -84,12 +84,10 @@ public class Comment : MonoBehaviour {
 	/// size and push works at once.
 	/// </summary>
 	public static GameObject start( GameObject obj, float z, string[] text, string character = "", bool startEffect = true ) {
-		GameObject			prefab;
 		GameObject			newObject;
 		Comment com;
 
-		prefab			= (GameObject)Instantiate( Resources.Load( "prefabs/Common/CommonComment" ) );
-		newObject		= prefab;
+		newObject		= (GameObject)Instantiate( Resources.Load( "prefabs/Common/CommonComment" ) );
 		newObject.transform.parent			= obj.transform;
 		newObject.transform.localPosition	= new Vector3( 0, 0, z );
 		newObject.transform.localScale		= new Vector3( 1, 1, 1 );

@@ -36,7 +36,7 @@ public class DebugCourseLength : MonoBehaviour {
     private Vector3 goal;
     private SuperCamera cam;
     private int courseEntryIndex = 1;
-    private int index = 0;
+    private int resetCount = 0;
     private bool stopAll = false;
 
     // Use this for initialization
@@ -102,8 +102,8 @@ public class DebugCourseLength : MonoBehaviour {
         horse.reset();
 
         // Counts resets for the log only.
-        index++;
-        Debug.Log("Called " + index + " time(s)");
+        resetCount++;
+        Debug.Log("Called " + resetCount + " time(s)");
     }
 
     void OnGUI()

@@ -193,18 +193,18 @@ public class LayerBorn : LayerBase
 
 		LightmapSupport.changeLightmap("Kyusha", 4);
 
-		string ownerName = string.Empty;
+		string introText = string.Empty;
 		// Hair colour 8 uses a separate sentence that leaves out the colour text.
 		if (status.hairColor != 8) {
-			ownerName += parentName + Localiz.str[236] + " " + UtilityProject.getHorseHairColor(status.hairColor) +  " " + Localiz.str[237] + " " + sexStr[status.Sex] + " " + Localiz.str[238];
+			introText += parentName + Localiz.str[236] + " " + UtilityProject.getHorseHairColor(status.hairColor) +  " " + Localiz.str[237] + " " + sexStr[status.Sex] + " " + Localiz.str[238];
 		}
 		else {
-			ownerName += parentName + Localiz.str[239] + " " + sexStr[status.Sex] + " " + Localiz.str[240];
+			introText += parentName + Localiz.str[239] + " " + sexStr[status.Sex] + " " + Localiz.str[240];
 		}
 
 		// The trailing empty entry follows the same two-entry shape used by every other Comment
 		// text here.
-		string[] stringData = { ownerName, string.Empty };
+		string[] stringData = { introText, string.Empty };
 		
 		this.commentObj = Comment.start(this.panelAnchorUp, -10.0f, stringData, "common_message_face_2_0", true);
 		if (this.commentObj != null) {
@@ -517,7 +517,7 @@ public class LayerBorn : LayerBase
 			this.socialNetworking.transform.localPosition = new Vector3(0f,  -275f, -100f);
 			this.socialNetworking.transform.localScale = Vector3.one;
 			SNManager snm = this.socialNetworking.AddComponent<SNManager>();
-			snm.type = 2;
+			snm.type = SNManager.SN_NEW_BORN;
 			didAddSNUI = true;
 		}
 	}

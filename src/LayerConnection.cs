@@ -323,9 +323,9 @@ public class LayerConnection : LayerBase {
 
 	private bool deleteWebView() {
 
-		GameObject webView = GameObject.Find( "sceneWebView(Clone)" );
+		GameObject sceneWebView = GameObject.Find( "sceneWebView(Clone)" );
 
-		if ( webView != null ) {
+		if ( sceneWebView != null ) {
 			// It clears the queue and sends the user to the title, whatever error led here.
 			_updateStop = true;
 			connectionAllRemove();
@@ -341,7 +341,7 @@ public class LayerConnection : LayerBase {
 			//RSA鍵を消去する
 			clearRsaKey();
 
-			DestroyObject( webView );
+			DestroyObject( sceneWebView );
 
 			return true;
 		}

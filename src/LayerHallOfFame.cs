@@ -354,12 +354,12 @@ public class LayerHallOfFame : MonoBehaviour
 
             // Ground "1" picks one label and any other value the other; rank "1" is drawn in red.
             string groundType = ((string)raceData[i]["ground"] == "1") ? Localiz.str[363] : Localiz.str[364];
-            string rank = ((string)raceData[i]["rank"] == "1") ? "[FF0000]" : "[000000]";
+            string rankColour = ((string)raceData[i]["rank"] == "1") ? "[FF0000]" : "[000000]";
 
             item.transform.FindChild("Label (age)").GetComponent<UILabel>().text = (string)raceData[i]["age"];
             item.transform.FindChild("Label (month)").GetComponent<UILabel>().text = (string)raceData[i]["date"];
             item.transform.FindChild("Label (race)").GetComponent<UILabel>().text = (string)raceData[i]["name"];
-            item.transform.FindChild("Label (rank)").GetComponent<UILabel>().text = rank + (string)raceData[i]["rank"] + Localiz.str[365];
+            item.transform.FindChild("Label (rank)").GetComponent<UILabel>().text = rankColour + (string)raceData[i]["rank"] + Localiz.str[365];
             item.transform.FindChild("Label (type)").GetComponent<UILabel>().text = groundType + (string)raceData[i]["distance"];
             item.transform.FindChild("Label (jockey)").GetComponent<UILabel>().text = (string)raceData[i]["jockey_name"];
         }
@@ -461,28 +461,28 @@ public class LayerHallOfFame : MonoBehaviour
     string intToJPNMoneyString(int money)
     {
         string result = string.Empty;
-        int hundredMillions = money / 100000, tenMillions = (money % 100000) / 100, tenThousands = (money % 100) * 10;
+        int billions = money / 100000, millions = (money % 100000) / 100, thousands = (money % 100) * 10;
         
-        if(hundredMillions > 0)
+        if(billions > 0)
         {
-            result += hundredMillions + "B ";
-            if(tenMillions > 0)
+            result += billions + "B ";
+            if(millions > 0)
             {
-                result += tenMillions + "M ";
+                result += millions + "M ";
             }
 
         }
-        else if(tenMillions > 0)
+        else if(millions > 0)
         {
-            result += tenMillions + "M ";
-            if(tenThousands > 0)
+            result += millions + "M ";
+            if(thousands > 0)
             {
-                result += tenThousands + "K ";
+                result += thousands + "K ";
             }
         }
-        else if(tenThousands > 0)
+        else if(thousands > 0)
         {
-            result += tenThousands + "K ";
+            result += thousands + "K ";
         }
         else
         {

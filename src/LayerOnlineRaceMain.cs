@@ -48,9 +48,9 @@ public class LayerOnlineRaceMain : LayerBase
 	}
 	
 	// レースのタイプを入力する
-	public void setOnlineRaceType(int i)
+	public void setOnlineRaceType(int onlineRaceType)
 	{
-		online_race_type = i;
+		online_race_type = onlineRaceType;
 	}
 
 	// Use this for initialization

@@ -157,7 +157,7 @@ public class LayerTakeOver : LayerBase
 				// Only a successful result names a dialog callback, so only success moves on to
 				// the farm scene after OK.
 				selectorName = "callBackTackOver";								
-				break;;
+				break;
 				
 			case 2:
 				//引継ぎに失敗した場合
@@ -205,7 +205,7 @@ public class LayerTakeOver : LayerBase
 			//引継ぎ申請に成功した場合
 			msg = Localiz.str[ 455 ];
 			selectorName = "callBackTackOver";								
-			break;;
+			break;
 			
 		case 2:
 			//引継ぎに失敗した場合
@@ -236,7 +236,6 @@ public class LayerTakeOver : LayerBase
 	{
 		HttpConnectionScriptCheckDeviceToken connectScript = (HttpConnectionScriptCheckDeviceToken)script;
 		
-		GameObject obj;
 		string msg = "";
 		
 		// On success the id is kept for callBackDeviceToken, because the confirm dialog returns
@@ -253,11 +252,11 @@ public class LayerTakeOver : LayerBase
 			
 			// Shows the account's id, name, registration date and last play date so the player can
 			// check before choosing YES.
-			obj = Dialog.start( this.gameObject, -60.0f, Dialog.STYLE.OK_NG, msg, "callBackDeviceToken", null );						
+			Dialog.start( this.gameObject, -60.0f, Dialog.STYLE.OK_NG, msg, "callBackDeviceToken", null );						
 		}
 		else
 		{
-			obj = Dialog.start( this.gameObject, -60.0f, Dialog.STYLE.OK, Localiz.str[ 806 ], null, null );			// 誰も引き継ぎしていない
+			Dialog.start( this.gameObject, -60.0f, Dialog.STYLE.OK, Localiz.str[ 806 ], null, null );			// 誰も引き継ぎしていない
 		}
 		
 	}

@@ -50,25 +50,25 @@ public class RaceCommentaryReplace	: object
 		if( string.IsNullOrEmpty(before) ){
 			Debug.Log("[Debug]replaceString source: "+before);
 		}
-		bool flag	= true;
-		int idx		= 100;
-		// At most 101 passes; an unknown key becomes empty so the loop moves on, and idx falling
-		// below zero means the cap was hit.
-		while ( flag && idx >= 0 ){
+		bool hasMarker	= true;
+		int passesLeft		= 100;
+		// At most 101 passes; an unknown key becomes empty so the loop moves on, and passesLeft
+		// falling below zero means the cap was hit.
+		while ( hasMarker && passesLeft >= 0 ){
 			if( source.Contains( Localiz.str[615] ) ){
 				int seek	= source.IndexOf( Localiz.str[616] );
-				int len		= source.IndexOf( Localiz.str[617] );
+				int end		= source.IndexOf( Localiz.str[617] );
 				// Cuts from the first opening marker through the first closing marker inclusive,
 				// so the whole marker-wrapped key is looked up and replaced everywhere it occurs.
-				string key	= source.Substring( seek, len - seek + 1 );
+				string key	= source.Substring( seek, end - seek + 1 );
 				string replacement	= this.getString( key );
 				source	= source.Replace( key , replacement );
-				idx --;
+				passesLeft --;
 			}else{
-				flag = false;
+				hasMarker = false;
 			}
 		}
-		if( idx < 0 ){
+		if( passesLeft < 0 ){
 			UtilityFunction.errorLog("RaceCommentaryReplace ReplaceString safety over");
 		}
 		if( string.IsNullOrEmpty(before) ){

@@ -257,12 +257,12 @@ public class RaceSensor : MonoBehaviour
 
 		// The length key is "track" plus the distance, with "o" appended when inout is 1; for
 		// example, 1200 with inout 0 gives "track1200".
-		StringBuilder cend = new StringBuilder();
-		cend.Append("track" + courseLength.ToString());
+		StringBuilder lengthKey = new StringBuilder();
+		lengthKey.Append("track" + courseLength.ToString());
 
 		if(inOut == 1)
 		{
-			cend.Append("o");
+			lengthKey.Append("o");
 		}
 
 		if(dirtOrGrass == 0)
@@ -277,7 +277,7 @@ public class RaceSensor : MonoBehaviour
 		courseSpecifics = new Hashtable();
 		courseSpecifics["name"] = courseDataName;
 		courseSpecifics["terrain"] = courseDataTerrain;
-		courseSpecifics["length"] = cend.ToString();
+		courseSpecifics["length"] = lengthKey.ToString();
 	}
 
 	public void setIndexToLast()

@@ -112,10 +112,10 @@ public class RaceWinnersCircleCommon : MonoBehaviour {
 		this.raceNameR.transform.GetComponent<UILabel>().text				= ws.raceName;
         this.ownerName.transform.GetComponent<UILabel>().text            = ws.ownerName;
         this.jockeyName.transform.GetComponent<UILabel>().text           = ws.jockeyName;
-		string[] sexString = {Localiz.str[0],Localiz.str[1],Localiz.str[777]};
-        // ws.sex must be 0, 1 or 2; this local array shadows the public sexString field, so
-        // editing the field in the inspector does not change this label.
-        this.sex.transform.GetComponent<UILabel>().text                  = sexString[ws.sex];
+		string[] sexLabels = {Localiz.str[0],Localiz.str[1],Localiz.str[777]};
+        // ws.sex must be 0, 1 or 2; the label comes from this local array, not the public sexString
+        // field, so editing the field in the inspector does not change it.
+        this.sex.transform.GetComponent<UILabel>().text                  = sexLabels[ws.sex];
         this.age.transform.GetComponent<UILabel>().text                  = string.Empty + horseAge + " " + Localiz.str[249];
         this.winCount.transform.GetComponent<UILabel>().text             = ws.raceTotalCount.ToString() + " " + Localiz.str[719] + " " + ws.winCount.ToString() + " " + Localiz.str[720];
 		// Same split as the other winners circle: divisors 100000 and 100, so 2500 gives 2500M and

@@ -34,11 +34,11 @@ public class RandomTexHorse : MonoBehaviour {
     /// </summary>
     void Awake() {
 	// 親の名前「raceHorse**」から番号を取得
-	string raceNum = transform.parent.parent.parent.name;
+	string raceHorseName = transform.parent.parent.parent.name;
 
 	// The third ancestor up must be named "raceHorse" plus a number, e.g. "raceHorse7" gives id 7.
 	// Any other name makes int.Parse throw.
-	int id = int.Parse (raceNum.Replace ("raceHorse", string.Empty));
+	int id = int.Parse (raceHorseName.Replace ("raceHorse", string.Empty));
 	// 馬服・帽子
 	int color = 0;
 	// Ids 1-4 each get their own colour. From 5 on, two ids share one, e.g. 9 and 10 both give 7.

@@ -51,8 +51,7 @@ public class layerWebView : LayerBase
 			JSONObject arg = json.GetField("arg");
 			setting.sceneChangeArg = !arg ? "0" : arg.type == JSONObject.Type.STRING ? arg.str : arg.print();
 			GameObject opened = SceneManager.Instance.push(scene.str);
-			// The farm's part (not in src): the training scene gets the horse whose record is the
-			// arg, and the tutorial flag.
+			// The training scene gets the horse whose record is the arg, and the tutorial flag.
 			SceneTraining training = opened != null ? opened.GetComponent<SceneTraining>() : null;
 			if (training != null) {
 				Hashtable horse = new Hashtable();
