@@ -62,13 +62,13 @@ public class BornInput : MonoBehaviour {
 		crownNameLabel = cn.GetComponent<UILabel>();
 
 		// 形容詞と名詞データ取得
-		UnityEngine.Object obj = Resources.Load("text/HorseRandomName");
+		UnityEngine.Object nameAsset = Resources.Load("text/HorseRandomName");
 		// Normalises CRLF line endings so that splitting on '\n' leaves no trailing '\r' in the
 		// words.
-		string str = System.Text.RegularExpressions.Regex.Replace(((TextAsset)obj).text, "\\r\\n", "\n");
-		string[] array = str.Split(new char[]{'\n'});
-		foreach(string text in array) {
-			string[] items = text.Split(new char[]{','});
+		string str = System.Text.RegularExpressions.Regex.Replace(((TextAsset)nameAsset).text, "\\r\\n", "\n");
+		string[] lines = str.Split(new char[]{'\n'});
+		foreach(string line in lines) {
+			string[] items = line.Split(new char[]{','});
 			if (items.Length >= 3) {
 				if (items[1].CompareTo(string.Empty) != 0) {
 					// Only rows whose first column is empty are used. The second column "A" marks
@@ -196,9 +196,9 @@ public class BornInput : MonoBehaviour {
 		// This 26-character seed makes the loop run at least once. The loop retries while the
 		// result is longer than 20 characters, about 100 times at most, and then falls back to a
 		// fixed string.
-		string text = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+		string randomName = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
 		int loop = 100;
-		while(text.Length > 20) {
+		while(randomName.Length > 20) {
 
 			int crown = -1;
 
@@ -213,23 +213,23 @@ public class BornInput : MonoBehaviour {
 				}
 			}
 
-			text = string.Empty;
+			randomName = string.Empty;
 			for(int j = 0; j < 2; j++) {
 
 				if (crown == j) {
-					text += this.crownName;
+					randomName += this.crownName;
 				}
 				else if (crown == 0 || j == 1 && crown == -1) {
 					int n = Random.Range(0, nounsMax);
-					text += (string)(this.nameNouns[n]);
+					randomName += (string)(this.nameNouns[n]);
 				}
 				else if (crown == 1 || j == 0 && crown == -1) {
 					int n = Random.Range(0, adjectiveMax);
-					text += (string)(this.nameAdjective[n]);
+					randomName += (string)(this.nameAdjective[n]);
 				}
 
 				if (j == 0) {
-					text += " ";
+					randomName += " ";
 				}
 			}
 			
@@ -239,12 +239,12 @@ public class BornInput : MonoBehaviour {
 			}
 		}
 		
-		if (text.Length > 20) {
-			text = Localiz.str[259];
+		if (randomName.Length > 20) {
+			randomName = Localiz.str[259];
 		}
 
 
-		return text;
+		return randomName;
 	}
 
 	public void setCrownName(string name) {
@@ -266,28 +266,28 @@ public class BornInput : MonoBehaviour {
 			this.parentObj.SendMessage(this.callBackName, s.resultNo);
 		}
 		else {
-			string text = string.Empty;
+			string message = string.Empty;
 			
 			switch(s.resultNo) {
 			case 1:
 			case 2:
-				text = Localiz.str[260];
+				message = Localiz.str[260];
 				break;
 			case 3:
-				text = Localiz.str[262];
+				message = Localiz.str[262];
 				break;
 			case 4:
-				text = Localiz.str[263];
+				message = Localiz.str[263];
 				break;
 			case 5:
-				text = Localiz.str[264];
+				message = Localiz.str[264];
 				break;
 			default:
-				text = Localiz.str[265];
+				message = Localiz.str[265];
 				break;
 			}		
 				
-			Dialog.start(this.gameObject, -20.0f, Dialog.STYLE.OK, text, null, null);
+			Dialog.start(this.gameObject, -20.0f, Dialog.STYLE.OK, message, null, null);
 		}
 	}
 }
